@@ -1,0 +1,9 @@
+namespace mmToolboxList列順
+{
+    internal class mmマイリスト
+    {
+        public mmマイリスト()
+        {
+        }
+    }
+}
