@@ -3,7 +3,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 
-using mm50simple.WinFormContorols;
 
 namespace mm50PlgHgUtils
 {

@@ -5,8 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 using mm50simple;
-using mm50simple.WinFormContorols;
-using mm50simple.実行環境;
+using static mm50simple.実行環境;
 
 namespace mm50toolbox
 {
