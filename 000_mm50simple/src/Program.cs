@@ -33,7 +33,9 @@ namespace mm50simple
 
                 if (args.Length < 2)
                 {
-                    throw new ApplicationException("プラグインが指定されていません。");
+                    // プラグインの指定がなければ団体管理
+                    doRunPlugin(id団体 == 0 ? null : 団体一覧.get団体(id団体), "mm50Sv団体管理.dll", new string[0]);
+                    return;
                 }
                 doRunPlugin(団体一覧.get団体(id団体), args[1], args.Skip(2).ToArray());
             }
@@ -48,6 +50,7 @@ namespace mm50simple
         {
             string path = Path.IsPathRooted(dll) ? dll : Path.Combine(Application.StartupPath, dll);
             mmPluginBase plugin = Norrevo.Multimarker.mm50Plugins.Util.doLoadPlugin(path);
+            if (dn != null) mm50団体管理.doOpen(dn);
 
             PropertyInfo enabled = plugin.GetType().GetProperty("Enabled", typeof(bool));
             if (enabled != null && !(bool)enabled.GetValue(plugin))
@@ -57,7 +60,7 @@ namespace mm50simple
 
             var host = new Form
             {
-                Text = "Multimarker - " + dn.名称,
+                Text = dn == null ? "Multimarker" : "Multimarker - " + dn.名称,
                 Icon = 実行環境.AppIcon,
                 BackColor = 実行環境.色設定.rz20テーマ色(1),
                 StartPosition = FormStartPosition.CenterScreen,
@@ -67,7 +70,7 @@ namespace mm50simple
             plugin.doShow(new mmPluginParameter
             {
                 団体 = dn,
-                健診年度 = get最新健診年度(dn),
+                健診年度 = dn == null ? default(DateTime) : get最新健診年度(dn),
                 親フォーム = host,
                 args = args,
             });

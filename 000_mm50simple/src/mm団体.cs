@@ -73,11 +73,11 @@ namespace mm50simple
                 "select [団体番号] as [団体_ID], [団体_名称], [団体_説明], [団体_保険者番号] from [mm40_団体] order by [団体番号]");
         }
 
-        /// <summary>団体マスタがなければ作る</summary>
+        /// <summary>団体マスタがなければ、それと共通のテーブルを作る</summary>
         internal static void sqlCreate団体マスタ()
         {
+            if (mm40Database.ExistTable("mm40_団体")) return;
             mm40Database.doSqlExec(@"
-if not exists (select * from INFORMATION_SCHEMA.TABLES where TABLE_NAME = N'mm40_団体')
 create table [dbo].[mm40_団体] (
     [団体番号] int not null primary key,
     [団体_名称] nvarchar(100) not null,
@@ -86,6 +86,10 @@ create table [dbo].[mm40_団体] (
     [団体_出力先フォルダ] nvarchar(260) null,
     [団体_個人識別キー] nvarchar(400) not null
 )");
+            foreach (string sql in mm50団体管理.getSchema("共通.sql"))
+            {
+                mm40Database.doSqlExec(sql);
+            }
         }
     }
 }

@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Reflection;
+using System.Windows.Forms;
 using mm50toolbox;
 using Xunit;
 
@@ -12,9 +14,20 @@ namespace Multimarker.Tests
         {
             var uc = new ucVersion();
             uc.doShow();
-            var label = (System.Windows.Forms.Label)typeof(ucVersion).GetField("label1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(uc);
             var expected = ((AssemblyFileVersionAttribute)Attribute.GetCustomAttribute(typeof(Toolbox022Tests).Assembly, typeof(AssemblyFileVersionAttribute))).Version;
-            Assert.Equal(expected, label.Text);
+            Assert.Equal(expected, Ui.Field<Label>(uc, "label1").Text);
+        }
+
+        [Fact]
+        public void ucHelp_looks_for_the_help_pdf_under_the_help_folder_and_says_so_when_missing()
+        {
+            var uc = new ucHelp { mmTitle = "存在しないヘルプ", mmIconSize = ucHelp.mmSize_e.mmSize32 };
+            Assert.Equal(32, uc.Width);
+            var ui = Ui.Run(() => Ui.Click(uc, "pictureBox2_Click"), Ui.Answer(DialogResult.OK));
+            string message = Assert.Single(ui.Messages);
+            Assert.StartsWith("ヘルプファイルが見つかりません。", message);
+            string expected = Path.Combine(Application.StartupPath, @".\ヘルプ", "存在しないヘルプ.pdf");
+            Assert.Contains(expected, message);
         }
     }
 }

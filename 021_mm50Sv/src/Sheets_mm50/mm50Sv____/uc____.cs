@@ -70,7 +70,7 @@ namespace mm50Sv団体管理
 
             // 選択・・・
             Lv団体一覧.Focus();
-            Lv団体一覧.Items[idxSelectedItem].Selected = true;
+            if (Lv団体一覧.Items.Count > 0) Lv団体一覧.Items[idxSelectedItem].Selected = true;
 
         }
 
