@@ -106,7 +106,8 @@ namespace Microsoft.Office.Interop.Excel
                 path = full,
                 readOnly = Xl.Given(ReadOnly) && Convert.ToBoolean(ReadOnly),
             };
-            ExcelFiles.Load(book.AddSheet(Path.GetFileNameWithoutExtension(full), 0), full);
+            string sheetName = Path.GetFileNameWithoutExtension(full);      // Excel names the sheet after the file, 31 characters at most
+            ExcelFiles.Load(book.AddSheet(sheetName.Substring(0, Math.Min(31, sheetName.Length)), 0), full);
             book.activeSheet.Activate();
             return book;
         }
