@@ -283,7 +283,7 @@ CREATE TEMP VIEW [sys.key_constraints] AS
                 if (k < it.Count && it[k].O("("))
                 {
                     int m = Rw.Match(it, k);
-                    tn += "(" + string.Join(",", Rw.Split(it, k + 1, m).Select(g => Rw.Render(g).Trim().ToLowerInvariant())) + ")";
+                    tn += "(" + string.Join(",", Rw.Split(it, k + 1, m).Select(g => Rw.Render(g).Trim().ToLowerInvariant()).Select(a => a == "max" ? "-1" : a)) + ")";
                     k = m + 1;
                 }
                 c.Type = tn;
@@ -402,7 +402,7 @@ CREATE TEMP VIEW [sys.key_constraints] AS
             int n = body.Count;
             if (n >= 3 && body[n - 3].W("WITH") && body[n - 2].W("CHECK") && body[n - 1].W("OPTION")) body.RemoveRange(n - 3, 3);
             if (replace) Run(cn, "DROP VIEW IF EXISTS " + Tok.Q(name));
-            Exec("CREATE VIEW " + Tok.Q(name) + cols + " AS" + Rw.Render(Expr(body)));
+            Exec("CREATE VIEW " + Tok.Q(name) + cols + " AS " + Rw.Render(Expr(body)));
             Changed(name, true);
         }
 
@@ -431,7 +431,7 @@ CREATE TEMP VIEW [sys.key_constraints] AS
                 {
                     int e = q + 1;
                     while (e < t.Count && !t[e].W("WITH") && !(t[e].W("ON") && e + 1 < t.Count && t[e + 1].IsName && e + 2 >= t.Count)) e++;
-                    where = " WHERE" + Rw.Render(Expr(t.GetRange(q + 1, e - q - 1)));
+                    where = " WHERE " + Rw.Render(Expr(t.GetRange(q + 1, e - q - 1)));
                     q = e - 1;
                 }
             }

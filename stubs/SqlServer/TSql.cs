@@ -298,7 +298,7 @@ namespace SqlServerStandIn
                 case "UPDATE":
                 case "DELETE":
                 case "MERGE":
-                    if (prev.W("ON", "FOR", "INSTEAD", "AFTER", "OF") || prev.O(",")) return false;
+                    if (prev.W("ON", "FOR", "INSTEAD", "AFTER", "OF", "BULK") || prev.O(",")) return false;
                     if (w == "UPDATE" && AtW(j + 1, "STATISTICS") == false && At(j + 1) != null && At(j + 1).O("(")) return false;
                     if (st.Kind == "WITH" && !st.DmlSeen) { st.DmlSeen = true; st.Kind = w; return false; }
                     return true;
