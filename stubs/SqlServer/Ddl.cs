@@ -44,7 +44,7 @@ CREATE TEMP VIEW [sys.objects] AS
  UNION ALL
  SELECT name, mm_objid(name), NULL, 1, 0, 'U', 'USER_TABLE', '2000-01-01 00:00:00.000', '2000-01-01 00:00:00.000', 0
  FROM temp.sqlite_master WHERE type = 'table' AND mm_userobj(name) = 1;
-CREATE TEMP VIEW [sys.tables] AS SELECT * FROM [sys.objects] WHERE type = 'U';
+CREATE TEMP VIEW [sys.tables] AS SELECT * FROM [sys.objects] WHERE type = 'U' AND substr(name, 1, 1) <> '#';
 CREATE TEMP VIEW [sys.views] AS SELECT * FROM [sys.objects] WHERE type = 'V';
 CREATE TEMP VIEW [sys.schemas] AS SELECT 'dbo' AS name, 1 AS schema_id, 1 AS principal_id;
 CREATE TEMP VIEW [INFORMATION_SCHEMA.TABLES] AS
@@ -69,7 +69,7 @@ CREATE TEMP VIEW [sys.columns] AS
 CREATE TEMP VIEW syscolumns AS
  SELECT object_id AS id, name, column_id AS colid, system_type_id AS xtype, user_type_id AS xusertype, max_length AS length, precision AS prec, scale, is_nullable AS isnullable
  FROM [sys.columns];
-CREATE TEMP VIEW sysobjects AS SELECT name, object_id AS id, type AS xtype, type, 1 AS uid, create_date AS crdate FROM [sys.objects];
+CREATE TEMP VIEW sysobjects AS SELECT name, object_id AS id, type AS xtype, type, 1 AS uid, create_date AS crdate FROM [sys.objects] WHERE substr(name, 1, 1) <> '#';
 CREATE TEMP VIEW [sys.types] AS SELECT name, id AS system_type_id, id AS user_type_id FROM temp.__mm_types;
 CREATE TEMP VIEW systypes AS SELECT name, id AS xtype, id AS xusertype FROM temp.__mm_types;
 CREATE TEMP VIEW [sys.indexes] AS

@@ -322,6 +322,9 @@ namespace SqlServerStandIn
             if (into > 0 && (from < 0 || into < from) && into + 1 < t.Count) { SelectInto(pre, t, into); return; }
             var all = Cat(pre, t);
             ResultSet rs = Query(Rw.Render(Expr(all)), Rw.Hints(t));
+            var unnamed = Rw.Unnamed(t);
+            if (unnamed != null)
+                foreach (int i in unnamed) if (i < rs.Cols.Count) rs.Cols[i].Name = "";
             if (fmtOnly) rs.Rows.Clear();
             Out.Rows(rs);
             lastCount = rs.Rows.Count;
@@ -387,7 +390,13 @@ namespace SqlServerStandIn
             if (t[k].W("TOP")) t.RemoveRange(k, t[k + 1].O("(") ? Rw.Match(t, k + 1) - k + 1 : 2);
             if (!t[k].W("INTO")) t.Insert(k, Rw.W("INTO"));
             int p = k + 2;
-            if (p < t.Count && t[p].O("(")) p = Rw.Match(t, p) + 1;
+            if (p < t.Count && t[p].O("("))
+            {
+                int m = Rw.Match(t, p);
+                for (int j = m - 2; j > p; j--)                       // [alias].[column] → [column]
+                    if (t[j].O(".") && t[j - 1].IsName && t[j + 1].IsName) { t[j + 1].Lead = t[j - 1].Lead; t.RemoveRange(j - 1, 2); j--; }
+                p = Rw.Match(t, p) + 1;
+            }
             List<Tok> output = null;
             string outInto = null;
             if (p < t.Count && t[p].W("OUTPUT"))

@@ -330,13 +330,14 @@ namespace SqlServerStandIn
                 case "EXEC":
                 case "EXECUTE":
                     return !(st.Kind == "INSERT" && !st.ValuesSeen);
+                case "IF":
+                    return !prev.W("TABLE", "VIEW", "INDEX", "PROCEDURE", "PROC", "FUNCTION", "TRIGGER", "COLUMN", "CONSTRAINT", "SCHEMA", "TYPE", "DATABASE", "SEQUENCE", "STATISTICS", "SYNONYM");
                 case "CREATE":
                 case "DECLARE":
                 case "USE":
                 case "PRINT":
                 case "BULK":
                 case "RETURN":
-                case "IF":
                 case "WHILE":
                 case "BEGIN":
                 case "COMMIT":
@@ -965,6 +966,31 @@ namespace SqlServerStandIn
                 DateTime d;
                 if (Fn.ParseDate(t[k].V, out d)) t[k].V = Fn.Canon(d);
             }
+        }
+
+        /// <summary>Positions of SELECT-list items that are expressions without a name (SQL Server sends no name), or null when a * makes it unknown.</summary>
+        public static HashSet<int> Unnamed(List<Tok> t)
+        {
+            int sel = Find(t, 0, t.Count, "SELECT");
+            if (sel < 0) return null;
+            int p = sel + 1;
+            if (p < t.Count && t[p].W("DISTINCT", "ALL")) p++;
+            int end = Find(t, p, t.Count, "FROM", "INTO", "WHERE", "GROUP", "ORDER", "UNION", "EXCEPT", "INTERSECT", "HAVING");
+            if (end < 0) end = t.Count;
+            var r = new HashSet<int>();
+            var items = Split(t, p, end);
+            for (int i = 0; i < items.Count; i++)
+            {
+                var it = items[i];
+                if (it.Count == 0 || it.Any(x => x.O("*") ) && it[it.Count - 1].O("*")) return null;
+                Tok last = it[it.Count - 1];
+                bool name = last.K == K.Quoted || last.K == K.Word && !Keywords.Contains(last.V);
+                bool column = it.Count == 1 && name || it.Count == 3 && it[1].O(".") && name || it.Count == 5 && it[1].O(".") && it[3].O(".") && name;
+                bool alias = it.Count >= 2 && (name || last.K == K.Str) && (it[it.Count - 2].W("AS") || !IsOperator(it[it.Count - 2]) && !it[it.Count - 2].O("."))
+                    || it.Count >= 3 && it[0].IsName && it[1].O("=");
+                if (!column && !alias) r.Add(i);
+            }
+            return r;
         }
 
         /// <summary>Type hints of a SELECT list: alias → T-SQL type of a top-level CAST/CONVERT.</summary>
