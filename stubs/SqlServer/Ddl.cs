@@ -123,7 +123,7 @@ CREATE TEMP VIEW [sys.key_constraints] AS
 
         public IEnumerable<string> Columns(string table) { return TableCols(table).Select(c => c[0]); }
 
-        void Forget() { names = null; colCache.Clear(); }
+        void Forget() { names = null; colCache.Clear(); udfs = null; }
 
         void Changed(string name, bool created)
         {
@@ -240,6 +240,7 @@ CREATE TEMP VIEW [sys.key_constraints] AS
                         return;
                     }
                 case "VIEW": CreateView(t, k, orAlter); return;
+                case "FUNCTION": CreateFunction(t, k); return;
                 case "UNIQUE": case "CLUSTERED": case "NONCLUSTERED": case "INDEX": CreateIndex(t, k); return;
                 case "SCHEMA": case "DATABASE": case "STATISTICS": case "USER": case "LOGIN": case "ROLE": case "SYNONYM": return;
             }
@@ -652,8 +653,83 @@ CREATE TEMP VIEW [sys.key_constraints] AS
                     }
                     Forget();
                     return;
+                case "FUNCTION":
+                    foreach (var g in items)
+                    {
+                        string name = Fn.ObjName(g[g.Count - 1].V);
+                        List<string> p; string e;
+                        if (!Udf(name, out p, out e)) { if (ifExists) continue; throw new SqlErr(3701, "Cannot drop the function '" + name + "', because it does not exist or you do not have permission."); }
+                        Run(cn, "DELETE FROM main.__mm_udf WHERE name = " + Lit(name));
+                        udfs = null;
+                    }
+                    return;
             }
-            // FUNCTION, PROCEDURE, TRIGGER, STATISTICS, SCHEMA, TYPE, SYNONYM: none exist here
+            // PROCEDURE, TRIGGER, STATISTICS, SCHEMA, TYPE, SYNONYM: none exist here
+        }
+
+        Dictionary<string, string[]> udfs;
+
+        public bool Udf(string name, out List<string> prms, out string expr)
+        {
+            if (udfs == null)
+            {
+                udfs = new Dictionary<string, string[]>(StringComparer.OrdinalIgnoreCase);
+                foreach (object[] r in Raw("SELECT name, params, expr FROM main.__mm_udf")) udfs[(string)r[0]] = new[] { Fn.Str(r[1]) ?? "", Fn.Str(r[2]) };
+            }
+            string[] f;
+            prms = null; expr = null;
+            if (!udfs.TryGetValue(name, out f)) return false;
+            prms = f[0].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList();
+            expr = f[1];
+            return true;
+        }
+
+        /// <summary>CREATE FUNCTION of a scalar function whose body is DECLARE / SET / RETURN: kept as one expression of its parameters.</summary>
+        void CreateFunction(List<Tok> t, int k)
+        {
+            string name = Fn.ObjName(t[k + 1].V);
+            int p = k + 2;
+            if (p >= t.Count || !t[p].O("(")) throw new SqlErr(102, "Incorrect syntax near CREATE FUNCTION " + name + ".");
+            int m = Rw.Match(t, p);
+            var prms = Rw.Split(t, p + 1, m).Where(g => g.Count > 0).Select(g => g[0].V).ToList();
+            int b = Rw.Find(t, m + 1, t.Count, "BEGIN");
+            if (b < 0 || !t[t.Count - 1].W("END") || t.Skip(m + 1).Take(3).Any(x => x.W("TABLE")))
+                throw new SqlErr(50000, "CREATE FUNCTION " + name + ": the SQL Server stand-in keeps only scalar functions with a BEGIN … END body of DECLARE, SET and RETURN.");
+            var env = new Dictionary<string, List<Tok>>(StringComparer.OrdinalIgnoreCase);
+            Func<IEnumerable<Tok>, List<Tok>> subst = src =>
+            {
+                var r = new List<Tok>();
+                foreach (Tok x in src)
+                {
+                    List<Tok> v;
+                    if (x.K == K.Var && env.TryGetValue(x.V, out v)) { r.Add(new Tok(K.Op, "(", x.Lead)); r.AddRange(v.Select(y => y.Copy())); r.Add(new Tok(K.Op, ")", "")); }
+                    else r.Add(x.Copy());
+                }
+                return r;
+            };
+            List<Tok> result = null;
+            foreach (Node n in new Parser(t.GetRange(b + 1, t.Count - b - 2), null).ParseAll())
+            {
+                var s = n as Stmt;
+                if (s == null || !(s.T[0].W("DECLARE", "SET", "RETURN")))
+                    throw new SqlErr(50000, "CREATE FUNCTION " + name + ": the SQL Server stand-in keeps only DECLARE, SET and RETURN in a function body.");
+                if (s.T[0].W("DECLARE"))
+                    foreach (var item in Rw.Split(s.T, 1, s.T.Count))
+                    {
+                        int eq = item.FindIndex(x => x.O("="));
+                        env[item[0].V] = eq > 0 ? subst(item.Skip(eq + 1)) : new List<Tok> { Rw.W("NULL") };
+                    }
+                else if (s.T[0].W("SET"))
+                {
+                    var e = subst(s.T.Skip(3));
+                    if (s.T[2].V != "=") e = Cat(subst(new[] { s.T[1] }), new[] { new Tok(K.Op, s.T[2].V.Substring(0, 1)), new Tok(K.Op, "(") }, e, new[] { new Tok(K.Op, ")") });
+                    env[s.T[1].V] = e;
+                }
+                else { result = subst(s.T.Skip(1)); break; }
+            }
+            if (result == null) throw new SqlErr(455, "The last statement included within a function must be a return statement.");
+            Run(cn, "INSERT OR REPLACE INTO main.__mm_udf (name, params, expr) VALUES (" + Lit(name) + ", " + Lit(string.Join(",", prms)) + ", " + Lit(Rw.Render(result)) + ")");
+            udfs = null;
         }
 
         void Truncate(List<Tok> t)

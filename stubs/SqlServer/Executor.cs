@@ -51,6 +51,7 @@ namespace SqlServerStandIn
             {
                 Run(c, "PRAGMA journal_mode=WAL");
                 Run(c, "CREATE TABLE IF NOT EXISTS __mm_objinfo (name TEXT PRIMARY KEY COLLATE NOCASE, create_date TEXT, modify_date TEXT)");
+                Run(c, "CREATE TABLE IF NOT EXISTS __mm_udf (name TEXT PRIMARY KEY COLLATE NOCASE, params TEXT, expr TEXT)");
                 var old = new List<string>();
                 using (var cmd = new SqliteCommand("SELECT name FROM sqlite_master WHERE type = 'table' AND name LIKE '##%'", c))
                 using (var r = cmd.ExecuteReader()) while (r.Read()) old.Add(r.GetString(0));
@@ -105,7 +106,7 @@ namespace SqlServerStandIn
             Out = o;
             vars = new Dictionary<string, Param>(StringComparer.OrdinalIgnoreCase);
             if (prms != null) foreach (Param p in prms) if (!string.IsNullOrEmpty(p.Name)) vars[p.Name.StartsWith("@") ? p.Name : "@" + p.Name] = p;
-            names = null; colCache.Clear();
+            Forget();
             try { RunText(sql); }
             finally
             {
@@ -138,7 +139,7 @@ namespace SqlServerStandIn
             }
             Out = o;
             vars = new Dictionary<string, Param>(StringComparer.OrdinalIgnoreCase);
-            names = null; colCache.Clear();
+            Forget();
             try { Procedure(p, prms.Select(x => new KeyValuePair<string, object>(x.Name, x.Value)).ToList()); }
             catch (SqlErr e) { Fail(e.Number, e.Message); }
             catch (SqliteException e) { Fail(50000, SqliteMessage(e)); }
@@ -739,6 +740,9 @@ namespace SqlServerStandIn
                         var rs = new ResultSet();
                         foreach (string c in new[] { "PROCEDURE_QUALIFIER", "PROCEDURE_OWNER", "PROCEDURE_NAME", "REMARKS" }) rs.Cols.Add(new Col { Name = c, Kind = 's', Len = 128 });
                         foreach (string c in new[] { "NUM_INPUT_PARAMS", "NUM_OUTPUT_PARAMS", "NUM_RESULT_SETS", "PROCEDURE_TYPE" }) rs.Cols.Add(new Col { Name = c, Kind = 'i' });
+                        string like = Fn.Str(arg("@sp_name", 0));
+                        foreach (object[] f in Raw("SELECT name, params FROM main.__mm_udf" + (like != null ? " WHERE name LIKE " + Lit(like) : "")))
+                            rs.Rows.Add(new object[] { "multimarker", "dbo", f[0] + ";0", null, (Fn.Str(f[1]) ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Length, 0, 0, 2 });
                         Out.Rows(rs);
                         return;
                     }
@@ -783,7 +787,7 @@ namespace SqlServerStandIn
             long id = tranId;
             tranId = 0;
             try { Run(cn, "ROLLBACK"); } catch (SqliteException) { }
-            names = null; colCache.Clear();
+            Forget();
             Out.TranEnv(10, 0, id);
         }
 

@@ -257,8 +257,9 @@ namespace SqlServerStandIn
         {
             int start = i, depth = 0, cs = 0;
             var st = new ScanState { Kind = t[i].K == K.Word ? t[i].V.ToUpperInvariant() : "" };
-            bool all = (t[i].W("CREATE", "ALTER") && (AtW(i + 1, "VIEW", "FUNCTION", "PROC", "PROCEDURE", "TRIGGER")
-                        || (AtW(i + 1, "OR") && AtW(i + 2, "ALTER"))));
+            int w = AtW(i + 1, "OR") && AtW(i + 2, "ALTER") ? i + 3 : i + 1;
+            bool all = t[i].W("CREATE", "ALTER") && AtW(w, "VIEW", "FUNCTION", "PROC", "PROCEDURE", "TRIGGER");
+            bool body = all && !AtW(w, "VIEW");       // a routine body runs to the end of the batch (or GO)
             int end = t.Count;
             for (int j = i + 1; j < t.Count; j++)
             {
@@ -269,7 +270,7 @@ namespace SqlServerStandIn
                 else if (x.W("END") && cs > 0) cs--;
                 else if (depth == 0 && cs == 0)
                 {
-                    if (x.O(";") || x.W("GO")) { end = j; break; }
+                    if (x.O(";") && !body || x.W("GO")) { end = j; break; }
                     if (all) continue;
                     if (x.W("END", "ELSE")) { end = j; break; }
                     if (IsStart(j, st)) { end = j; break; }
@@ -364,6 +365,7 @@ namespace SqlServerStandIn
         IEnumerable<string> Columns(string table);
         bool VarIsString(string name);
         bool IsTableVar(string name);
+        bool Udf(string name, out List<string> prms, out string expr);   // a scalar function kept as one expression
     }
 
     public sealed class Ctx
@@ -522,7 +524,7 @@ namespace SqlServerStandIn
         {
             var t = Specials(src);
             Top(t);
-            t = Funcs(t, 0, t.Count);
+            t = Funcs(t, 0, t.Count, c == null ? null : c.S);
             Plus(t, 0, t.Count, c);
             DateLiterals(t, c);
             return t;
@@ -619,7 +621,7 @@ namespace SqlServerStandIn
         }
 
         /// <summary>Function calls: renames and argument rewrites, recursively.</summary>
-        static List<Tok> Funcs(List<Tok> t, int a, int b)
+        static List<Tok> Funcs(List<Tok> t, int a, int b, ISchema s)
         {
             var r = new List<Tok>();
             for (int k = a; k < b; k++)
@@ -629,7 +631,24 @@ namespace SqlServerStandIn
                 if (!call) { r.Add(x); continue; }
                 int close = Match(t, k + 1);
                 string name = x.V.ToUpperInvariant();
-                List<List<Tok>> args = Split(t, k + 2, close).Select(g => Funcs(g, 0, g.Count)).ToList();
+                List<List<Tok>> raw = Split(t, k + 2, close);
+                List<string> uprms; string uexpr;
+                if (s != null && !Keywords.Contains(x.V) && s.Udf(x.V, out uprms, out uexpr))
+                {
+                    if (uprms.Count != raw.Count) throw new SqlErr(313, "An insufficient number of arguments were supplied for the function " + x.V + ".");
+                    var body = new List<Tok> { new Tok(K.Op, "(", x.Lead) };
+                    foreach (Tok u in Lexer.Lex(uexpr))
+                    {
+                        int pi = u.K == K.Var ? uprms.FindIndex(n => n.Equals(u.V, StringComparison.OrdinalIgnoreCase)) : -1;
+                        if (pi < 0) { body.Add(u); continue; }
+                        body.Add(new Tok(K.Op, "(", u.Lead)); body.AddRange(raw[pi].Select(y => y.Copy())); body.Add(new Tok(K.Op, ")", ""));
+                    }
+                    body.Add(new Tok(K.Op, ")", ""));
+                    r.AddRange(Funcs(body, 0, body.Count, s));
+                    k = close;
+                    continue;
+                }
+                List<List<Tok>> args = raw.Select(g => Funcs(g, 0, g.Count, s)).ToList();
                 List<Tok> rep = null;
                 switch (name)
                 {
@@ -654,7 +673,7 @@ namespace SqlServerStandIn
                                 else if (d == 0 && all[j].W("AS")) asAt = j;
                             }
                             if (asAt < 0) throw new SqlErr(102, "Incorrect syntax near CAST: AS is missing.");
-                            var e = Funcs(all, 0, asAt);
+                            var e = Funcs(all, 0, asAt, s);
                             rep = Convert(Render(all.GetRange(asAt + 1, all.Count - asAt - 1)), e, null);
                             break;
                         }
