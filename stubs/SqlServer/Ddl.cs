@@ -123,7 +123,16 @@ CREATE TEMP VIEW [sys.key_constraints] AS
 
         public IEnumerable<string> Columns(string table) { return TableCols(table).Select(c => c[0]); }
 
-        void Forget() { names = null; colCache.Clear(); udfs = null; }
+        void Forget() { names = null; colCache.Clear(); udfs = null; schemaSeen = null; }
+
+        string schemaSeen;
+
+        /// <summary>Keeps the name and column caches while neither this session nor another one changed the schema.</summary>
+        void CheckSchema()
+        {
+            string v = Fn.Str(Raw("PRAGMA main.schema_version")[0][0]) + "/" + Fn.Str(Raw("PRAGMA temp.schema_version")[0][0]);
+            if (v != schemaSeen) { Forget(); schemaSeen = v; }
+        }
 
         void Changed(string name, bool created)
         {

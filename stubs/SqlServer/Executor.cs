@@ -106,7 +106,7 @@ namespace SqlServerStandIn
             Out = o;
             vars = new Dictionary<string, Param>(StringComparer.OrdinalIgnoreCase);
             if (prms != null) foreach (Param p in prms) if (!string.IsNullOrEmpty(p.Name)) vars[p.Name.StartsWith("@") ? p.Name : "@" + p.Name] = p;
-            Forget();
+            CheckSchema();
             try { RunText(sql); }
             finally
             {
@@ -139,7 +139,7 @@ namespace SqlServerStandIn
             }
             Out = o;
             vars = new Dictionary<string, Param>(StringComparer.OrdinalIgnoreCase);
-            Forget();
+            CheckSchema();
             try { Procedure(p, prms.Select(x => new KeyValuePair<string, object>(x.Name, x.Value)).ToList()); }
             catch (SqlErr e) { Fail(e.Number, e.Message); }
             catch (SqliteException e) { Fail(50000, SqliteMessage(e)); }
@@ -238,7 +238,17 @@ namespace SqlServerStandIn
             return v is long && (long)v == 1;
         }
 
-        List<Tok> Expr(List<Tok> t) { return Rw.Expr(t, new Ctx(this, t)); }
+        List<Tok> Expr(List<Tok> t)
+        {
+            for (int k = 0; k < t.Count; k++)
+            {
+                if (t[k].K != K.Var || !t[k].V.StartsWith("@@")) continue;
+                string v = t[k].V.ToUpperInvariant();
+                long n = v == "@@ROWCOUNT" ? lastCount : v == "@@TRANCOUNT" ? tranCount : v == "@@SPID" ? spid : -1;
+                if (n >= 0) t[k] = new Tok(K.Num, n.ToString(Inv), t[k].Lead);
+            }
+            return Rw.Expr(t, new Ctx(this, t));
+        }
 
         // ---------------- statements ----------------
 
@@ -832,28 +842,30 @@ namespace SqlServerStandIn
 
             var cols = TableCols(table);
             if (cols.Count == 0) throw new SqlErr(4701, "Cannot find the object \"" + table + "\" because it does not exist or you do not have permissions.");
-            string insert = "INSERT INTO " + Tok.Q(table) + " (" + string.Join(", ", cols.Select(c => Tok.Q(c[0]))) + ") VALUES ("
-                + string.Join(", ", cols.Select((c, i) => "@b" + i)) + ")";
+            string insert = "INSERT INTO " + Tok.Q(table) + " (" + string.Join(", ", cols.Select(c => Tok.Q(c[0]))) + ") VALUES ";
             int n = 0;
             Run(cn, "SAVEPOINT __mm_bulk");
             try
             {
-                using (var cmd = new SqliteCommand(insert, cn))
+                var sb = new StringBuilder();
+                int inBatch = 0;
+                char[] kinds = cols.Select(c => BulkKind(c[1])).ToArray();
+                for (int r = Math.Max(1, first) - 1; r < rows.Count && (last <= 0 || r < last); r++)
                 {
-                    var ps = cols.Select((c, i) => { var p = new SqliteParameter("@b" + i); cmd.Parameters.Add(p); return p; }).ToList();
-                    for (int r = Math.Max(1, first) - 1; r < rows.Count && (last <= 0 || r < last); r++)
+                    string[] f = csv ? CsvFields(rows[r], ft, quote) : rows[r].Split(new[] { ft }, StringSplitOptions.None);
+                    sb.Append(inBatch == 0 ? insert : ", ").Append('(');
+                    for (int i = 0; i < cols.Count; i++)
                     {
-                        string[] f = csv ? CsvFields(rows[r], ft, quote) : rows[r].Split(new[] { ft }, StringSplitOptions.None);
-                        for (int i = 0; i < cols.Count; i++)
-                        {
-                            string v = i < f.Length ? f[i] : null;
-                            bool identity = cols[i][2] == "1";
-                            ps[i].Value = identity && !keepId ? DBNull.Value : BulkValue(v, cols[i][1], r + 1, i + 1, cols[i][0]);
-                        }
-                        cmd.ExecuteNonQuery();
-                        n++;
+                        if (i > 0) sb.Append(", ");
+                        string v = i < f.Length ? f[i] : null;
+                        bool identity = cols[i][2] == "1";
+                        sb.Append(Literal(identity && !keepId ? null : BulkValue(v, kinds[i], r + 1, i + 1, cols[i][0])));
                     }
+                    sb.Append(')');
+                    n++;
+                    if (++inBatch == 500) { Run(cn, sb.ToString()); sb.Clear(); inBatch = 0; }
                 }
+                if (inBatch > 0) Run(cn, sb.ToString());
                 Run(cn, "RELEASE __mm_bulk");
             }
             catch (Exception)
@@ -863,6 +875,14 @@ namespace SqlServerStandIn
             }
             Out.Count(n, TdsOut.CmdInsert);
             lastCount = n;
+        }
+
+        static string Literal(object v)
+        {
+            if (v == null || v is DBNull) return "NULL";
+            if (v is long) return ((long)v).ToString(Inv);
+            if (v is double) return ((double)v).ToString("R", Inv);
+            return "'" + v.ToString().Replace("'", "''") + "'";
         }
 
         static string Term(string s)
@@ -915,17 +935,29 @@ namespace SqlServerStandIn
             return r.ToArray();
         }
 
-        static object BulkValue(string v, string type, int row, int col, string name)
+        static char BulkKind(string type)
         {
-            if (v == null || v.Length == 0) return DBNull.Value;
             string b; int n1, n2;
             Rw.TypeName(type, out b, out n1, out n2);
+            if (Rw.IsDateType(type)) return b == "date" ? 'D' : 'd';
+            if (b.EndsWith("int") || b == "integer") return 'i';
+            if (b == "bit") return 'b';
+            if (b == "float" || b == "real" || b == "decimal" || b == "numeric" || b.EndsWith("money")) return 'f';
+            return 's';
+        }
+
+        static object BulkValue(string v, char kind, int row, int col, string name)
+        {
+            if (v == null || v.Length == 0) return null;
             double d;
             Func<Exception> bad = () => new SqlErr(4864, "Bulk load data conversion error (type mismatch or invalid character for the specified codepage) for row " + row + ", column " + col + " (" + name + ").");
-            if (Rw.IsDateType(type)) { DateTime dt; if (!Fn.ParseDate(v, out dt)) throw bad(); return Fn.Canon(b == "date" ? dt.Date : dt); }
-            if (b.EndsWith("int") || b == "integer") { long l; if (!long.TryParse(v.Trim(), NumberStyles.Integer, Inv, out l)) throw bad(); return l; }
-            if (b == "bit") { string s = v.Trim(); if (s == "1" || s.Equals("true", StringComparison.OrdinalIgnoreCase)) return 1L; if (s == "0" || s.Equals("false", StringComparison.OrdinalIgnoreCase)) return 0L; throw bad(); }
-            if (b == "float" || b == "real" || b == "decimal" || b == "numeric" || b.EndsWith("money")) { if (!double.TryParse(v.Trim(), NumberStyles.Float, Inv, out d)) throw bad(); return d; }
+            switch (kind)
+            {
+                case 'd': case 'D': { DateTime dt; if (!Fn.ParseDate(v, out dt)) throw bad(); return Fn.Canon(kind == 'D' ? dt.Date : dt); }
+                case 'i': { long l; if (!long.TryParse(v.Trim(), NumberStyles.Integer, Inv, out l)) throw bad(); return l; }
+                case 'b': { string s = v.Trim(); if (s == "1" || s.Equals("true", StringComparison.OrdinalIgnoreCase)) return 1L; if (s == "0" || s.Equals("false", StringComparison.OrdinalIgnoreCase)) return 0L; throw bad(); }
+                case 'f': if (!double.TryParse(v.Trim(), NumberStyles.Float, Inv, out d)) throw bad(); return d;
+            }
             return v;
         }
 

@@ -44,12 +44,66 @@ namespace SqlServerStandIn
             if (v is double) { double x = (double)v; if (Math.Abs(x) < 3000000) { d = new DateTime(1900, 1, 1).AddDays(x); return true; } return false; }
             string s = v.ToString().Trim();
             if (s.Length == 0) { d = new DateTime(1900, 1, 1); return true; }
+            if (Quick(s, out d)) return true;
             if (DateTime.TryParseExact(s, Formats, Inv, DateTimeStyles.AllowWhiteSpaces | DateTimeStyles.NoCurrentDateDefault, out d))
             {
                 if (d.Year == 1 && d.Month == 1 && d.Day == 1) d = new DateTime(1900, 1, 1).Add(d.TimeOfDay);
                 return true;
             }
             return DateTime.TryParse(s, Inv, DateTimeStyles.AllowWhiteSpaces, out d) || DateTime.TryParse(s, new CultureInfo("ja-JP"), DateTimeStyles.AllowWhiteSpaces, out d);
+        }
+
+        /// <summary>yyyy-M-d / yyyy/M/d / yyyyMMdd, then [ T]H:m[:s[.f…]]: the usual forms, without trying every format.</summary>
+        static bool Quick(string s, out DateTime d)
+        {
+            d = default(DateTime);
+            int i = 0, n = s.Length;
+            Func<int, int, int> num = (min, max) =>
+            {
+                int v = 0, k = 0;
+                while (i < n && k < max && s[i] >= '0' && s[i] <= '9') { v = v * 10 + (s[i++] - '0'); k++; }
+                return k >= min ? v : -1;
+            };
+            int y, mo, dd;
+            if (n >= 8 && s[4] >= '0' && s[4] <= '9')
+            {
+                y = num(4, 4); mo = num(2, 2); dd = num(2, 2);
+            }
+            else
+            {
+                y = num(4, 4);
+                if (y < 0 || i >= n || (s[i] != '-' && s[i] != '/' && s[i] != '.')) return false;
+                char sep = s[i++];
+                mo = num(1, 2);
+                if (mo < 0 || i >= n || s[i++] != sep) return false;
+                dd = num(1, 2);
+            }
+            if (y < 1 || mo < 1 || mo > 12 || dd < 1 || dd > DateTime.DaysInMonth(y, mo)) return false;
+            int h = 0, mi = 0, se = 0; long frac = 0;
+            if (i < n)
+            {
+                if (s[i] != ' ' && s[i] != 'T') return false;
+                while (i < n && (s[i] == ' ' || s[i] == 'T')) i++;
+                h = num(1, 2);
+                if (h < 0 || h > 23 || i >= n || s[i++] != ':') return false;
+                mi = num(1, 2);
+                if (mi < 0 || mi > 59) return false;
+                if (i < n && s[i] == ':')
+                {
+                    i++; se = num(1, 2);
+                    if (se < 0 || se > 59) return false;
+                    if (i < n && s[i] == '.')
+                    {
+                        i++;
+                        int k = 0;
+                        while (i < n && s[i] >= '0' && s[i] <= '9') { if (k < 7) { frac = frac * 10 + (s[i] - '0'); k++; } i++; }
+                        for (; k < 7; k++) frac *= 10;
+                    }
+                }
+                if (i != n) return false;
+            }
+            d = new DateTime(y, mo, dd, h, mi, se).AddTicks(frac);
+            return true;
         }
 
         public static bool IsCanon(string s)
@@ -270,6 +324,17 @@ namespace SqlServerStandIn
 
     [SqliteFunction(Name = "REVERSE", Arguments = 1, FuncType = FunctionType.Scalar)]
     sealed class FReverse : F { protected override object Call(object[] a) { string s = Fn.Str(a[0]); return s == null ? null : new string(s.Reverse().ToArray()); } }
+
+    [SqliteFunction(Name = "STUFF", Arguments = 4, FuncType = FunctionType.Scalar)]
+    sealed class FStuff : F
+    {
+        protected override object Call(object[] a)
+        {
+            string s = Fn.Str(a[0]); int start = I(a[1]), len = I(a[2]);
+            if (s == null || start < 1 || start > s.Length || len < 0) return null;
+            return s.Substring(0, start - 1) + (Fn.Str(a[3]) ?? "") + s.Substring(Math.Min(s.Length, start - 1 + len));
+        }
+    }
 
     [SqliteFunction(Name = "CONCAT", Arguments = -1, FuncType = FunctionType.Scalar)]
     sealed class FConcat : F { protected override object Call(object[] a) { return string.Concat(a.Select(x => Fn.Str(x) ?? "")); } }
