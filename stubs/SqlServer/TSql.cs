@@ -523,6 +523,7 @@ namespace SqlServerStandIn
         public static List<Tok> Expr(List<Tok> src, Ctx c)
         {
             var t = Specials(src);
+            AliasEquals(t);
             Top(t);
             t = Funcs(t, 0, t.Count, c == null ? null : c.S);
             Plus(t, 0, t.Count, c);
@@ -603,6 +604,46 @@ namespace SqlServerStandIn
                     t.RemoveRange(k, e - k);
                     t.InsertRange(k, new[] { W("LIMIT"), fetch != null ? fetch.Copy() : new Tok(K.Num, "-1"), W("OFFSET"), off.Copy() });
                     t[k + 1].Lead = " "; t[k + 3].Lead = " ";
+                }
+            }
+        }
+
+        /// <summary>SELECT [name] = expr → SELECT expr AS [name], in every SELECT list.</summary>
+        static void AliasEquals(List<Tok> t)
+        {
+            for (int k = t.Count - 1; k >= 0; k--)
+            {
+                if (!t[k].W("SELECT")) continue;
+                int p = k + 1, d = 0;
+                if (p < t.Count && t[p].W("DISTINCT", "ALL")) p++;
+                if (p < t.Count && t[p].W("TOP")) p += p + 1 < t.Count && t[p + 1].O("(") ? Match(t, p + 1) - p + 1 : 2;
+                int end = p;
+                for (; end < t.Count; end++)
+                {
+                    if (t[end].O("(")) d++;
+                    else if (t[end].O(")")) { if (d == 0) break; d--; }
+                    else if (d == 0 && t[end].W("FROM", "INTO", "WHERE", "GROUP", "HAVING", "ORDER", "UNION", "EXCEPT", "INTERSECT", "LIMIT")) break;
+                }
+                var items = new List<int[]>();
+                int s = p; d = 0;
+                for (int j = p; j <= end; j++)
+                {
+                    if (j < end && t[j].O("(")) d++;
+                    else if (j < end && t[j].O(")")) d--;
+                    else if (j == end || d == 0 && t[j].O(",")) { items.Add(new[] { s, j }); s = j + 1; }
+                }
+                for (int i = items.Count - 1; i >= 0; i--)
+                {
+                    int a = items[i][0], b = items[i][1];
+                    if (b - a < 3 || !(t[a].K == K.Quoted || t[a].K == K.Word && !Keywords.Contains(t[a].V)) || !t[a + 1].O("=")) continue;
+                    Tok name = t[a];
+                    var expr = t.GetRange(a + 2, b - a - 2);
+                    expr[0].Lead = name.Lead;
+                    t.RemoveRange(a, b - a);
+                    expr.Add(W("AS"));
+                    var n = name.Copy(); n.Lead = " ";
+                    expr.Add(n);
+                    t.InsertRange(a, expr);
                 }
             }
         }
