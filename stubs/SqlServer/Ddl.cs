@@ -123,7 +123,7 @@ CREATE TEMP VIEW [sys.key_constraints] AS
 
         public IEnumerable<string> Columns(string table) { return TableCols(table).Select(c => c[0]); }
 
-        void Forget() { names = null; colCache.Clear(); udfs = null; schemaSeen = null; }
+        void Forget() { names = null; colCache.Clear(); udfs = null; schemaSeen = null; viewHints.Clear(); }
 
         string schemaSeen;
 
@@ -143,9 +143,22 @@ CREATE TEMP VIEW [sys.key_constraints] AS
                 + "ON CONFLICT(name) DO UPDATE SET modify_date = excluded.modify_date" + (created ? ", create_date = excluded.create_date" : ""));
         }
 
+        Dictionary<string, Dictionary<string, string>> viewHints = new Dictionary<string, Dictionary<string, string>>(StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>Types of the CAST/CONVERT columns of a view, kept when it was created.</summary>
+        Dictionary<string, string> ViewHints(string view)
+        {
+            Dictionary<string, string> r;
+            if (viewHints.TryGetValue(view, out r)) return r;
+            r = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            foreach (object[] h in Raw("SELECT col, type FROM main.__mm_viewtypes WHERE view = " + Lit(view))) r[Fn.Str(h[0])] = Fn.Str(h[1]);
+            return viewHints[view] = r;
+        }
+
         void Dropped(string name)
         {
             Forget();
+            Run(cn, "DELETE FROM main.__mm_viewtypes WHERE view = " + Lit(name));
             globalTemps.RemoveAll(g => g.Equals(name, StringComparison.OrdinalIgnoreCase));
             Run(cn, "DELETE FROM main.__mm_objinfo WHERE name = " + Lit(name));
         }
@@ -413,6 +426,9 @@ CREATE TEMP VIEW [sys.key_constraints] AS
             if (n >= 3 && body[n - 3].W("WITH") && body[n - 2].W("CHECK") && body[n - 1].W("OPTION")) body.RemoveRange(n - 3, 3);
             if (replace) Run(cn, "DROP VIEW IF EXISTS " + Tok.Q(name));
             Exec("CREATE VIEW " + Tok.Q(name) + cols + " AS " + Rw.Render(Expr(body)));
+            Run(cn, "DELETE FROM main.__mm_viewtypes WHERE view = " + Lit(name));
+            foreach (var h in Rw.Hints(body))
+                Run(cn, "INSERT INTO main.__mm_viewtypes VALUES (" + Lit(name) + ", " + Lit(h.Key) + ", " + Lit(h.Value) + ")");
             Changed(name, true);
         }
 
@@ -781,6 +797,7 @@ CREATE TEMP VIEW [sys.key_constraints] AS
                 string sql = Regex.Replace(Fn.Str(view[0][0]), @"^\s*CREATE\s+VIEW\s+(\[[^\]]*\]|""[^""]*""|\S+)", "CREATE VIEW " + Tok.Q(newName), RegexOptions.IgnoreCase);
                 Exec("DROP VIEW " + Tok.Q(name));
                 Exec(sql);
+                Run(cn, "UPDATE main.__mm_viewtypes SET view = " + Lit(newName) + " WHERE view = " + Lit(name));
             }
             else
             {

@@ -52,6 +52,7 @@ namespace SqlServerStandIn
                 Run(c, "PRAGMA journal_mode=WAL");
                 Run(c, "CREATE TABLE IF NOT EXISTS __mm_objinfo (name TEXT PRIMARY KEY COLLATE NOCASE, create_date TEXT, modify_date TEXT)");
                 Run(c, "CREATE TABLE IF NOT EXISTS __mm_udf (name TEXT PRIMARY KEY COLLATE NOCASE, params TEXT, expr TEXT)");
+                Run(c, "CREATE TABLE IF NOT EXISTS __mm_viewtypes (view TEXT COLLATE NOCASE, col TEXT COLLATE NOCASE, type TEXT)");
                 var old = new List<string>();
                 using (var cmd = new SqliteCommand("SELECT name FROM sqlite_master WHERE type = 'table' AND name LIKE '##%'", c))
                 using (var r = cmd.ExecuteReader()) while (r.Read()) old.Add(r.GetString(0));
@@ -332,7 +333,10 @@ namespace SqlServerStandIn
             int into = Rw.Find(t, 1, t.Count, "INTO"), from = Rw.Find(t, 1, t.Count, "FROM");
             if (into > 0 && (from < 0 || into < from) && into + 1 < t.Count) { SelectInto(pre, t, into); return; }
             var all = Cat(pre, t);
-            ResultSet rs = Query(Rw.Render(Expr(all)), Rw.Hints(t));
+            var hints = Rw.Hints(t);
+            foreach (string v in new Ctx(this, all).Tables)
+                foreach (var h in ViewHints(v)) if (!hints.ContainsKey(h.Key)) hints[h.Key] = h.Value;
+            ResultSet rs = Query(Rw.Render(Expr(all)), hints);
             var unnamed = Rw.Unnamed(t);
             if (unnamed != null)
                 foreach (int i in unnamed) if (i < rs.Cols.Count) rs.Cols[i].Name = "";
