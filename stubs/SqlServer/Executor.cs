@@ -147,7 +147,11 @@ namespace SqlServerStandIn
             catch (StopBatch) { }
         }
 
-        void Fail(int number, string msg) { Out.Error(number, (byte)(number == 2627 || number == 2601 ? 14 : 16), msg); }
+        void Fail(int number, string msg)
+        {
+            Console.WriteLine("{0:HH:mm:ss} spid {1} error {2}: {3}", DateTime.Now, spid, number, msg.Replace("\r\n", " | "));
+            Out.Error(number, (byte)(number == 2627 || number == 2601 ? 14 : 16), msg);
+        }
 
         // ---------------- control flow ----------------
 
