@@ -390,7 +390,12 @@ CREATE TEMP VIEW [sys.key_constraints] AS
         {
             string s = Tok.Q(c.Name);
             if (identity) s += " INTEGER PRIMARY KEY AUTOINCREMENT";
-            else { if (c.Type.Length > 0) s += " " + c.Type; if (c.NotNull) s += " NOT NULL"; }
+            else
+            {
+                if (c.Type.Length > 0) s += " " + c.Type;
+                if (Rw.IsCharType(c.Type)) s += " COLLATE NOCASE";          // SQL Server's CI collation, for ASCII letters
+                if (c.NotNull) s += " NOT NULL";
+            }
             if (c.Default != null) s += " DEFAULT (" + c.Default + ")";
             if (c.Unique && !identity) s += " UNIQUE";
             return s;

@@ -390,7 +390,7 @@ namespace SqlServerStandIn
                     if (string.IsNullOrEmpty(d) && hints.TryGetValue(n, out h)) d = h;
                     string u = n; int k = 1;
                     while (!seen.Add(u)) u = n + "_" + (++k);
-                    cols.Add(Tok.Q(u) + (string.IsNullOrEmpty(d) ? "" : " " + d));
+                    cols.Add(Tok.Q(u) + (string.IsNullOrEmpty(d) ? "" : " " + d) + (Rw.IsCharType(d) ? " COLLATE NOCASE" : ""));
                 }
             }
             bool temp = name.StartsWith("#") && !name.StartsWith("##");
