@@ -121,8 +121,6 @@ CREATE TEMP VIEW [sys.key_constraints] AS
             return null;
         }
 
-        public IEnumerable<string> Columns(string table) { return TableCols(table).Select(c => c[0]); }
-
         void Forget() { names = null; colCache.Clear(); udfs = null; schemaSeen = null; viewHints.Clear(); }
 
         string schemaSeen;

@@ -349,6 +349,8 @@ namespace SqlServerStandIn
                 case "THROW":
                 case "DBCC":
                 case "CHECKPOINT":
+                case "BREAK":
+                case "CONTINUE":
                     return true;
             }
             return false;
@@ -362,7 +364,6 @@ namespace SqlServerStandIn
     {
         bool IsTable(string name);
         string ColType(string table, string column);   // declared type or null
-        IEnumerable<string> Columns(string table);
         bool VarIsString(string name);
         bool IsTableVar(string name);
         bool Udf(string name, out List<string> prms, out string expr);   // a scalar function kept as one expression
