@@ -11,7 +11,6 @@ using System.Transactions;
 using System.Windows.Forms;
 
 using kdbsimple;
-using KdbCsvDataHealth.SubForm;
 using mm50simple;
 
 namespace KdbCsvDataHealth
@@ -449,7 +448,7 @@ namespace KdbCsvDataHealth
             }
             catch (SqlException se)
             {
-                msg = base.BuilderExceptionMessage(se).Replace(Environment.NewLine, string.Empty);
+                msg = BuilderExceptionMessage(se).Replace(Environment.NewLine, string.Empty);
                 msg += string.Format("[{0}]{1}",
                     "Class", se.Class);
                 msg += string.Format("[{0}]{1}",
@@ -465,7 +464,7 @@ namespace KdbCsvDataHealth
             }
             catch (Exception e)
             {
-                msg = base.BuilderExceptionMessage(e).Replace(Environment.NewLine, string.Empty);
+                msg = BuilderExceptionMessage(e).Replace(Environment.NewLine, string.Empty);
 
                 ContinueException co = new ContinueException(msg);
                 co.Screen = true;
@@ -613,12 +612,12 @@ namespace KdbCsvDataHealth
                     FileSecurity s = new FileSecurity();
                     var at = new FileSystemAccessRule("Everyone", FileSystemRights.FullControl, AccessControlType.Allow);
                     s.AddAccessRule(at);
-                    File.SetAccessControl(lstOut, s);
+                    if (Environment.OSVersion.Platform == PlatformID.Win32NT) File.SetAccessControl(lstOut, s);
 
                 }
                 catch (Exception e)
                 {
-                    msg = base.BuilderExceptionMessage(e).Replace(Environment.NewLine, string.Empty);
+                    msg = BuilderExceptionMessage(e).Replace(Environment.NewLine, string.Empty);
                     msg += string.Format("[{0}]解析が失敗しました。",
                         "明細部");
 

@@ -652,7 +652,7 @@ namespace KdbCsvDataHealth
                     System.Security.AccessControl.FileSecurity fileSecurity = new System.Security.AccessControl.FileSecurity();
                     System.Security.AccessControl.FileSystemAccessRule fileSystemAccessRule = new System.Security.AccessControl.FileSystemAccessRule("Everyone", System.Security.AccessControl.FileSystemRights.Read, System.Security.AccessControl.AccessControlType.Allow);
                     fileSecurity.AddAccessRule(fileSystemAccessRule);
-                    File.SetAccessControl(insertfile, fileSecurity);
+                    if (Environment.OSVersion.Platform == PlatformID.Win32NT) File.SetAccessControl(insertfile, fileSecurity);
                 }
                 catch (Exception exc)
                 {

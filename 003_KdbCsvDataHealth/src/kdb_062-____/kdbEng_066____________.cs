@@ -722,7 +722,7 @@ namespace KdbCsvDataHealth
                     System.Security.AccessControl.AccessControlType.Allow);
 
                     fileSecurity5.AddAccessRule(rule5);
-                    File.SetAccessControl(bulkinsert_file, fileSecurity5);
+                    if (Environment.OSVersion.Platform == PlatformID.Win32NT) File.SetAccessControl(bulkinsert_file, fileSecurity5);
                 }
                 catch (Exception ex)
                 {

@@ -1,6 +1,5 @@
 using kdbsimple;
 using Microsoft.VisualBasic.FileIO;
-using mm50Plugins;
 using mm50simple;
 using System;
 using System.Data;
@@ -722,7 +721,7 @@ namespace KdbCsvDataHealth
                     System.Security.AccessControl.FileSecurity fs = new System.Security.AccessControl.FileSecurity();
                     System.Security.AccessControl.FileSystemAccessRule rule = new System.Security.AccessControl.FileSystemAccessRule("Everyone", System.Security.AccessControl.FileSystemRights.FullControl, System.Security.AccessControl.AccessControlType.Allow);
                     fs.AddAccessRule(rule);
-                    File.SetAccessControl(work, fs);
+                    if (Environment.OSVersion.Platform == PlatformID.Win32NT) File.SetAccessControl(work, fs);
                 }
                 catch (Exception ex)
                 {

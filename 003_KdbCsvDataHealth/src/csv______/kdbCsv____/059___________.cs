@@ -644,7 +644,7 @@ namespace KdbCsvDataHealth
                     FileSecurity fs = new FileSecurity();
                     FileSystemAccessRule fsar = new FileSystemAccessRule("Everyone", FileSystemRights.Read, AccessControlType.Allow);
                     fs.AddAccessRule(fsar);
-                    File.SetAccessControl(inputFile, fs);
+                    if (Environment.OSVersion.Platform == PlatformID.Win32NT) File.SetAccessControl(inputFile, fs);
                 }
                 catch (Exception ex)
                 {

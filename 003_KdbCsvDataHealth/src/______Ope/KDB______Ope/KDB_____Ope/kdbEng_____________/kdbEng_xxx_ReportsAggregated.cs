@@ -1,5 +1,4 @@
 using mm50simple;
-using mm50Plugins;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;

@@ -654,7 +654,7 @@ namespace KdbCsvDataHealth
 
 					fs.AddAccessRule(fsar);
 
-					File.SetAccessControl(arrFile_Full, fs);
+					if (Environment.OSVersion.Platform == PlatformID.Win32NT) File.SetAccessControl(arrFile_Full, fs);
 				}
 				catch (Exception ex)
 				{
