@@ -81,9 +81,9 @@ create table [multimarker].[dbo].[{table}] (
     [当該年（健診）] nvarchar(10) null, [１年前（健診）] nvarchar(10) null, [２年前（健診）] nvarchar(10) null, [３年前（健診）] nvarchar(10) null, [４年前（健診）] nvarchar(10) null,
     [当該年（医療受診）] nvarchar(12) null, [１年前（医療受診）] nvarchar(12) null, [２年前（医療受診）] nvarchar(12) null, [３年前（医療受診）] nvarchar(12) null, [４年前（医療受診）] nvarchar(12) null,
     [当該年（介護認定）] nvarchar(10) null, [１年前（介護認定）] nvarchar(10) null, [２年前（介護認定）] nvarchar(10) null, [３年前（介護認定）] nvarchar(10) null, [４年前（介護認定）] nvarchar(10) null,
-    [当該年（歯科受診）] nvarchar(12) null, [１年前（歯科受診）] nvarchar(12) null, [２年前（歯科受診）] nvarchar(12) null, [３年前（歯科受診）] nvarchar(12) null, [４年前（歯科受診）] nvarchar(12) null,
     [国保取得年月日] datetime null, [国保喪失年月日] datetime null, [後期取得年月日] datetime null, [後期喪失年月日] datetime null,
     [介護資格取得年月日] datetime null, [介護資格喪失年月日] datetime null,
+    [当該年（歯科受診）] nvarchar(12) null, [１年前（歯科受診）] nvarchar(12) null, [２年前（歯科受診）] nvarchar(12) null, [３年前（歯科受診）] nvarchar(12) null, [４年前（歯科受診）] nvarchar(12) null,
     constraint [PK_{table}] primary key clustered ([年度], [被保険者証番号], [生年月日], [性別], [氏名カナ])
 )".Replace("{table}", table));
         }

@@ -91,8 +91,9 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         /// <summary>
-        /// Opens tab- or comma-separated text and simple .html tables. A real Excel file (.xlsx, .xls …)
-        /// can't be read here: it opens as an empty workbook named after the file.
+        /// Opens an .xlsx/.xlsm workbook (its sheets and cell values), tab- or comma-separated text and simple
+        /// .html tables. An old binary Excel file (.xls) can't be read here: it opens as an empty workbook
+        /// named after the file.
         /// </summary>
         public Workbook Open(string Filename, object UpdateLinks = null, object ReadOnly = null)
         {
@@ -106,6 +107,11 @@ namespace Microsoft.Office.Interop.Excel
                 path = full,
                 readOnly = Xl.Given(ReadOnly) && Convert.ToBoolean(ReadOnly),
             };
+            if (ExcelFiles.LoadWorkbook(book, full))
+            {
+                book.sheets[0].Activate();
+                return book;
+            }
             string sheetName = Path.GetFileNameWithoutExtension(full);      // Excel names the sheet after the file, 31 characters at most
             ExcelFiles.Load(book.AddSheet(sheetName.Substring(0, Math.Min(31, sheetName.Length)), 0), full);
             book.activeSheet.Activate();
