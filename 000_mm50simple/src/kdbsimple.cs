@@ -31,9 +31,10 @@ create table [dbo].[kdb_保険者] (
 )");
         }
 
-        /// <summary>保険者名を返す。登録がなければ空の名前で登録する。</summary>
+        /// <summary>保険者名を返す。登録がなければ空の名前で登録する（保険者一覧がなければ作る）。</summary>
         public static DataTable get保険者(string 保険者番号, SqlConnection conn)
         {
+            if (conn == null) sqlCreatekdb_保険者();
             string no = 保険者番号.sqlCString().Replace("'", "''");
             string sql = "select [保険者番号], [保険者名] from [kdb_保険者] where [保険者番号] = N'" + no + "'";
             DataTable dt = conn == null ? mm40Database.doSqlQuery(sql) : doSqlQuery(sql, conn);

@@ -87,27 +87,27 @@ namespace KdbCsvDataHealth {
         }
 
         private void btn糖尿病_Click(object sender, EventArgs e) {
-            this.doImport(sender as Button, "058", new kdbEng_058_疾病管理一覧_糖尿病());
+            this.doImport(this.btn糖尿病, "058", new kdbEng_058_疾病管理一覧_糖尿病());
         }
 
         private void btn脳卒中_Click(object sender, EventArgs e) {
-            this.doImport(sender as Button, "059", new kdbEng_059_疾病管理一覧_脳卒中());
+            this.doImport(this.btn脳卒中, "059", new kdbEng_059_疾病管理一覧_脳卒中());
         }
 
         private void btn虚血性心疾患_Click(object sender, EventArgs e) {
-            this.doImport(sender as Button, "060", new kdbEng_060_疾病管理一覧_虚血性心疾患());
+            this.doImport(this.btn虚血性心疾患, "060", new kdbEng_060_疾病管理一覧_虚血性心疾患());
         }
 
         private void btn高血圧症_Click(object sender, EventArgs e) {
-            this.doImport(sender as Button, "066", new kdbEng_066_疾病管理一覧_高血圧症());
+            this.doImport(this.btn高血圧症, "066", new kdbEng_066_疾病管理一覧_高血圧症());
         }
 
         private void btn脂質異常症_Click(object sender, EventArgs e) {
-            this.doImport(sender as Button, "067", new kdbEng_067_疾病管理一覧_脂質異常症());
+            this.doImport(this.btn脂質異常症, "067", new kdbEng_067_疾病管理一覧_脂質異常症());
         }
 
         private void btn慢性腎臓病_Click(object sender, EventArgs e) {
-            this.doImport(sender as Button, "068", new kdbEng_068_疾病管理一覧_慢性腎臓病());
+            this.doImport(this.btn慢性腎臓病, "068", new kdbEng_068_疾病管理一覧_慢性腎臓病());
         }
 
         /// <summary>
@@ -131,7 +131,7 @@ namespace KdbCsvDataHealth {
         }
 
         private void btn被保険者管理台帳_Click(object sender, EventArgs e) {
-            this.doRun(sender as Button, () => {
+            this.doRun(this.btn被保険者管理台帳, () => {
                 string dir = this.txtフォルダ.Text.Trim();
                 kdbEng_000_Base.CheckPointLogicException(dir);
 
@@ -145,14 +145,14 @@ namespace KdbCsvDataHealth {
         }
 
         private void btn集約_Click(object sender, EventArgs e) {
-            this.doRun(sender as Button, () => {
+            this.doRun(this.btn集約, () => {
                 kdbEng_xxx_ReportsAggregated eng = this.newReportsAggregated();
                 eng.doExec();
             });
         }
 
         private void btnインデックス再構築_Click(object sender, EventArgs e) {
-            this.doRun(sender as Button, () => {
+            this.doRun(this.btnインデックス再構築, () => {
                 kdbEng_xxx_ReportsAggregated eng = this.newReportsAggregated();
                 eng.Index_AllRebuildReorganize();
             });
@@ -171,7 +171,7 @@ namespace KdbCsvDataHealth {
         /// フォルダのKDBのCSVファイルを分類して、テンプレートのエクセルファイルの各シートに貼り付ける
         /// </summary>
         private void btnエクセル_Click(object sender, EventArgs e) {
-            this.doRun(sender as Button, () => {
+            this.doRun(this.btnエクセル, () => {
                 string dir = this.txtフォルダ.Text.Trim();
                 kdbEng_000_Base.CheckPointLogicException(dir);
 
@@ -206,14 +206,14 @@ namespace KdbCsvDataHealth {
         }
 
         private void btnアドイン有効_Click(object sender, EventArgs e) {
-            this.doRun(sender as Button, () => {
+            this.doRun(this.btnアドイン有効, () => {
                 Util.doEnableAddin(true);
                 this.doMessage("マルチマーカー５アドインを有効にしました。", true);
             });
         }
 
         private void btnアドイン無効_Click(object sender, EventArgs e) {
-            this.doRun(sender as Button, () => {
+            this.doRun(this.btnアドイン無効, () => {
                 Util.doEnableAddin(false);
                 this.doMessage("マルチマーカー５アドインを無効にしました。", true);
             });
