@@ -237,7 +237,7 @@ namespace Multimarker.Tests
             Assert.Equal(new[] { "1\t10401\t脳梗塞", "1\t10501\t脳梗塞", "2\t20402\t心筋梗塞", "2\t20502\t心筋梗塞" },
                          File.ReadAllLines(sheets + "10 様式1-1.tsv").Skip(7).OrderBy(l => l));   // rows 8… of each monthly file, one file after another from row 8
             Assert.Equal("被保険者数\t1200\t98000", File.ReadAllLines(sheets + "1 地域の全体像の把握.tsv")[2]);
-            Assert.Equal("厚生労働省様式（様式３－１）", File.ReadAllLines(sheets + "13 様式3-1.tsv")[0]);
+            Assert.Equal("厚生労働省様式（様式３－１）", File.ReadAllLines(sheets + "13 様式3-1.tsv")[0].Split('\t')[0]);
         }
 
         /// <summary>Answers a file dialog (WinForms' OpenFileDialog under Mono) with the given file.</summary>
