@@ -11,6 +11,7 @@ using mm50toolbox;
 using mm40simple;
 
 using kdbsimple;
+using kdbPlgSimpleList;
 
 
 namespace kdbPlg受診状況

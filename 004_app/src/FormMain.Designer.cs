@@ -165,7 +165,7 @@ namespace kdbPlg受診状況
             this.ucHelp1.Location = new System.Drawing.Point(576, 0);
             this.ucHelp1.Margin = new System.Windows.Forms.Padding(4, 5, 4, 5);
             this.ucHelp1.mmHelpPath = ".";
-            this.ucHelp1.mmIconSize = mm50toolbox.ucHelp.mmSize_e.大48;
+            this.ucHelp1.mmIconSize = mm50toolbox.ucHelp.mmSize_e.mmSize48;
             this.ucHelp1.mmTitle = "保健指導_進捗";
             this.ucHelp1.Name = "ucHelp1";
             this.ucHelp1.Size = new System.Drawing.Size(48, 48);

@@ -1,6 +1,6 @@
 using mm50simple;
 using mm50toolbox;
-using mmChart;
+using kdbPlgSimpleList;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -5,15 +5,9 @@ using System.Data.SqlClient;
 using System.Drawing;
 using System.IO.Compression;
 using System.Windows.Forms;
-using mmChart;
-using mm50Plugins;
-using mm50Plugins.Config;
 using mm50toolbox;
 using mm50simple;
-using mm50Log;
-using mm50SimpleList;
 using kdbsimple;
-using static mm50toolbox.ext.cExtensionDataGridView;
 using System.Transactions;
 
 namespace kdbPlg台帳管理_被保険者管理台帳
@@ -187,7 +181,7 @@ namespace kdbPlg台帳管理_被保険者管理台帳
 
             try
             {
-                int lkey = mm40Database.sqlCInt(dgv被保険者管理台帳.Rows[0].Cells["年度"].Value);
+                int lkey = mm40Database.sqlCInt(dgv被保険者管理台帳.CurrentRow.Cells["年度"].Value);
                 // 削除実行する？
                 lmsg = "データを全て削除します。";
                 lmsg += Environment.NewLine;
@@ -267,7 +261,7 @@ namespace kdbPlg台帳管理_被保険者管理台帳
                 }
 
                 int lkeyTrg = mm40Database.sqlCInt(dgv被保険者管理台帳.CurrentRow.Cells["年度"].Value);
-                int lkeySrc = mm40Database.sqlCInt(dgv被保険者管理台帳.Rows[0].Cells["年度"].Value);
+                int lkeySrc = mm40Database.sqlCInt(dgv被保険者管理台帳.CurrentRow.Cells["年度"].Value);
 
                 // コピー実行する？
                 lmsg = "{0}年度の{1}データをマルチマーカー団体【{2}】の{3}へコピーします。";

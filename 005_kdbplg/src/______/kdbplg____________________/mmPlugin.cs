@@ -1,0 +1,49 @@
+using System;
+using System.Windows.Forms;
+using kdbsimple;
+
+namespace kdbPlg台帳管理_被保険者管理台帳
+{
+    //インターフェース
+    public class mmPlugin : mm50simple.mmPluginBase
+    {
+        //内部情報（ゲッター）
+        public int Status { get { return this.xStatus; } }
+        public string Version { get { return Norrevo.Multimarker.Utils.mm50DllUtils.myAppVersion(); } }
+
+        public override void doInit()
+        {
+        }
+
+        public override void doShow(mm50simple.mmPluginParameter pa)
+        {
+            //団体を取得する
+            this.xActive団体 = pa.団体;
+            this.x健診年度 = pa.健診年度;
+
+            //保険者の取得
+            kdb保険者 r = (kdb保険者)pa.obj;
+            this.xkdbActive保険者 = r;
+            this.xkdbActive保険者番号 = r.保険者番号;
+            this.xkdbActive保険者名 = r.保険者名;
+
+            //メインウィンドウの表示
+            FormMain pu = new FormMain();
+            pu.mmActivePlugin = this;
+            System.Windows.Forms.Form p親フォーム = (System.Windows.Forms.Form)pa.親フォーム;
+            pu.Show(p親フォーム);
+        }
+
+        public string タイトル { get { return Norrevo.Multimarker.Utils.mm50DllUtils.myAppTitle(); } }
+        public string 説明 { get { return Norrevo.Multimarker.Utils.mm50DllUtils.myAppDescription(); } }
+        public bool Enabled { get { return true; } }
+
+        //変数
+        internal int xStatus = 0;
+        internal mm50simple.mm団体 xActive団体 = null;
+        internal DateTime x健診年度 = new DateTime();
+        internal kdb保険者 xkdbActive保険者 = null;
+        internal string xkdbActive保険者番号 = string.Empty;
+        internal string xkdbActive保険者名 = string.Empty;
+    }
+}
