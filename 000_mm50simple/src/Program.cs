@@ -73,6 +73,7 @@ namespace mm50simple
                 健診年度 = dn == null ? default(DateTime) : get最新健診年度(dn),
                 親フォーム = host,
                 args = args,
+                obj = get保険者(dn),
             });
             if (host.OwnedForms.Length == 0 && Application.OpenForms.Count <= 1)
             {
@@ -99,6 +100,14 @@ namespace mm50simple
                 if (dt.Rows.Count > 0 && !(dt.Rows[0][0] is DBNull)) y = mm40Database.sqlCInt(dt.Rows[0][0]);
             }
             return new DateTime(y, 4, 1);
+        }
+
+        /// <summary>団体の KDB 保険者（KDB のプラグインが obj に受け取る）。保険者番号のない団体は null</summary>
+        internal static kdbsimple.kdb保険者 get保険者(mm団体 dn)
+        {
+            if (dn == null || dn.保険者番号.sqlCString() == "") return null;
+            string name = mm40Database.ExistTable("kdb_保険者") ? kdbsimple.kdb保険者一覧.get保険者(dn.保険者番号, null).Rows[0]["保険者名"].sqlCString() : "";
+            return new kdbsimple.kdb保険者 { 保険者番号 = dn.保険者番号, 保険者名 = name };
         }
 
         /// <summary>USB ライセンスキーの初期化</summary>
