@@ -42,7 +42,7 @@ namespace Multimarker.Tests
 
         internal static void Run(string file, string 保険者番号, int id)
         {
-            string text = File.ReadAllText(Path.Combine(Application.StartupPath, "testdata", "kdb", file));
+            string text = File.ReadAllText(Path.Combine(Application.StartupPath, "data", "kdb", file));
             foreach (string sql in Regex.Split(text, @"^\s*GO\s*$", RegexOptions.Multiline).Where(s => s.Trim().Length > 0))
             {
                 mm40Database.doSqlExec(sql.Replace("{no}", 保険者番号).Replace("{NNN}", id.ToString("000")));

@@ -68,6 +68,8 @@ namespace Multimarker.Tests
         public void the_summary_is_written_as_html_and_opened_in_Excel()
         {
             mm団体 dn = KdbTestData.Create("39000043");
+            var excel = new DirectoryInfo(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Multimarker", "Excel"));
+            if (excel.Exists) foreach (FileInfo old in excel.GetFiles("*_健診と医療の受診状況.tsv")) old.Delete();
             using (FormMain f = Open(dn))
             {
                 var ui = Ui.Run(() => Ui.Click(f, "btnエクセル出力_Click"));
@@ -76,9 +78,8 @@ namespace Multimarker.Tests
             string html = File.ReadAllText(Path.Combine(dn.出力先フォルダ, "KDB分析ソフト", "健診と医療の受診状況", "健診と医療の受診状況.html"));
             Assert.Contains("<th>健診受診</th>", html);
             Assert.Contains("<td>医療未受診</td>\r\n<td>1</td>\r\n<td>1</td>".Replace("\r\n", Environment.NewLine), html);
-            string excel = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Multimarker", "Excel");
-            string sheet = new DirectoryInfo(excel).GetFiles("*_健診と医療の受診状況.tsv").OrderBy(x => x.LastWriteTimeUtc).Last().FullName;
-            Assert.Contains("医療未受診\t1\t1", File.ReadAllText(sheet));
+            FileInfo sheet = Assert.Single(excel.GetFiles("*_健診と医療の受診状況.tsv"));      // the Excel stand-in writes what it shows
+            Assert.Contains("医療未受診\t1\t1", File.ReadAllText(sheet.FullName));
         }
     }
 }

@@ -1,9 +1,11 @@
 using System;
 using System.Data;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using kdbPlg疾病管理一覧;
 using mm50simple;
@@ -53,6 +55,26 @@ namespace Multimarker.Tests
                 Assert.Equal(実行環境.色設定.mm40判定値色(6), BackColor(f, dgv, 1, "収縮期血圧"));
                 Assert.Equal(Color.Empty, BackColor(f, dgv, 0, "BMI"));
             }
+        }
+
+        [Fact]
+        public void kdbTransfer_mm_refuses_without_a_support_licence()
+        {
+            // the program's start, as 004 and 009 launch it; Mono's trace shows the message box it opens
+            var psi = new ProcessStartInfo("mono", string.Format("--trace=M:System.Windows.Forms.MessageBox:Show \"{0}\" \"1/{1}/0/1\"",
+                Path.Combine(Application.StartupPath, "kdbTransfer_mm.exe"), mm50remote.ServerName))
+            { UseShellExecute = false, RedirectStandardOutput = true };
+            string shown = null;
+            var done = new ManualResetEventSlim();
+            using (Process p = Process.Start(psi))
+            {
+                p.OutputDataReceived += (s, e) => { if (e.Data == null || e.Data.Contains("MessageBox:Show")) { shown = e.Data; done.Set(); } };
+                p.BeginOutputReadLine();
+                done.Wait(TimeSpan.FromSeconds(60));
+                if (!p.HasExited) p.Kill();
+            }
+            Assert.Contains("[STRING:", shown);
+            Assert.Contains(":このボタンを使うにはサポートライセンスが必要です。]", shown);
         }
 
         private static Color BackColor(FormMain f, DataGridView dgv, int row, string column)
