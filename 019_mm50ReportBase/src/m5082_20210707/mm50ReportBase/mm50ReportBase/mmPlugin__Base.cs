@@ -6,7 +6,7 @@ using System.IO;
 using System.Reflection;
 
 namespace mm50ReportBase {
-    public abstract class mmPlugin帳票Base: mmPluginBase {
+    public abstract partial class mmPlugin帳票Base: mmPluginBase {
         public enum 年齢印字形式_e {
             年度末年齢 = 1,
             健診日年齢 = 2

@@ -1,7 +1,7 @@
 using System;
 
 namespace mm50ReportBase {
-    public static class mmReportLib {
+    public static partial class mmReportLib {
         // 西暦を和暦に変換する。
         public static string chg和暦(string pDate) {
             System.Globalization.CultureInfo culture_jc = new System.Globalization.CultureInfo("ja-JP");
