@@ -40,18 +40,20 @@ namespace mm50ReportBase {
         /// <param name="本人">印字する健診の行</param>
         /// <param name="年数">さかのぼる健診の回数</param>
         /// <param name="並び順形式">年齢に対して昇順なら右端が最新</param>
-        public cls経年データ(string 団体ID, string 検索対象, DataRow 本人, int 年数, mmPlugin帳票Base.並び順形式_e 並び順形式) {
-            mm団体 dn = 団体一覧.get団体(Convert.ToInt32(団体ID));
-            DataTable dt項目 = mm40Database.doSqlQuery(
-                "select [データ項目], [基準値テキスト] from [mm40_帳票追加印字項目] where [団体番号] = " + dn.id + " order by [順番]");
-            foreach (DataRow dr in dt項目.Rows) {
-                追加印字項目.Add(new cls追加健診項目(dr["データ項目"].sqlCString(), dr["基準値テキスト"].sqlCString()));
-            }
+        /// <param name="個人識別キー">同じ人とみなす列（mm40_団体.団体_個人識別キー）</param>
+        public cls経年データ(string 団体ID, string 検索対象, DataRow 本人, int 年数, mmPlugin帳票Base.並び順形式_e 並び順形式, IEnumerable<string> 個人識別キー) {
+            追加印字項目 = get追加印字項目(団体ID);
 
             int 健診データ番号 = Convert.ToInt32(本人["健診_健診データ番号"]);
             DateTime 健診日 = Convert.ToDateTime(本人["実施年月日"]);
+            // 同じ人の健診：個人識別キーの列が、印字する健診と同じ値の行
+            string where = string.Join(" and ", 個人識別キー.Select(s => s.Trim()).Where(s => s.Length > 0).Select(s => string.Format(
+                "[{0}] = (select mmk.[{0}] from [{1}] mmk where mmk.[健診_健診データ番号] = {2})", s, 検索対象, 健診データ番号)));
+            if (where == "") {
+                where = "[健診_健診データ番号] = " + 健診データ番号;
+            }
             DataTable dt = mm40Database.doSqlQuery(
-                "select * from [" + 検索対象 + "] where " + mm個人識別.sqlWhere個人識別(dn, 健診データ番号) + " order by [実施年月日] desc, [健診_健診データ番号] desc");
+                "select * from [" + 検索対象 + "] where " + where + " order by [実施年月日] desc, [健診_健診データ番号] desc");
             foreach (DataRow dr in dt.Rows) {
                 if (mc_健診日.Count >= 年数) {
                     break;
@@ -78,6 +80,17 @@ namespace mm50ReportBase {
             if (並び順形式 == mmPlugin帳票Base.並び順形式_e.年齢に対して降順) {
                 mc_健診日.Reverse();
             }
+        }
+
+        /// <summary>団体の印字項目の設定で追加した項目（mm40_帳票追加印字項目）</summary>
+        public static List<cls追加健診項目> get追加印字項目(string 団体ID) {
+            List<cls追加健診項目> r = new List<cls追加健診項目>();
+            DataTable dt = mm40Database.doSqlQuery(
+                "select [データ項目], [基準値テキスト] from [mm40_帳票追加印字項目] where [団体番号] = " + Convert.ToInt32(団体ID) + " order by [順番]");
+            foreach (DataRow dr in dt.Rows) {
+                r.Add(new cls追加健診項目(dr["データ項目"].sqlCString(), dr["基準値テキスト"].sqlCString()));
+            }
+            return r;
         }
 
         private static string x文字列(object v) {

@@ -296,7 +296,7 @@ namespace ZenviTra
                         }
                         生理中設定(oneYear, text3, textBox);
                     }
-                    if (mmActivePlugin.HbA1c経年印字形式 == mmPlugin帳票Base.HbA1c経年印字形式_e.NGSPおよびJDS併記)
+                    if (mmActivePlugin.HbA1c経年印字形式 == mmPlugin帳票Base.HbA1c経年印字形式_e.NGSPとJDSの混在)
                     {
                         mmActivePlugin.HbA1c対策マーク付け(textBox, text3, oneYear["実施年月日"].ToString());
                     }
@@ -458,7 +458,7 @@ namespace ZenviTra
             {
                 string text3 = clsFunc.cvtHbA1cJDSToNGSP(text);
                 string text4 = clsFunc.cvtHbA1cJDSToNGSP(text2);
-                if (mmActivePlugin.HbA1c経年印字形式 == mmPlugin帳票Base.HbA1c経年印字形式_e.NGSPおよびJDS併記)
+                if (mmActivePlugin.HbA1c経年印字形式 == mmPlugin帳票Base.HbA1c経年印字形式_e.NGSPとJDSの混在)
                 {
                     text = text3 + " " + text;
                     text2 = text4 + " " + text2;

@@ -3,7 +3,7 @@ using System;
 using System.Collections;
 using System.Drawing;
 using Microsoft.VisualBasic;
-using Melvalin.PandA;
+using cls追加健診項目 = mm50ReportBase.mmPlugin帳票Base.cls追加健診項目;
 
 namespace ZenviTra
 {
