@@ -5,7 +5,6 @@ using GrapeCity.ActiveReports;
 using GrapeCity.ActiveReports.SectionReportModel;
 using System.Collections;
 using mm60report列名選択;
-using mm50Colums;
 
 namespace mm50PlgRpt経年表
 {

@@ -1,4 +1,3 @@
-using Plugin主体;
 using mm50ReportBase;
 using mm50simple;
 using GrapeCity.ActiveReports;

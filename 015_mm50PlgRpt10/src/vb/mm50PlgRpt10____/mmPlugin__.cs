@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 using GrapeCity.ActiveReports.Document.Section;
 using mm60report列名選択;
+using mm50simple;
 
 using GrapeCity.ActiveReports;
 
