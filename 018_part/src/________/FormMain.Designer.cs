@@ -500,7 +500,7 @@ namespace mm50Report
             this.ucHelp1.Location = new System.Drawing.Point(744, 0);
             this.ucHelp1.Margin = new System.Windows.Forms.Padding(4);
             this.ucHelp1.mmHelpPath = ".";
-            this.ucHelp1.mmIconSize = mm50toolbox.ucHelp.mmSize_e.Image48x48;
+            this.ucHelp1.mmIconSize = mm50toolbox.ucHelp.mmSize_e.mmSize48;
             this.ucHelp1.mmTitle = "帳票";
             this.ucHelp1.Name = "ucHelp1";
             this.ucHelp1.Size = new System.Drawing.Size(48, 48);
