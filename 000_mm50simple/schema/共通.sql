@@ -10,6 +10,23 @@ create table [mm40_帳票共通設定] (
     [並び順形式] int null
 )
 GO
+create table [mm40_帳票一覧設定HDR] (
+    -- 帳票の印字項目の設定 団体ごと・frm項目設定表示 が書き 019 の cls一覧設定HDR が読む
+    -- 治療中表示設定 1 服薬ありの検査値に印をつける
+    [団体番号] int not null primary key,
+    [治療中表示設定] int null
+)
+GO
+create table [mm40_帳票追加印字項目] (
+    -- 経年表に追加で印字する帳票_v の列 団体ごと・frm項目設定表示 が書き 013 から 016 が 順番 に読む
+    -- mm60印字項目チェック が帳票_v にない列の行を消す
+    [団体番号] int not null,
+    [順番] int not null,
+    [データ項目] nvarchar(100) not null,
+    [基準値テキスト] nvarchar(100) null,
+    primary key ([団体番号], [順番])
+)
+GO
 create table [mm40_optHg_m保健指導区分_v] (
     -- 保健指導区分・020 は 頭文字 を一覧の保健指導欄に出す・保健指導一覧_v が title を 保健指導レベル にする
     -- 名前は _v だが元の表は見えないのでここでは表

@@ -438,6 +438,37 @@ create view [mm40_d{NNN}_危険因子判定_基準値_v] as
 select cast(null as nvarchar(40)) as [ルール名], cast(null as nvarchar(20)) as [基準値], cast(null as nvarchar(20)) as [基準値_以下表記]
 where 1 = 0
 GO
+create view [mm40_d{NNN}_危険因子判定項目_v] as
+-- 危険因子判定の対象の検査項目 帳票_v の列 とその判定値の列 判定結果の列・019 の cls危険因子判別 が読み 016 が色をつける
+select N'ＢＭＩ' as [データ項目], N'危険因子_ＢＭＩ判定' as [判定列名]
+union all select N'腹囲', N'危険因子_腹囲判定'
+union all select N'中性脂肪', N'危険因子_中性脂肪判定'
+union all select N'ＨＤＬコレステロール', N'危険因子_ＨＤＬコレステロール判定'
+union all select N'ＬＤＬコレステロール', N'危険因子_ＬＤＬコレステロール判定'
+union all select N'ｎｏｎ－ＨＤＬコレステロール', N'危険因子_ｎｏｎ－ＨＤＬコレステロール判定'
+union all select N'ＡＳＴ', N'危険因子_ＡＳＴ判定'
+union all select N'ＡＬＴ', N'危険因子_ＡＬＴ判定'
+union all select N'γ－ＧＴ', N'危険因子_γ－ＧＴ判定'
+union all select N'収縮期血圧', N'危険因子_収縮期血圧判定'
+union all select N'拡張期血圧', N'危険因子_拡張期血圧判定'
+union all select N'血清尿酸', N'危険因子_尿酸判定'
+union all select N'空腹時血糖', N'危険因子_血糖判定'
+union all select N'随時血糖', N'危険因子_血糖判定'
+union all select N'ＨｂＡ１ｃ', N'危険因子_ＨｂＡ１ｃ判定'
+union all select N'ＨｂＡ１ｃ_ＮＧＳＰ', N'危険因子_ＨｂＡ１ｃ判定'
+union all select N'尿糖', N'危険因子_尿糖判定'
+union all select N'尿蛋白', N'危険因子_尿蛋白判定'
+union all select N'尿潜血', N'危険因子_尿潜血判定'
+union all select N'血清クレアチニン', N'危険因子_クレアチニン判定'
+union all select N'ｅＧＦＲ', N'危険因子_ｅＧＦＲ判定'
+union all select N'ヘマトクリット値', N'危険因子_ヘマトクリット判定'
+union all select N'血色素量', N'危険因子_血色素判定'
+union all select N'眼底検査_キースワグナー分類', N'危険因子_眼底ＫＷ分類判定'
+union all select N'眼底検査_シェイエ分類Ｈ', N'危険因子_眼底Ｈ判定'
+union all select N'眼底検査_シェイエ分類Ｓ', N'危険因子_眼底Ｓ判定'
+union all select N'メタボ_判定結果', N'危険因子_メタボリック判定'
+union all select N'階層化_結果', N'危険因子_階層化判定'
+GO
 create view [mm40_d{NNN}_保健指導一覧_v] as
 -- 保健指導の進み具合 対象者 1 人 1 行・012 は名前だけ・022 が 健診ID で結合して読む
 -- 進捗状況 1 未実施 2 初回面接済み 3 中間評価済み 4 最終評価済み 9 途中終了・022 は 2 と 3 を支援中と出す

@@ -12,7 +12,7 @@ namespace mm50ReportBase {
 
         public cls危険因子判別(string 団体ID) {
             DataTable dt = mm40Database.doSqlQuery(string.Format(
-                "select distinct [データ項目], [判定列名] from [mm40_d{0:000}_危険因子判定_基準値_v]", Convert.ToInt32(団体ID)));
+                "select distinct [データ項目], [判定列名] from [mm40_d{0:000}_危険因子判定項目_v]", Convert.ToInt32(団体ID)));
             foreach (DataRow dr in dt.Rows) {
                 p_判定列名[dr["データ項目"].sqlCString()] = dr["判定列名"].sqlCString();
             }

@@ -35,9 +35,9 @@ namespace mm50PlgRpt経年表
             { "Fld_CU_GTP_", "γ－ＧＴ", "γ－ＧＴ" },
             { "Fld_CU_BldSugar_", "空腹時血糖", "空腹時血糖" },
             { "Fld_CU_HbA1c_", "ＨｂＡ１ｃ", "" },
-            { "Fld_CU_UrinSugar_", "尿糖", "尿糖" },
-            { "Fld_CU_UrinProt_", "尿蛋白", "尿蛋白" },
-            { "Fld_CU_尿潜血_", "尿潜血", "尿潜血" },
+            { "Fld_CU_UrinSugar_", "尿糖", "尿糖_テキスト" },
+            { "Fld_CU_UrinProt_", "尿蛋白", "尿蛋白_テキスト" },
+            { "Fld_CU_尿潜血_", "尿潜血", "尿潜血_テキスト" },
         };
 
         /// <summary>項目設定表示で追加した項目を印字する行</summary>

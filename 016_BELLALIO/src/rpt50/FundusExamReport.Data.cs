@@ -123,10 +123,10 @@ namespace ZenviTra
             x部品("lbl_採血時間_", "血糖食後空腹区分", null);
             x部品("Fld_CU_BldSugar_", "空腹時血糖", "服薬２_血糖");
             x部品("Fld_CU_HbA1c_", mmActivePlugin.HbA1c経年印字形式 == mmPlugin帳票Base.HbA1c経年印字形式_e.NGSPのみ ? "ＨｂＡ１ｃ_ＮＧＳＰ" : "ＨｂＡ１ｃ", "服薬２_血糖");
-            x部品("Fld_CU_UrinSugar_", "尿糖", null);
-            x部品("Fld_CU_UrinProt_", "尿蛋白", null);
-            x部品("Fld_CU_尿潜血_", "尿潜血", null);
-            x部品("Fld_CU_UrinAcid_", "尿酸", null);
+            x部品("Fld_CU_UrinSugar_", "尿糖_テキスト", null, "尿糖");
+            x部品("Fld_CU_UrinProt_", "尿蛋白_テキスト", null, "尿蛋白");
+            x部品("Fld_CU_尿潜血_", "尿潜血_テキスト", null, "尿潜血");
+            x部品("Fld_CU_UrinAcid_", "血清尿酸", null);
             x部品("Fld_CU_Crenia_", "血清クレアチニン", null);
             x部品("Fld_CU_EyeJudge_", "眼底検査_シェイエ分類Ｈ", null);
             x部品("Fld_CU_血圧服薬_", "服薬１_血圧", null);
@@ -141,8 +141,9 @@ namespace ZenviTra
             }
         }
 
-        private void x部品(string name, string 列名, string 服薬)
+        private void x部品(string name, string 列名, string 服薬, string 判定の項目 = null)
         {
+            判定の項目 = 判定の項目 ?? 列名;
             部品名.Add(name);
             if (列名 != "")
             {
@@ -152,9 +153,9 @@ namespace ZenviTra
             {
                 部品名2治療中必須[name] = 服薬;
             }
-            if (列名 != "" && 危険因子判定項目.危険因子項目判定(列名))
+            if (判定の項目 != "" && 危険因子判定項目.危険因子項目判定(判定の項目))
             {
-                部品名2色表示必須[name] = 危険因子判定項目.危険因子判定列名(列名);
+                部品名2色表示必須[name] = 危険因子判定項目.危険因子判定列名(判定の項目);
             }
         }
 
