@@ -1,5 +1,4 @@
 using Microsoft.WindowsAPICodePack.Dialogs;
-using mm50Plugins;
 using mm50simple;
 using mm60dbConvert;
 using mm70Plg判定;

@@ -1,4 +1,3 @@
-using mm50Log;
 using mm50simple;
 using mm50toolbox;
 using mm70Plg判定;

@@ -76,5 +76,13 @@ namespace mm60PlgSv連合会取り込み
             }
         }
         public abstract void doRun();
+        /// <summary>
+        /// 取り込みの状態（設定ファイルの[状態]）
+        /// </summary>
+        public enum ImportStatus
+        {
+            /// <summary>横並びまで完了（StatusBit.Yokonarabi）</summary>
+            ImportEnd = 2,
+        }
     }
 }

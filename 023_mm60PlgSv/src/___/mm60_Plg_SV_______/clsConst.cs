@@ -119,13 +119,13 @@ namespace mm60PlgSv連合会取り込み
         /// <summary>CSVファイル区切り文字列</summary>
         public static readonly string[] CSV_DELIMITERS = { "," };
         /// <summary>FKAC131ファイル名判定文字列</summary>
-        public const string CSV_TYPE_FKAC131 = "FKAC131";
+        public const string TYPE_FKAC131 = "FKAC131";
         /// <summary>FKAC163ファイル名判定文字列</summary>
-        public const string CSV_TYPE_FKAC163 = "FKAC163";
+        public const string TYPE_FKAC163 = "FKAC163";
         /// <summary>FKAC164ファイル名判定文字列</summary>
-        public const string CSV_TYPE_FKAC164 = "FKAC164";
+        public const string TYPE_FKAC164 = "FKAC164";
         /// <summary>FKAC171ファイル名判定文字列</summary>
-        public const string CSV_TYPE_FKAC171 = "FKAC171";
+        public const string TYPE_FKAC171 = "FKAC171";
         /// <summary>TKAB051ファイル名判定文字列</summary>
         public const string CSV_TYPE_TKAB051 = "TKAB051";
         /// <summary>TKAB052ファイル名判定文字列</summary>

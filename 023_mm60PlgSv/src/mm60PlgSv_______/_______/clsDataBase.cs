@@ -14,7 +14,7 @@ namespace mm60PlgSv連合会取り込み
     class clsDataBase
     {
         private const int TIME_OUT = 0;
-        private const string CON_STRING = "Data Source=localhost\\MULTIMARKER2010;Initial Catalog=multimarker;User ID=checkup;Password=YOUR_PASSWORD;Connection Timeout=0";
+        private static string CON_STRING { get { return mm40Database.ConnectionString; } }
 
         private static clsDataBase instancd = new clsDataBase();
         private SqlConnection con = null;

@@ -1,5 +1,4 @@
 using Microsoft.WindowsAPICodePack.Dialogs;
-using Microsoft.WindowsAPICodePack.Dialogs.Controls;
 using System;
 using System.Data;
 using System.Windows.Forms;
