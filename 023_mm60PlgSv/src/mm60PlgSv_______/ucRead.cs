@@ -100,7 +100,7 @@ namespace mm60PlgSv連合会取り込み
         {
             try
             {
-                List<clsCsvFileReader> targets = xReaders.Where(r => r.ExistsFile && r.Status == 0).ToList();
+                List<clsCsvFileReader> targets = xReaders.Where(r => File.Exists(r.FullName) && r.Status == 0).ToList();
                 if (targets.Count == 0)
                 {
                     MessageBox.Show(clsConst.ERR_MSG_FILE_SELECT, this.ParentForm.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -201,7 +201,7 @@ namespace mm60PlgSv連合会取り込み
             {
                 MessageBox.Show(ex.Message, this.ParentForm.Text, MessageBoxButtons.OK, MessageBoxIcon.Stop);
             }
-            doList(xReaders.Where(r => r.ExistsFile).Select(r => new FileInfo(r.FullName)).ToArray());
+            doList(xReaders.Where(r => File.Exists(r.FullName)).Select(r => new FileInfo(r.FullName)).ToArray());
         }
 
         /// <summary>
@@ -286,7 +286,7 @@ namespace mm60PlgSv連合会取り込み
         private static string getStatusText(clsCsvFileReader reader)
         {
             if (reader.Status == makeDataStatus.PARTIAL_PROCESS) return "エラー";
-            if (!reader.ExistsFile || clsFunc.isStatus(reader.Status, StatusBit.Error)) return "ファイル削除";
+            if (!File.Exists(reader.FullName) || clsFunc.isStatus(reader.Status, StatusBit.Error)) return "ファイル削除";
             if (clsFunc.isStatus(reader.Status, StatusBit.Yokonarabi)) return "横並び済み";
             if (clsFunc.isStatus(reader.Status, StatusBit.FileLoad)) return "取り込み済み";
             return reader.isError() ? "形式エラー" : "未取り込み";

@@ -282,6 +282,13 @@ namespace mm60PlgSv連合会取り込み
         /// <returns></returns>
         public DataTable doSqlQuery(string sql)
         {
+            if (trans != null && trans.Connection != null)
+            {
+                // トランザクション中はその接続で読む（書いたばかりの設定ファイルの行を読み直すため）
+                DataTable tbl = new DataTable();
+                new SqlDataAdapter(createCommand(sql)).Fill(tbl);
+                return tbl;
+            }
             return mm40Database.doSqlQuery(sql);
         }
 
