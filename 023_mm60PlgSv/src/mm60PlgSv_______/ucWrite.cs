@@ -200,7 +200,10 @@ namespace mm60PlgSv連合会取り込み
             th.processStatus += (s, e) => BeginInvoke(new Action(() => { progressBar1.Value = Math.Min(e.Count, progressBar1.Maximum); lblMessage.Text = e.Message; }));
             th.processEnd += (s, e) => { xEnd = e; BeginInvoke(new Action(() => { progressBar1.Value = progressBar1.Maximum; lblMessage.Text = e.Message; })); };
             xThread = th;
-            cmdSave.Enabled = false;
+            // 終わるまで、中断のほかは押せない（同じ接続を画面から使わないように）
+            List<Control> locked = this.ParentForm.Controls.Cast<Control>().Where(c => c != this)
+                .Concat(this.Controls.Cast<Control>().Where(c => c != cmdCancel)).Where(c => c.Enabled).ToList();
+            locked.ForEach(c => c.Enabled = false);
             var t = new Thread(run) { IsBackground = true };
             t.Start();
             while (t.IsAlive)
@@ -209,6 +212,7 @@ namespace mm60PlgSv連合会取り込み
                 Thread.Sleep(20);
             }
             Application.DoEvents();
+            locked.ForEach(c => c.Enabled = true);
             xThread = null;
         }
     }
