@@ -67,7 +67,7 @@ CREATE TEMP VIEW [sys.columns] AS
   mm_typeinfo(type,'COLL') AS collation_name, 1 - ""notnull"" AS is_nullable, CASE WHEN pk = 1 AND type = 'INTEGER' THEN 1 ELSE 0 END AS is_identity, 0 AS is_computed
  FROM temp.__mm_cols;
 CREATE TEMP VIEW syscolumns AS
- SELECT object_id AS id, name, column_id AS colid, system_type_id AS xtype, user_type_id AS xusertype, max_length AS length, precision AS prec, scale, is_nullable AS isnullable
+ SELECT object_id AS id, name, column_id AS colid, column_id AS colorder, system_type_id AS xtype, user_type_id AS xusertype, max_length AS length, precision AS prec, scale, is_nullable AS isnullable
  FROM [sys.columns];
 CREATE TEMP VIEW sysobjects AS SELECT name, object_id AS id, type AS xtype, type, 1 AS uid, create_date AS crdate FROM [sys.objects] WHERE substr(name, 1, 1) <> '#';
 CREATE TEMP VIEW [sys.types] AS SELECT name, id AS system_type_id, id AS user_type_id FROM temp.__mm_types;

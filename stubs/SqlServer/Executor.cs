@@ -24,6 +24,8 @@ namespace SqlServerStandIn
         public static string DbPath;
         public static readonly Encoding ShiftJis = GetShiftJis();
         static long nextTranId;
+        /// <summary>The session whose connection holds a write transaction (BEGIN IMMEDIATE).</summary>
+        static volatile Session tranHolder;
         static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
 
         public TdsOut Out;
@@ -85,6 +87,7 @@ namespace SqlServerStandIn
         public void Close()
         {
             if (tranCount > 0) { try { Run(cn, "ROLLBACK"); } catch (Exception) { } tranCount = 0; }
+            if (tranHolder == this) tranHolder = null;
             foreach (string g in globalTemps) { try { Run(cn, "DROP TABLE IF EXISTS main." + Tok.Q(g)); } catch (Exception) { } }
             cn.Close();
         }
@@ -92,7 +95,7 @@ namespace SqlServerStandIn
         /// <summary>sp_reset_connection (a pooled connection taken again).</summary>
         public void Reset(bool keepTran)
         {
-            if (!keepTran && tranCount > 0) { try { Run(cn, "ROLLBACK"); } catch (Exception) { } tranCount = 0; tranId = 0; savepoints.Clear(); }
+            if (!keepTran && tranCount > 0) { try { Run(cn, "ROLLBACK"); } catch (Exception) { } tranCount = 0; tranId = 0; savepoints.Clear(); if (tranHolder == this) tranHolder = null; }
             var temps = new List<string>();
             using (var cmd = new SqliteCommand("SELECT name FROM temp.sqlite_master WHERE type = 'table' AND name NOT LIKE '\\_\\_mm%' ESCAPE '\\'", cn))
             using (var r = cmd.ExecuteReader()) while (r.Read()) temps.Add(r.GetString(0));
@@ -778,6 +781,7 @@ namespace SqlServerStandIn
             if (tranCount == 0)
             {
                 Run(cn, "BEGIN IMMEDIATE");
+                tranHolder = this;
                 tranId = Interlocked.Increment(ref nextTranId);
                 Out.TranEnv(8, tranId, 0);
             }
@@ -792,7 +796,8 @@ namespace SqlServerStandIn
             savepoints.Clear();
             long id = tranId;
             tranId = 0;
-            Run(cn, "COMMIT");
+            lock (cn) Run(cn, "COMMIT");
+            if (tranHolder == this) tranHolder = null;
             Out.TranEnv(9, 0, id);
         }
 
@@ -804,7 +809,8 @@ namespace SqlServerStandIn
             savepoints.Clear();
             long id = tranId;
             tranId = 0;
-            try { Run(cn, "ROLLBACK"); } catch (SqliteException) { }
+            try { lock (cn) Run(cn, "ROLLBACK"); } catch (SqliteException) { }
+            if (tranHolder == this) tranHolder = null;
             Forget();
             Out.TranEnv(10, 0, id);
         }
@@ -999,7 +1005,27 @@ namespace SqlServerStandIn
         int Exec(string sql)
         {
             lastSql = sql;
+            // SQL Server locks rows, SQLite the whole file: an INSERT / UPDATE / DELETE of a session without a transaction,
+            // while another session holds one, runs on that session's connection (inside its transaction) instead of waiting
+            Session h = tranHolder;
+            if (tranCount == 0 && h != null && h != this && IsPlainDml(sql))
+            {
+                lock (h.cn)
+                using (var cmd = Cmd(sql))
+                {
+                    cmd.Connection = h.cn;
+                    return cmd.ExecuteNonQuery();
+                }
+            }
             using (var cmd = Cmd(sql)) return cmd.ExecuteNonQuery();
+        }
+
+        /// <summary>INSERT / UPDATE / DELETE on tables of the database file (not temp tables or table variables).</summary>
+        bool IsPlainDml(string sql)
+        {
+            var t = Lexer.Lex(sql);
+            if (t.Count == 0 || !t[0].W("INSERT", "UPDATE", "DELETE")) return false;
+            return !t.Any(x => x.IsName && (x.V.StartsWith("#") || IsTableVar(x.V) || x.Is("temp")));
         }
 
         object Scalar(string sql)
