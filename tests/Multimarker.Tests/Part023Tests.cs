@@ -22,7 +22,7 @@ namespace Multimarker.Tests
 
         public Part023Tests()
         {
-            DataTable dt = mm40Database.doSqlQuery("select TABLE_NAME, TABLE_TYPE from INFORMATION_SCHEMA.TABLES where TABLE_NAME like 'mm70[_]登録[_]%'");
+            DataTable dt = mm40Database.doSqlQuery("select TABLE_NAME, TABLE_TYPE from INFORMATION_SCHEMA.TABLES where TABLE_NAME like 'mm70_登録_%'");
             foreach (DataRow r in dt.Rows.Cast<DataRow>().OrderBy(r => r["TABLE_TYPE"].ToString() == "VIEW" ? 0 : 1))
             {
                 mm40Database.doSqlExec(string.Format("drop {0} [{1}]", r["TABLE_TYPE"].ToString() == "VIEW" ? "view" : "table", r["TABLE_NAME"]));
@@ -64,7 +64,7 @@ namespace Multimarker.Tests
         /// <summary>フォルダを選び（フォルダ選択の画面は OK）、取り込む</summary>
         private void read(string folder)
         {
-            Ui.Field<TextBox>(ucRead, "txtFolder").Text = Path.Combine(Application.StartupPath, "testdata", "023", folder);
+            Ui.Field<TextBox>(ucRead, "txtFolder").Text = Path.Combine(Application.StartupPath, "data", "023", folder);
             Ui.Run(() => Ui.Click(ucRead, "cmdFolder_Click"), f => ((Button)f.AcceptButton).PerformClick());
             Ui.Run(() => Ui.Click(ucRead, "cmdRead_Click"));
         }
