@@ -222,6 +222,21 @@ namespace Multimarker.Tests
             Assert.All(k.Rows.Cast<DataRow>(), r => Assert.True((DateTime)r[1] > new DateTime(2000, 1, 1)));
         }
 
+        [Fact]
+        public void 初期に戻す_作業テーブルと関数を消して閉じる()
+        {
+            open();
+            read("fkac171");
+            Ui.Field<CheckBox>(fm, "checkBox1").Checked = true;
+
+            var handler = fm.GetType().GetMethod("linkLabel1_LinkClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            Ui.Run(() => handler.Invoke(fm, new object[] { null, new LinkLabelLinkClickedEventArgs(null) }), Ui.Answer(DialogResult.Yes));
+
+            Assert.True(fm.IsDisposed);
+            Assert.Equal(0, query("select TABLE_NAME from INFORMATION_SCHEMA.TABLES where TABLE_NAME like 'mm70_登録_%'").Rows.Count);
+            Assert.Equal(0, query("sp_stored_procedures @sp_name = 'mm和暦変換'").Rows.Count);
+        }
+
         /// <summary>判定だけ：健診データを 1 行入れ、プラグインの doExec(pa, 1) で判定結果を作る</summary>
         private DataRow judge(string cols, string values)
         {
