@@ -62,7 +62,7 @@ namespace mm70toolbox検索条件
             var scn項目 = scn as mm50検索条件_項目;
             if (scn項目 == null)
             {
-                var cnd = new mm50項目条件_数値() { ColumnName = "収縮期血圧", Op = mm50項目条件.mmOp_e.等 };
+                var cnd = new mm50項目条件_数値() { ColumnName = "収縮期血圧", Op = mm50項目条件.mmOp_e.mm等しい };
                 scn項目 = new mm50検索条件_項目(cnd);//デフォルト
             }
             uc選択列名1.doShow(mmActive団体, scn項目.条件.ColumnName);

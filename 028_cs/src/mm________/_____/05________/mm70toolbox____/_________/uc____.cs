@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using mm50filter;
 using mm50simple;
 using mm50toolbox;
 using System.Threading.Tasks;
