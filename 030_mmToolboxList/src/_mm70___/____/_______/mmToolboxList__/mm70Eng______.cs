@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Norrevo.Multimarker.mm50Colums;
-using Norrevo.Multimarker.mm50toolbox;
 
 namespace mmToolboxList列順
 {

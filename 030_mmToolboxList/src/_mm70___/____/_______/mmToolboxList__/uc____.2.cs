@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Norrevo.Multimarker.mm50toolbox;
 using mmToolboxList列順.Properties;
 
 namespace mmToolboxList列順
