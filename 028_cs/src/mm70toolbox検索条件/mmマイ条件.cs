@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Runtime.Serialization;
-using System.Runtime.Serialization.Json;
-using System.Text;
+using System.Xml;
 
 namespace mm70toolbox検索条件
 {
@@ -34,7 +33,7 @@ namespace mm70toolbox検索条件
     }
 
     /// <summary>
-    /// マイ条件の保存（設定フォルダ\検索\マイ条件\名前.json）
+    /// マイ条件の保存（設定フォルダ\検索\マイ条件\名前.xml）
     /// </summary>
     public static class mmEngマイ条件
     {
@@ -52,12 +51,12 @@ namespace mm70toolbox検索条件
             {
                 throw new ApplicationException($"マイ条件の名前「{名前}」は使えません。");
             }
-            return Path.Combine(folderPath, 名前 + ".json");
+            return Path.Combine(folderPath, 名前 + ".xml");
         }
 
-        static DataContractJsonSerializer xSerializer()
+        static DataContractSerializer xSerializer()
         {
-            return new DataContractJsonSerializer(typeof(mmマイ条件));
+            return new DataContractSerializer(typeof(mmマイ条件));
         }
 
         /// <summary>保存したマイ条件の名前</summary>
@@ -69,7 +68,7 @@ namespace mm70toolbox検索条件
                 {
                     return new List<string>();
                 }
-                return Directory.GetFiles(folderPath, "*.json").Select(f => Path.GetFileNameWithoutExtension(f)).OrderBy(s => s).ToList();
+                return Directory.GetFiles(folderPath, "*.xml").Select(f => Path.GetFileNameWithoutExtension(f)).OrderBy(s => s).ToList();
             }
         }
 
@@ -97,9 +96,9 @@ namespace mm70toolbox検索条件
                 throw new ApplicationException($"マイ条件「{cn.名前}」はすでに存在します。");
             }
             Directory.CreateDirectory(folderPath);
-            using (var s = File.Create(path))
+            using (var w = XmlWriter.Create(path, new XmlWriterSettings { Indent = true }))
             {
-                xSerializer().WriteObject(s, cn);
+                xSerializer().WriteObject(w, cn);
             }
             onChanged?.Invoke(null, EventArgs.Empty);
         }
