@@ -181,7 +181,9 @@ CREATE TEMP VIEW [sys.key_constraints] AS
                 List<object[]> info;
                 try { info = Raw("PRAGMA main.table_info(" + Tok.Q(name) + ")"); }
                 catch (SqliteException) { continue; }
-                foreach (object[] c in info) cols.Add(new[] { name, c[1], c[0], c[2], c[3], c[4], c[5] });
+                // a view's computed column has no declared type: the type kept when the view was created (CAST, CASE of texts)
+                string hint;
+                foreach (object[] c in info) cols.Add(new[] { name, c[1], c[0], (string)o[1] == "view" && Fn.Str(c[2]) == "" && ViewHints(name).TryGetValue(Fn.Str(c[1]), out hint) ? hint : c[2], c[3], c[4], c[5] });
                 if ((string)o[1] != "table") continue;
                 foreach (object[] c in info.Where(c => Convert.ToInt64(c[5]) > 0))
                     idx.Add(new object[] { name, "PK_" + name, 1L, 1L, 1L, 1L, c[1], c[5], Convert.ToInt64(c[0]) + 1 });

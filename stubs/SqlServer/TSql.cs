@@ -1055,6 +1055,24 @@ namespace SqlServerStandIn
         }
 
         /// <summary>Type hints of a SELECT list: alias → T-SQL type of a top-level CAST/CONVERT.</summary>
+        /// <summary>The type of a CASE whose results are all string literals: nvarchar of the longest; else null.</summary>
+        static string CaseText(List<Tok> item, int s, out int end)
+        {
+            end = -1;
+            int d = 0, len = 0;
+            for (int j = s; j < item.Count && end < 0; j++)
+            {
+                if (item[j].W("CASE")) d++;
+                else if (item[j].W("END")) { if (--d == 0) end = j; }
+                else if (d == 1 && item[j].W("THEN", "ELSE"))
+                {
+                    if (j + 2 >= item.Count || item[j + 1].K != K.Str || !item[j + 2].W("WHEN", "ELSE", "END")) return null;
+                    len = Math.Max(len, item[j + 1].V.Length);
+                }
+            }
+            return end < 0 || len == 0 ? null : "nvarchar(" + len + ")";
+        }
+
         public static Dictionary<string, string> Hints(List<Tok> t)
         {
             var r = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
@@ -1070,6 +1088,17 @@ namespace SqlServerStandIn
                 int s = 0;
                 string alias = null;
                 if (item[0].IsName && item[1].O("=")) { alias = item[0].V; s = 2; }
+                if (item[s].W("CASE"))
+                {
+                    int e;
+                    string ct = CaseText(item, s, out e);
+                    if (ct == null) continue;
+                    int a = e + 1;
+                    if (a < item.Count && item[a].W("AS")) a++;
+                    if (a < item.Count && (item[a].IsName || item[a].K == K.Str)) alias = item[a].V;
+                    if (alias != null) r[alias] = ct;
+                    continue;
+                }
                 if (!(item[s].W("CAST", "CONVERT", "TRY_CAST", "TRY_CONVERT") && item[s + 1].O("("))) continue;
                 int m = Match(item, s + 1);
                 string type;

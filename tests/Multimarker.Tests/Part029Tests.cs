@@ -110,7 +110,7 @@ namespace Multimarker.Tests
                 Assert.False(changed.isText() || changed.isDate());
             }
             Assert.True(mmColumnsUtils.mmGet列情報(dn, "実施年月日").isDate());
-            Assert.True(mmColumnsUtils.mmGet列情報(dn, "個人_名前カナ").isText());
+            Assert.True(mmColumnsUtils.mmGet列情報(dn, "尿蛋白_テキスト").isText());
             Assert.Equal("危険因子_尿蛋白判定", mmColumnsUtils.mmGet列情報(dn, "尿蛋白_テキスト").列名_判定値);
             Assert.False(mmColumnsUtils.mmGet列情報(dn, "個人_名前カナ").is判定値付き);
             Assert.Null(mmColumnsUtils.mmTryGet列情報(dn, "ない列"));
