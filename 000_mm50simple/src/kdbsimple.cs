@@ -31,9 +31,10 @@ create table [dbo].[kdb_保険者] (
 )");
         }
 
-        /// <summary>保険者名を返す。登録がなければ空の名前で登録する。</summary>
+        /// <summary>保険者名を返す。登録がなければ空の名前で登録する（保険者一覧がなければ作る）。</summary>
         public static DataTable get保険者(string 保険者番号, SqlConnection conn)
         {
+            if (conn == null) sqlCreatekdb_保険者();
             string no = 保険者番号.sqlCString().Replace("'", "''");
             string sql = "select [保険者番号], [保険者名] from [kdb_保険者] where [保険者番号] = N'" + no + "'";
             DataTable dt = conn == null ? mm40Database.doSqlQuery(sql) : doSqlQuery(sql, conn);
@@ -81,9 +82,9 @@ create table [multimarker].[dbo].[{table}] (
     [当該年（健診）] nvarchar(10) null, [１年前（健診）] nvarchar(10) null, [２年前（健診）] nvarchar(10) null, [３年前（健診）] nvarchar(10) null, [４年前（健診）] nvarchar(10) null,
     [当該年（医療受診）] nvarchar(12) null, [１年前（医療受診）] nvarchar(12) null, [２年前（医療受診）] nvarchar(12) null, [３年前（医療受診）] nvarchar(12) null, [４年前（医療受診）] nvarchar(12) null,
     [当該年（介護認定）] nvarchar(10) null, [１年前（介護認定）] nvarchar(10) null, [２年前（介護認定）] nvarchar(10) null, [３年前（介護認定）] nvarchar(10) null, [４年前（介護認定）] nvarchar(10) null,
-    [当該年（歯科受診）] nvarchar(12) null, [１年前（歯科受診）] nvarchar(12) null, [２年前（歯科受診）] nvarchar(12) null, [３年前（歯科受診）] nvarchar(12) null, [４年前（歯科受診）] nvarchar(12) null,
     [国保取得年月日] datetime null, [国保喪失年月日] datetime null, [後期取得年月日] datetime null, [後期喪失年月日] datetime null,
     [介護資格取得年月日] datetime null, [介護資格喪失年月日] datetime null,
+    [当該年（歯科受診）] nvarchar(12) null, [１年前（歯科受診）] nvarchar(12) null, [２年前（歯科受診）] nvarchar(12) null, [３年前（歯科受診）] nvarchar(12) null, [４年前（歯科受診）] nvarchar(12) null,
     constraint [PK_{table}] primary key clustered ([年度], [被保険者証番号], [生年月日], [性別], [氏名カナ])
 )".Replace("{table}", table));
         }
