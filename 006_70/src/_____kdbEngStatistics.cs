@@ -9,7 +9,6 @@ using System.Data.SqlClient;
 using mm50toolbox;
 using mm50simple;
 
-using kdbSimpleList;
 
 namespace kdbPlg疾病管理
 {

@@ -176,7 +176,7 @@ namespace kdbPlg疾病管理
             this.ucHelp1.Location = new System.Drawing.Point(642, 0);
             this.ucHelp1.Margin = new System.Windows.Forms.Padding(4, 5, 4, 5);
             this.ucHelp1.mmHelpPath = ".";
-            this.ucHelp1.mmIconSize = mm50toolbox.ucHelp.mmSize_e.clsSize48;
+            this.ucHelp1.mmIconSize = mm50toolbox.ucHelp.mmSize_e.mmSize48;
             this.ucHelp1.mmTitle = "HelpFileNameを定義";
             this.ucHelp1.Name = "ucHelp1";
             this.ucHelp1.Size = new System.Drawing.Size(48, 48);
