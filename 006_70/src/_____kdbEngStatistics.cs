@@ -277,7 +277,7 @@ namespace kdbPlg疾病管理
 	            (case when [xxx_インスリン抵抗]       = '○' then 1 else null end),
 	            (case when [xxx_ＤＰＰ４阻害剤]       = '○' then 1 else null end),
 	            (case when [xxx_インスリン注射]       = '○' then 1 else null end),
-	            (case when [xxx_ＨｂＡ１ｃ検査]       = '○' then 1 else null end),
+	            (case when [xxx_HｂA１ｃ検査]       = '○' then 1 else null end),
 	            (case when [xxx_生活習慣病管理料]     = '○' then 1 else null end),
 	            (case when [xxx_栄養指導料]           = '○' then 1 else null end),
 	            (case when [xxx_地域包括診療料等]     = '○' then 1 else null end),

@@ -207,9 +207,9 @@ namespace kdbPlg疾病管理
             //実行
             try
             {
-                using (TransactionScope scope = new TransactionScope(TransactionScopeOption.RequiresNew, TimeSpan.Zero))
+                using (SqlConnection sqlCnn = mm50simple.mm40Database.zzzSqlConnection())
                 {
-                    using (SqlConnection sqlCnn = mm50simple.mm40Database.zzzSqlConnection())
+                    using (TransactionScope scope = new TransactionScope(TransactionScopeOption.RequiresNew, TimeSpan.Zero))
                     {
                         sqlCnn.Open();
 
@@ -504,9 +504,9 @@ namespace kdbPlg疾病管理
 
                         SqlCommand cmd = new SqlCommand(s, sqlCnn);
                         cmd.ExecuteNonQuery();
-                        sqlCnn.Close();
+                        scope.Complete();
                     }
-                    scope.Complete();
+                    sqlCnn.Close();   // Mono: 接続はトランザクションの確定の後で閉じる（確定前に閉じると確定後にロールバックを呼んで例外）
                 }
             }
             catch (Exception)

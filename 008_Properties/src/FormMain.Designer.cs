@@ -96,7 +96,7 @@ namespace kdbPlg対象者表
             this.pnlLeft.Location = new System.Drawing.Point(0, 88);
             this.pnlLeft.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
             this.pnlLeft.Name = "pnlLeft";
-            this.pnlLeft.Size = new System.Drawing.Size(80, 412);
+            this.pnlLeft.Size = new System.Drawing.Size(80, 432);
             this.pnlLeft.TabIndex = 64;
             // 
             // lblpl人数
@@ -153,7 +153,7 @@ namespace kdbPlg対象者表
             // 
             this.lblplVersion.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
             this.lblplVersion.AutoSize = true;
-            this.lblplVersion.Location = new System.Drawing.Point(-2, 392);
+            this.lblplVersion.Location = new System.Drawing.Point(-2, 412);
             this.lblplVersion.Name = "lblplVersion";
             this.lblplVersion.Size = new System.Drawing.Size(60, 19);
             this.lblplVersion.TabIndex = 73;
@@ -379,7 +379,7 @@ namespace kdbPlg対象者表
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(9F, 19F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(800, 501);
+            this.ClientSize = new System.Drawing.Size(800, 521);
             this.Controls.Add(this.lnk未治療);
             this.Controls.Add(this.lnk中断者);
             this.Controls.Add(this.lnk治療中);

@@ -221,7 +221,7 @@ namespace kdbPlg対象者表
                 if (ls.kdbSql != "")
                 {
                     p = new kdbPlgSimpleList.mmPlugin();
-                    pa.args = new string[] { ls.kdbSql, "", title, mm年度.ToString() };
+                    pa.args = new string[] { ls.kdbSql, "", title, mm年度.ToString(), "" };
                 }
                 else
                 {

@@ -81,6 +81,19 @@ namespace kdbCsv
 
 		static bool is起動中()
 		{
+			if (Type.GetType("Mono.Runtime") != null)
+			{
+				// Mono の ProcessName は自分ならアセンブリ名、ほかのプロセスなら実行環境の名前（mono-sgen）：そのコマンドラインにこのアセンブリがあるかで見る
+				string exe = System.IO.Path.GetFileName(typeof(Program).Assembly.Location);
+				foreach (Process p in Process.GetProcessesByName(System.IO.Path.GetFileNameWithoutExtension(Process.GetCurrentProcess().MainModule.FileName)))
+				{
+					string[] cmd;
+					try { cmd = System.IO.File.ReadAllText("/proc/" + p.Id + "/cmdline").Split('\0'); }
+					catch (System.IO.IOException) { continue; }
+					if (Array.Exists(cmd, a => System.IO.Path.GetFileName(a) == exe)) return true;
+				}
+				return false;
+			}
 			return Process.GetProcessesByName(Process.GetCurrentProcess().ProcessName).Length >= 2;
 		}
 	}

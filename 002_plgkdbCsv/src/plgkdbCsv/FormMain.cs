@@ -139,7 +139,7 @@ namespace kdbCsv {
                                 title,
                                 app_fullpath));
             }
-            Process pro = System.Diagnostics.Process.Start(app_fullpath, opt);
+            Process pro = System.Diagnostics.Process.Start(app_fullpath.Replace('\\', Path.DirectorySeparatorChar), opt);   // Mono は起動したプログラムのフォルダを与えたパスのまま取る
             if ( pro != null ) {
                 pro.WaitForExit();
                 pro.Close();
