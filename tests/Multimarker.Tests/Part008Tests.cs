@@ -120,6 +120,7 @@ namespace Multimarker.Tests
             var ui = Ui.Run(() => { try { Show(dn); } catch (ApplicationException) { } }, Ui.Answer(DialogResult.OK));
             Assert.Equal(new[] { "疾病一覧データのテーブル「kdb_39000085_被保険者管理台帳_疾病_v」が見つかりません。" }, ui.Messages);
             foreach (FormMain f in Application.OpenForms.OfType<FormMain>().ToList()) f.Dispose();
+            Application.DoEvents();                                                       // what the broken Load left in the queue
         }
     }
 }

@@ -72,6 +72,7 @@ namespace Multimarker.Tests
             {
                 if (!f.Modal || !f.Visible || seen.Contains(f)) continue;
                 seen.Add(f);
+                GC.SuppressFinalize(f);      // Mono's MessageBox never disposes its form: finalized after its owner's fonts, it throws on the finalizer thread
                 if (f.GetType().Name == "MessageBoxForm") Messages.Add(MessageText(f));
                 Action<Form> h = handlers.Count > 0 ? handlers.Dequeue() : Answer(DialogResult.Cancel);
                 f.BeginInvoke(new Action(() => h(f)));
