@@ -62,7 +62,7 @@ namespace mm50SimpleList
             
             var sq順序 = string.Format("(select [{0}].[RPT_NO] from [{0}] where [{0}].[RPT_健診データ番号] = [健診_健診データ番号])", s);
 
-            var pl = new mmPlugin();
+            var pl = new mm50Report.mmPlugin();
             var Prm = new mmPluginParameter();
             Prm.団体 = dn;
             Prm.args = new string[] { string.Format("健診_健診データ番号 in (select RPT_健診データ番号 from {0})", s), sq順序 };

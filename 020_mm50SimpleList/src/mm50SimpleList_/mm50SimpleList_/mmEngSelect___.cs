@@ -1,4 +1,3 @@
-using mm50SimpleListEx;
 using Norrevo.Multimarker.mm50Plugins;
 using Norrevo.Multimarker.mm50Colums;
 using System;

@@ -1,14 +1,13 @@
 using Norrevo.Multimarker.mm50Plugins;
 using Norrevo.Multimarker.mm50Colums;
-using Norrevo.Multimarker.mm50Toolbox;
-using mm50SimpleListEx;
+using mm50toolbox;
 
 using System;
 using System.Windows.Forms;
 using System.Data;
 using System.Linq;
 
-using mm50ExcelWriter;
+using mm50PlgExcelWriter;
 
 namespace mm50SimpleList
 {
