@@ -135,6 +135,9 @@ namespace mm50SimpleList
         /// <summary>☑した行（一覧の並びのまま）</summary>
         internal DataView xGetChecked()
         {
+            // 編集中の行の☑も確定させる
+            dgv一覧.EndEdit();
+            this.BindingContext[xDataTable].EndCurrentEdit();
             return new DataView(xDataTable, "GUI_CHECK = true", xDataTable.DefaultView.Sort, DataViewRowState.CurrentRows);
         }
 
@@ -238,7 +241,6 @@ namespace mm50SimpleList
         {
             try
             {
-                dgv一覧.EndEdit();
                 var pl = (mmPluginForSimpleList)((Button)sender).Tag;
                 var pa = new mmPluginForSimpleListParameter
                 {
@@ -267,7 +269,6 @@ namespace mm50SimpleList
         {
             try
             {
-                dgv一覧.EndEdit();
                 List<int> lst = xGetChecked().Cast<DataRowView>().Select(r => mm40Database.sqlCInt(r["SYS_MM_ID"])).ToList();
                 if (lst.Count == 0)
                 {
