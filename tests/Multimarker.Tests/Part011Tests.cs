@@ -38,7 +38,10 @@ namespace Multimarker.Tests
             Form fm = Part020Tests.x一覧(Part020Tests.x団体(), host, "1=1", "[個人_名前カナ]");
             Part020Tests.x選ぶ(fm, 名前);
             Button bt = Ui.Field<FlowLayoutPanel>(fm, "flowプラグイン").Controls.Cast<Button>().Single(b => b.Text == "エクセル出力");
-            return Ui.Run(() => bt.PerformClick(), dialogs);
+            Form dialog = null;
+            Ui ui = Ui.Run(() => bt.PerformClick(), new Action<Form>[] { f => { dialog = f; dialogs[0](f); } }.Concat(dialogs.Skip(1)).ToArray());
+            dialog.Dispose();   // 閉じたダイアログを捨てる（Part017Tests を参照）
+            return ui;
         }
 
         private static Action<Form> x出力(string テンプレート, bool 過去分)

@@ -42,14 +42,17 @@ namespace Multimarker.Tests
             mmPluginBase plugin = Norrevo.Multimarker.mm50Plugins.Util.doLoadPlugin(Path.Combine(Application.StartupPath, "mm50PlgHgFKAC165.dll"));
             plugin.doInit();
             string 結果 = null;
+            Form main = null;
             ui = Ui.Run(() => plugin.doShow(new mmPluginParameter { 団体 = dn, 親フォーム = host }), f =>
             {
+                main = f;
                 ListBox list = Ui.Field<ListBox>(f, "listファイル");
                 list.Items.AddRange(files.Select(x => (object)Path.Combine(Application.StartupPath, "data", "012", x)).ToArray());
                 Ui.Click(f, "btn取り込み_Click");
                 結果 = Ui.Field<Label>(f, "lbl結果").Text;
                 f.Close();
             }, Ui.Answer(DialogResult.OK));
+            main.Dispose();   // 閉じたダイアログを捨てる（Part017Tests を参照）
             return 結果;
         }
 

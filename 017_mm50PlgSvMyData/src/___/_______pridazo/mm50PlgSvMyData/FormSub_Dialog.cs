@@ -208,8 +208,8 @@ namespace mm50PlgSvMyData
 
                 msg = this.Text.Replace("します", "しました");
                 MessageBox.Show(this, msg, マイ管.マイ管_カテゴリ名, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                this.Dispose();
                 this.Close();
+                this.Dispose();
             }
             catch (Exception ex)
             {
@@ -224,8 +224,8 @@ namespace mm50PlgSvMyData
 
         private void btnキャンセル_Click(object sender, EventArgs e)
         {
-            this.Dispose();
             this.Close();
+            this.Dispose();
         }
 
         private void RowGetDefinition(List<object> partssql)
