@@ -284,7 +284,7 @@ namespace mm70Plg糖尿病管理台帳
             this.ucHelp1.Location = new System.Drawing.Point(736, 0);
             this.ucHelp1.Margin = new System.Windows.Forms.Padding(4);
             this.ucHelp1.mmHelpPath = ".";
-            this.ucHelp1.mmIconSize = mm50toolbox.ucHelp.mmSize_e.ミドル;
+            this.ucHelp1.mmIconSize = mm50toolbox.ucHelp.mmSize_e.mmSize48;
             this.ucHelp1.mmTitle = "糖尿病管理台帳";
             this.ucHelp1.Name = "ucHelp1";
             this.ucHelp1.Size = new System.Drawing.Size(48, 48);

@@ -1,7 +1,6 @@
 using System;
 using mm50simple;
 using System.Windows.Forms;
-using mm50simple.データベース;
 using mm50toolbox;
 using System.Reflection;
 
@@ -56,9 +55,9 @@ namespace mm70Plg糖尿病管理台帳
             get
             {
                 int nRet;
-                int nCount;
+                int nCount = 0;
 
-                nRet = mmHaspKey.checkPayLicence(out nCount);
+                nRet = mmHaspKey.checkPayLicence(ref nCount);
 
                 return (nRet == 0);
 

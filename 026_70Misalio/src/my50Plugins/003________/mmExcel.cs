@@ -32,8 +32,8 @@ namespace mm70Plg糖尿病管理台帳
                             lnk.Delete();
                             rng.BorderAround(Excel.XlLineStyle.xlContinuous, Excel.XlBorderWeight.xlThin, Excel.XlColorIndex.xlColorIndexAutomatic);
                             rng.Interior.ColorIndex = color;
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(rng);
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(lnk);
+                            if (System.Runtime.InteropServices.Marshal.IsComObject(rng)) System.Runtime.InteropServices.Marshal.ReleaseComObject(rng);
+                            if (System.Runtime.InteropServices.Marshal.IsComObject(lnk)) System.Runtime.InteropServices.Marshal.ReleaseComObject(lnk);
                         }
 
                         //----コピー元の使用範囲を取得----
@@ -62,10 +62,10 @@ namespace mm70Plg糖尿病管理台帳
 
                         } finally {
                             if (tmpWs != null) {
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(tmpWs);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject(tmpWs)) System.Runtime.InteropServices.Marshal.ReleaseComObject(tmpWs);
                             }
                             if (tmpRng != null) {
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(tmpRng);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject(tmpRng)) System.Runtime.InteropServices.Marshal.ReleaseComObject(tmpRng);
                             }
                         }
 
@@ -82,7 +82,7 @@ namespace mm70Plg糖尿病管理台帳
                                     }
                                 }
                                 finally {
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(ws);
+                                    if (System.Runtime.InteropServices.Marshal.IsComObject(ws)) System.Runtime.InteropServices.Marshal.ReleaseComObject(ws);
                                 }
                             }
                         }
@@ -96,26 +96,26 @@ namespace mm70Plg糖尿病管理台帳
                             rptRng.Select();
                             objExcel.ActiveWindow.DisplayGridlines = false;
                         } finally {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(rptWs);
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(rptRng);
+                            if (System.Runtime.InteropServices.Marshal.IsComObject(rptWs)) System.Runtime.InteropServices.Marshal.ReleaseComObject(rptWs);
+                            if (System.Runtime.InteropServices.Marshal.IsComObject(rptRng)) System.Runtime.InteropServices.Marshal.ReleaseComObject(rptRng);
                         }
 
                         objExcel.Visible = true;
 
                     } finally {
                         if (srcWs != null) {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(srcWs);
+                            if (System.Runtime.InteropServices.Marshal.IsComObject(srcWs)) System.Runtime.InteropServices.Marshal.ReleaseComObject(srcWs);
                         }
                         if (sourceRng != null) {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(sourceRng);
+                            if (System.Runtime.InteropServices.Marshal.IsComObject(sourceRng)) System.Runtime.InteropServices.Marshal.ReleaseComObject(sourceRng);
                         }
                         if (sourceBk != null) {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(sourceBk);
+                            if (System.Runtime.InteropServices.Marshal.IsComObject(sourceBk)) System.Runtime.InteropServices.Marshal.ReleaseComObject(sourceBk);
                         }
                     }
                 } finally {
                     if (newBk != null) {
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(newBk);
+                        if (System.Runtime.InteropServices.Marshal.IsComObject(newBk)) System.Runtime.InteropServices.Marshal.ReleaseComObject(newBk);
                     }
                 }
 

@@ -4,8 +4,7 @@ using System.IO;
 using System.Windows.Forms;
 using mm50simple;
 using mm50toolbox;
-using mm50simple.表示.panel;
-using mm50simple.実行環境;
+using static mm50simple.実行環境;
 
 namespace mm70Plg糖尿病管理台帳
 {

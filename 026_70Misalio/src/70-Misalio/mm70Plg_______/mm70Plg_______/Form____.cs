@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Windows.Forms;
-using mm50Plugins;
 
 namespace mm70Plg糖尿病管理台帳
 {
