@@ -1,5 +1,4 @@
 using Norrevo.Multimarker;
-using Norrevo.Multimarker.mm70toolbox項目条件;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,5 @@
 using Norrevo.Multimarker;
 using Norrevo.Multimarker.Utils;
-using Norrevo.Multimarker.MlQV;
 
 using System;
 using System.Linq;
@@ -15,24 +14,22 @@ namespace mm70Plg個人経年表
         /// <summary>
         /// 指定したIniファイルから、指定したセクション名、指定したキー名に対応する値を取得 
         /// </summary>
-        [DllImport("KERNEL32.DLL", EntryPoint = "GetPrivateProfileString")]
-        public static extern uint GetPrivateProfileString(
+        public static uint GetPrivateProfileString(
             string lpAppName,
             string lpKeyName,
             string lpDefault,
             StringBuilder lpReturnedString,
             uint nSize,
-            string lpFileName);
+            string lpFileName) => mmPrivateProfile.GetPrivateProfileString(lpAppName, lpKeyName, lpDefault, lpReturnedString, nSize, lpFileName);
 
         /// <summary>
         /// 指定したLPCTSTR型の文字列をINIファイルの指定したセクション、キーに書き込む。
         /// </summary>
-        [DllImport("KERNEL32.DLL", EntryPoint = "WritePrivateProfileString")]
-        private static extern int WritePrivateProfileString(
+        private static int WritePrivateProfileString(
             string lpApplicationName,
             string lpKeyName,
             string lpstring,
-            string lpFileName);
+            string lpFileName) => mmPrivateProfile.WritePrivateProfileString(lpApplicationName, lpKeyName, lpstring, lpFileName);
 
         public bool IsDate(string dateStr)
         {
