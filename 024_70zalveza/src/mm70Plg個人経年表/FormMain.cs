@@ -49,7 +49,7 @@ namespace mm70Plg個人経年表
             {
                 string strHtml = "";
                 xSKPerson.Output個人経過表(ref strHtml);
-                xHtmlPath = strHtml;
+                xHtmlPath = strHtml.Replace('\\', Path.DirectorySeparatorChar);
                 labelPath.Text = xHtmlPath;
                 if (File.Exists(xHtmlPath))
                 {

@@ -1,5 +1,4 @@
 using System.IO;
-using System.Net;
 using System.Text;
 
 namespace mm70Plg個人経年表
@@ -32,13 +31,13 @@ namespace mm70Plg個人経年表
             WriteLine("<head>");
             WriteLine("<meta http-equiv=\"Content-Type\" content=\"text/html; charset=utf-8\">");
             WriteLine("<link rel=\"stylesheet\" type=\"text/css\" href=\"mm70.css\">");
-            WriteLine("<title>" + WebUtility.HtmlEncode(title) + "</title>");
+            WriteLine("<title>" + Encode(title) + "</title>");
             WriteLine("</head>");
             WriteLine("<body>");
-            WriteLine("<h1>" + WebUtility.HtmlEncode(title) + "</h1>");
+            WriteLine("<h1>" + Encode(title) + "</h1>");
             if (!string.IsNullOrEmpty(SubTitle))
             {
-                WriteLine("<p class=\"subtitle\">" + WebUtility.HtmlEncode(SubTitle) + "</p>");
+                WriteLine("<p class=\"subtitle\">" + Encode(SubTitle) + "</p>");
             }
             if (isOutput色凡例)
             {
@@ -50,6 +49,12 @@ namespace mm70Plg個人経年表
         {
             WriteLine("</body>");
             WriteLine("</html>");
+        }
+
+        /// <summary>HTML の特別な文字（&amp; &lt; &gt; "）だけを置き換える</summary>
+        internal static string Encode(string s)
+        {
+            return (s ?? "").Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;");
         }
 
         public void HtmlStreamClose()

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
 
 namespace mm70Plg個人経年表
 {
@@ -79,7 +78,7 @@ namespace mm70Plg個人経年表
 
         private static string xEncode(string s)
         {
-            return WebUtility.HtmlEncode((s ?? "").TrimEnd()).Replace("\r\n", "<br>");
+            return mmp70HtmlFile.Encode((s ?? "").TrimEnd()).Replace("\r\n", "<br>");
         }
     }
 }

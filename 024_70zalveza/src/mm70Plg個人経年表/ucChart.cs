@@ -9,7 +9,6 @@ using System.Drawing.Imaging;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Text.RegularExpressions;
 
 namespace mm70Plg個人経年表
@@ -59,8 +58,8 @@ namespace mm70Plg個人経年表
 
                 List<string> 基準 = g.Items.Select(c => 正常値.Get自然語条件式(c, dn.id)).Where(s => s.Length > 0).Distinct().ToList();
                 if (i % xPerRow == 0) outputf.WriteLine("<tr>");
-                outputf.WriteLine("<td>" + WebUtility.HtmlEncode(g.title)
-                    + (基準.Count > 0 ? "（基準値 " + WebUtility.HtmlEncode(string.Join("・", 基準.ToArray())) + "）" : "")
+                outputf.WriteLine("<td>" + mmp70HtmlFile.Encode(g.title)
+                    + (基準.Count > 0 ? "（基準値 " + mmp70HtmlFile.Encode(string.Join("・", 基準.ToArray())) + "）" : "")
                     + "<br><img src=\"" + file + "\" width=\"" + xWidth + "\" height=\"" + xHeight + "\"></td>");
                 if (i % xPerRow == xPerRow - 1 || i == items.Count - 1) outputf.WriteLine("</tr>");
             }
@@ -133,7 +132,10 @@ namespace mm70Plg個人経年表
                         gr.DrawString(g.Items[s], font, Brushes.Black, area.Left + s * 100 + 12, 4);
                     }
                 }
-                bmp.Save(path, ImageFormat.Png);
+                using (FileStream fs = File.Create(path))
+                {
+                    bmp.Save(fs, ImageFormat.Png);
+                }
             }
         }
 
