@@ -92,7 +92,7 @@ namespace mm70Plg個人経年表
             {
                 gr.SmoothingMode = SmoothingMode.AntiAlias;
                 gr.Clear(Color.White);
-                Rectangle area = new Rectangle(44, 24, xWidth - 56, xHeight - 64);
+                Rectangle area = new Rectangle(44, 24, xWidth - 80, xHeight - 64);
 
                 // 目盛り（5 等分）
                 for (int t = 0; t <= 5; t++)
@@ -108,7 +108,7 @@ namespace mm70Plg個人経年表
                 Func<int, float> px = r => area.Left + (n <= 1 ? area.Width / 2f : area.Width * r / (float)(n - 1));
                 for (int r = 0; r < n; r++)
                 {
-                    gr.DrawString(xLabels[r], font, Brushes.Black, px(r) - 18, area.Bottom + 4);
+                    gr.DrawString(xLabels[r], font, Brushes.Black, px(r) - 22, area.Bottom + 4);
                 }
 
                 for (int s = 0; s < series.Count; s++)
