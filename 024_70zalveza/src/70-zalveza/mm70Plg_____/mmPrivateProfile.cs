@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 
 namespace mm70Plg個人経年表
@@ -64,7 +65,7 @@ namespace mm70Plg個人経年表
                     lines.Insert(end, key + "=" + value);
                 }
             }
-            File.WriteAllLines(path, lines, xEncoding);
+            File.WriteAllText(path, string.Concat(lines.Select(l => l + "\r\n")), xEncoding);
             return 1;
         }
 
