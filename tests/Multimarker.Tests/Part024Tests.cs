@@ -136,14 +136,14 @@ namespace Multimarker.Tests
                 Ui.Click(set, "bt削除_Click");
                 var graphs = Ui.Field<CheckedListBox>(set, "listグラフ");
                 for (int i = 0; i < graphs.Items.Count; i++) graphs.SetItemChecked(i, (string)graphs.Items[i] == "脂質");
-                Ui.Run(() => Ui.Click(set, "bt追加_Click"), item =>
-                {
-                    var uc = Ui.Field<mm70toolbox項目条件.uc選択列名>(item, "uc選択列名1");
-                    uc.mmSelectedColumn = Norrevo.Multimarker.mm50Colums.mmColumnsUtils.mmGet列情報(dn, "ＡＬＴ");
-                    Ui.Click(item, "cmdTitle_Click");
-                    Ui.Click(item, "cmdOK_Click");
-                });
+                Ui.Click(set, "bt追加_Click");
                 Ui.Click(set, "cmdOK_Click");
+            }, item =>
+            {
+                var uc = Ui.Field<mm70toolbox項目条件.uc選択列名>(item, "uc選択列名1");
+                uc.mmSelectedColumn = Norrevo.Multimarker.mm50Colums.mmColumnsUtils.mmGet列情報(dn, "ＡＬＴ");
+                Ui.Click(item, "cmdTitle_Click");
+                Ui.Click(item, "cmdOK_Click");
             });
 
             string ini = File.ReadAllText(iniFolder + "/個人経過表.ini", Encoding.GetEncoding(932));
