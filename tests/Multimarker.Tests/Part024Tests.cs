@@ -112,9 +112,9 @@ namespace Multimarker.Tests
             Assert.Contains("健診 太郎（ケンシン タロウ）さんの個人経年表", html);
             foreach (int y in new[] { 2019, 2020, 2021, 2022, 2023 }) Assert.Contains(y + "年06月", html);
             Assert.DoesNotContain("健診 花子", html);
-            // HbA1c 7.2 (judged 5) is marked, with the drug prefix of that year; 2019's 6.0 is not
+            // HbA1c 7.2 (judged 5) is marked, with the drug prefix of that year; 2020's 6.4 (judged 2) is not
             Assert.Contains("<td class=\"data mark5\">薬 7.2</td>", html);
-            Assert.Contains("<td class=\"data\">6.0</td>", html);
+            Assert.Contains("<td class=\"data\">6.4</td>", html);
             Assert.Contains("<td class=\"cond2\">5.6未満</td>", html);
             // the two charts of the shipped settings (体重, 血圧) are drawn beside the page, with its style sheet
             Assert.Contains("<img src=\"" + id + "_グラフ02.png\"", html);
