@@ -67,7 +67,7 @@ CREATE TEMP VIEW [sys.columns] AS
   mm_typeinfo(type,'COLL') AS collation_name, 1 - ""notnull"" AS is_nullable, CASE WHEN pk = 1 AND type = 'INTEGER' THEN 1 ELSE 0 END AS is_identity, 0 AS is_computed
  FROM temp.__mm_cols;
 CREATE TEMP VIEW syscolumns AS
- SELECT object_id AS id, name, column_id AS colid, system_type_id AS xtype, user_type_id AS xusertype, max_length AS length, precision AS prec, scale, is_nullable AS isnullable
+ SELECT object_id AS id, name, column_id AS colid, column_id AS colorder, system_type_id AS xtype, user_type_id AS xusertype, max_length AS length, precision AS prec, scale, is_nullable AS isnullable
  FROM [sys.columns];
 CREATE TEMP VIEW sysobjects AS SELECT name, object_id AS id, type AS xtype, type, 1 AS uid, create_date AS crdate FROM [sys.objects] WHERE substr(name, 1, 1) <> '#';
 CREATE TEMP VIEW [sys.types] AS SELECT name, id AS system_type_id, id AS user_type_id FROM temp.__mm_types;
@@ -181,7 +181,9 @@ CREATE TEMP VIEW [sys.key_constraints] AS
                 List<object[]> info;
                 try { info = Raw("PRAGMA main.table_info(" + Tok.Q(name) + ")"); }
                 catch (SqliteException) { continue; }
-                foreach (object[] c in info) cols.Add(new[] { name, c[1], c[0], c[2], c[3], c[4], c[5] });
+                // a view's computed column has no declared type: the type kept when the view was created (CAST, CASE of texts)
+                string hint;
+                foreach (object[] c in info) cols.Add(new[] { name, c[1], c[0], (string)o[1] == "view" && Fn.Str(c[2]) == "" && ViewHints(name).TryGetValue(Fn.Str(c[1]), out hint) ? hint : c[2], c[3], c[4], c[5] });
                 if ((string)o[1] != "table") continue;
                 foreach (object[] c in info.Where(c => Convert.ToInt64(c[5]) > 0))
                     idx.Add(new object[] { name, "PK_" + name, 1L, 1L, 1L, 1L, c[1], c[5], Convert.ToInt64(c[0]) + 1 });
