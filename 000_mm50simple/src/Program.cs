@@ -66,15 +66,27 @@ namespace mm50simple
                 StartPosition = FormStartPosition.CenterScreen,
             };
             host.Show();
+            DateTime 健診年度 = dn == null ? default(DateTime) : get最新健診年度(dn);
             plugin.doInit();
             plugin.doShow(new mmPluginParameter
             {
                 団体 = dn,
-                健診年度 = dn == null ? default(DateTime) : get最新健診年度(dn),
+                健診年度 = 健診年度,
                 親フォーム = host,
                 args = args,
                 obj = get保険者(dn),
             });
+            // パネル版のプラグインはガジェットをホストの画面に載せる。閉じるのは利用者
+            mmGadgetFromPlugin gadget = (plugin as mmPluginWithPanel)?.mmGetGadget();
+            if (gadget != null)
+            {
+                host.ClientSize = gadget.Size;
+                host.Controls.Add(gadget);
+                gadget.doInit();
+                gadget.doShow(dn, 健診年度.Year);
+                Application.Run(host);
+                return;
+            }
             if (host.OwnedForms.Length == 0 && Application.OpenForms.Count <= 1)
             {
                 host.Close();

@@ -27,6 +27,12 @@ namespace mm50simple
         {
             return null;
         }
+
+        /// <summary>ホスト（Program）がガジェットを載せるとき</summary>
+        internal mmGadgetFromPlugin mmGetGadget()
+        {
+            return xGetGadget();
+        }
     }
 
     /// <summary>
