@@ -129,14 +129,13 @@ namespace mm50SimpleList
             // 
             this.flowプラグイン.Location = new System.Drawing.Point(386, 20);
             this.flowプラグイン.Name = "flowプラグイン";
-            this.flowプラグイン.Size = new System.Drawing.Size(400, 46);
+            this.flowプラグイン.Size = new System.Drawing.Size(220, 46);
             this.flowプラグイン.TabIndex = 4;
             // 
             // btn設定
             // 
-            this.btn設定.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.btn設定.Image = global::mm50SimpleList.Properties.Resources.Annotate_Complete;
-            this.btn設定.Location = new System.Drawing.Point(792, 22);
+            this.btn設定.Location = new System.Drawing.Point(610, 22);
             this.btn設定.Name = "btn設定";
             this.btn設定.Size = new System.Drawing.Size(40, 40);
             this.btn設定.TabIndex = 5;
@@ -146,10 +145,9 @@ namespace mm50SimpleList
             // 
             // btn閉じる
             // 
-            this.btn閉じる.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.btn閉じる.Location = new System.Drawing.Point(838, 22);
+            this.btn閉じる.Location = new System.Drawing.Point(656, 22);
             this.btn閉じる.Name = "btn閉じる";
-            this.btn閉じる.Size = new System.Drawing.Size(80, 40);
+            this.btn閉じる.Size = new System.Drawing.Size(76, 40);
             this.btn閉じる.TabIndex = 6;
             this.btn閉じる.Text = "閉じる";
             this.btn閉じる.UseVisualStyleBackColor = true;
@@ -157,9 +155,8 @@ namespace mm50SimpleList
             // 
             // ucHelp1
             // 
-            this.ucHelp1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.ucHelp1.BackColor = System.Drawing.Color.Transparent;
-            this.ucHelp1.Location = new System.Drawing.Point(926, 18);
+            this.ucHelp1.Location = new System.Drawing.Point(736, 18);
             this.ucHelp1.mmHelpPath = ".";
             this.ucHelp1.mmIconSize = mm50toolbox.ucHelp.mmSize_e.mmSize48;
             this.ucHelp1.mmTitle = "一覧表示";

@@ -118,6 +118,7 @@ namespace mm50SimpleList
             dtView.AcceptChanges();
             xDataTable = dtView;
 
+            lbl氏名.Text = "";
             dgv一覧.DataSource = null;
             dgv一覧.DataSource = xDataTable;
             foreach (DataGridViewColumn c in dgv一覧.Columns)
@@ -129,7 +130,6 @@ namespace mm50SimpleList
             dgv一覧.Columns["GUI_BM_IMG"].HeaderText = "栞";
 
             lbl件数.Text = string.Format("{0}件", xDataTable.Rows.Count);
-            lbl氏名.Text = "";
         }
 
         /// <summary>☑した行（一覧の並びのまま）</summary>
