@@ -17,6 +17,6 @@ if [[ "$host" == 127.0.0.1 || "$host" == localhost || "$host" == "(local)" ]] &&
   for _ in $(seq 50); do (exec 3<>"/dev/tcp/127.0.0.1/$port") 2>/dev/null && break; sleep 0.2; done
 fi
 # the parts are Japanese Windows programs: Japanese-era dates in their files (R01/05/01) parse only under ja-JP
-run=(env LANG=ja_JP.UTF-8)
+run=(env LANG=ja_JP.UTF-8 LC_CTYPE=C.UTF-8)
 if [ -z "${DISPLAY:-}" ]; then run+=(xvfb-run -a); fi
 exec "${run[@]}" mono "bin/$1" "${@:2}"
