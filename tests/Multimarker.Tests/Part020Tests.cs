@@ -134,6 +134,11 @@ namespace Multimarker.Tests
             Ui.Field<ComboBox>(fm, "cmb列順").SelectedIndex = -1;
             Ui ui = Ui.Run(() => Ui.Click(fm, "btn適用_Click"), Ui.Answer(DialogResult.OK));
             Assert.Equal(new[] { "列順を選んでください。" }, ui.Messages);
+
+            // 列順の編集は 030 の列順設定を開く
+            bool 列順設定 = false;
+            Ui.Run(() => Ui.Click(fm, "btn列順編集_Click"), f => { 列順設定 = f.Controls.OfType<mmToolboxList列順.uc列順設定>().Any(); f.Close(); });
+            Assert.True(列順設定);
         }
 
         [Fact]

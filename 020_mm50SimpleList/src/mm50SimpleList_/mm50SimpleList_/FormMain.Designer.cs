@@ -42,6 +42,7 @@ namespace mm50SimpleList
             this.rdo列順 = new System.Windows.Forms.RadioButton();
             this.cmb列順 = new System.Windows.Forms.ComboBox();
             this.btn適用 = new System.Windows.Forms.Button();
+            this.btn列順編集 = new System.Windows.Forms.Button();
             this.dgv一覧 = new System.Windows.Forms.DataGridView();
             this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
             this.panelTop.SuspendLayout();
@@ -168,6 +169,7 @@ namespace mm50SimpleList
             this.panelRight.Controls.Add(this.grpフラグ);
             this.panelRight.Controls.Add(this.grp表示項目);
             this.panelRight.Controls.Add(this.btn適用);
+            this.panelRight.Controls.Add(this.btn列順編集);
             this.panelRight.Dock = System.Windows.Forms.DockStyle.Right;
             this.panelRight.Location = new System.Drawing.Point(634, 96);
             this.panelRight.Name = "panelRight";
@@ -274,6 +276,16 @@ namespace mm50SimpleList
             this.btn適用.UseVisualStyleBackColor = true;
             this.btn適用.Click += new System.EventHandler(this.btn適用_Click);
             // 
+            // btn列順編集
+            // 
+            this.btn列順編集.Location = new System.Drawing.Point(8, 314);
+            this.btn列順編集.Name = "btn列順編集";
+            this.btn列順編集.Size = new System.Drawing.Size(120, 30);
+            this.btn列順編集.TabIndex = 3;
+            this.btn列順編集.Text = "列順の編集";
+            this.btn列順編集.UseVisualStyleBackColor = true;
+            this.btn列順編集.Click += new System.EventHandler(this.btn列順編集_Click);
+            // 
             // dgv一覧
             // 
             this.dgv一覧.AllowUserToAddRows = false;
@@ -339,6 +351,7 @@ namespace mm50SimpleList
         private System.Windows.Forms.CheckBox chk疾病一覧;
         private System.Windows.Forms.RadioButton rdo列順;
         private System.Windows.Forms.ComboBox cmb列順;
+        private System.Windows.Forms.Button btn列順編集;
         private System.Windows.Forms.Button btn適用;
         private System.Windows.Forms.DataGridView dgv一覧;
         private System.Windows.Forms.ToolTip toolTip1;

@@ -313,6 +313,20 @@ namespace mm50SimpleList
             rdo列順.Checked = !rdo標準.Checked;
         }
 
+        /// <summary>列順（表示項目並び）を編集する（mmToolboxList列順.uc列順設定）</summary>
+        private void btn列順編集_Click(object sender, EventArgs e)
+        {
+            using (var f = new Form { Text = "列順の編集", StartPosition = FormStartPosition.CenterParent, Icon = 実行環境.AppIcon })
+            {
+                var uc = new mmToolboxList列順.uc列順設定 { Dock = DockStyle.Fill };
+                f.ClientSize = uc.Size;
+                f.Controls.Add(uc);
+                uc.doShow(mmActive団体);
+                f.ShowDialog(this);
+            }
+            xShowオプション();
+        }
+
         /// <summary>表示項目を設定に保存して一覧を作り直す</summary>
         private void btn適用_Click(object sender, EventArgs e)
         {
