@@ -90,26 +90,36 @@ namespace Multimarker.Tests
         }
 
         [Fact]
-        public void the_checkups_of_a_cell_or_a_count_are_chosen_by_their_健診データ番号()
+        public void the_checkups_of_a_cell_or_a_count_open_in_the_Multimarker_list()
         {
             mm団体 dn = Create("39000084");
             Show(dn);
             using (FormMain f = KdbTestData.Window<FormMain>())
             {
-                var eng = Ui.Field<mmEng対象者表>(f, "mmEng");
                 var dgv = Ui.Field<DataGridView>(f, "dgv対象者表");
-                Assert.Equal("", eng.mmGetSqlAtCell(1, dgv.Columns["Ⅳ期"].Index).kdbSql);
-                Assert.Equal(new[] { "0003" }, People(dn, eng.mmGetSqlAtCell(1, dgv.Columns["Ⅳ期"].Index).mmSql));      // 中断, Ⅳ期
-                var 治療中 = (mmEng対象者表.mmCountInfo)Ui.Field<LinkLabel>(f, "lnk治療中").Tag;
-                Assert.Equal(new[] { "0001" }, People(dn, eng.mmGetSqlForCount(治療中).mmSql));
+                var ui = Ui.Run(() => typeof(FormMain).GetMethod("dgv対象者表_CellContentClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(f, new object[] { dgv, new DataGridViewCellEventArgs(dgv.Columns["Ⅳ期"].Index, 1) }));
+                Assert.Empty(ui.Messages);
+                Assert.Equal(new[] { "0003" }, List(dn, f, "2023年度 中断・Ⅳ期"));
+                LinkLabel link = Ui.Field<LinkLabel>(f, "lnk治療中");
+                ui = Ui.Run(() => typeof(FormMain).GetMethod("lnk人数_LinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(f, new object[] { link, new LinkLabelLinkClickedEventArgs(link.Links[0]) }));
+                Assert.Empty(ui.Messages);
+                Assert.Equal(new[] { "0001" }, List(dn, f, "2023年度 治療中"));
             }
         }
 
-        /// <summary>The 被保険者証番号 of the check-ups that a Multimarker list selects with the condition</summary>
-        private static string[] People(mm団体 dn, string where)
+        /// <summary>The 被保険者証番号 of the check-ups in the open Multimarker list (020), whose title is checked; the list is closed</summary>
+        private static string[] List(mm団体 dn, FormMain owner, string title)
         {
-            return mm40Database.doSqlQuery("select [個人_被保険者証等番号] from [" + dn.Tables.sql共通 + "] where " + where)
-                .Rows.Cast<DataRow>().Select(r => r[0].ToString()).ToArray();
+            using (Form list = Application.OpenForms.Cast<Form>().Last(x => x.GetType().FullName == "mm50SimpleList.FormMain"))
+            {
+                Assert.Same(owner, list.Owner);
+                Assert.Equal(title, Ui.Field<Label>(list, "lbl条件").Text);
+                var ids = Ui.Field<DataTable>(list, "xDataTable").Rows.Cast<DataRow>().Select(r => r["SYS_MM_ID"].ToString());
+                return mm40Database.doSqlQuery(string.Format("select [個人_被保険者証等番号] from [{0}] where [健診_健診データ番号] in ({1})", dn.Tables.sql共通, string.Join(",", ids.DefaultIfEmpty("0"))))
+                    .Rows.Cast<DataRow>().Select(r => r[0].ToString()).ToArray();
+            }
         }
 
         [Fact]
