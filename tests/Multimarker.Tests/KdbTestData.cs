@@ -27,7 +27,8 @@ namespace Multimarker.Tests
             kdb保険者一覧.sqlCreatekdb_保険者();
             kdb保険者一覧.Update保険者(保険者番号, "テスト町");
             kdb保険者一覧.sqlCreate保険者Tables(保険者番号, "被保険者管理台帳");
-            foreach (string file in new[] { "ReportsAggregated_A.sql", "persons.sql" }.Concat(moreData))
+            KdbCsvDataHealth.kdbEng_Factory.doSQLTableCreate_KDBReport(保険者番号, "xxx");
+            foreach (string file in new[] { "persons.sql" }.Concat(moreData))
             {
                 Run(file, 保険者番号, id);
             }
