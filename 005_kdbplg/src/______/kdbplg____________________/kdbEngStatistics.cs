@@ -69,34 +69,6 @@ namespace kdbPlg台帳管理_被保険者管理台帳
             #endregion
         }
 
-        #region where文を結合する
-        private string doAnalysis_SQLWhereList()
-        {
-            string s_Where = string.Empty;
-
-            if (SQLWhereList.Count > 0)
-            {
-                string temp = string.Empty;
-                for (int i = 0; i < SQLWhereList.Count; i++)
-                {
-                    temp = string.Empty;
-                    if (i == 0)
-                    {
-                        temp = string.Format("where {0}", SQLWhereList[i]);
-                    }
-                    else
-                    {
-                        temp = string.Format("and {0}", SQLWhereList[i]);
-                    }
-
-                    s_Where = string.Format("{0} {1}", s_Where, temp);
-                }
-            }
-
-            return s_Where;
-        }
-        #endregion
-
         #region データ取得・削除・コピー
         /// <summary>
         /// ＫＤＢの被保険者管理台帳の年度ごとの件数
@@ -130,7 +102,7 @@ namespace kdbPlg台帳管理_被保険者管理台帳
             {where}
             ";
             s_SQL = s_SQL.Replace("{table}", mmTableList[gn]);
-            s_SQL = s_SQL.Replace("{where}", doAnalysis_SQLWhereList());
+            s_SQL = s_SQL.Replace("{where}", Affect.Build_SQLWhereClause(SQLWhereList, "where"));
 
             return kdb保険者一覧.doSqlExec(s_SQL, this.Singleton_SqlConn);
         }
@@ -158,7 +130,7 @@ namespace kdbPlg台帳管理_被保険者管理台帳
             s_SQL = s_SQL.Replace("{columns}", 台帳の列);
             s_SQL = s_SQL.Replace("{src_columns}", 台帳の列.Replace("[", "src.["));
             s_SQL = s_SQL.Replace("{年度}", 年度.ToString());
-            s_SQL = s_SQL.Replace("{where}", doAnalysis_SQLWhereList());
+            s_SQL = s_SQL.Replace("{where}", Affect.Build_SQLWhereClause(SQLWhereList, "where"));
 
             return kdb保険者一覧.doSqlExec(s_SQL, this.Singleton_SqlConn);
         }
