@@ -149,3 +149,10 @@ create table [rz30_突合団体対応] (
     [健診_団体番号] int null
 )
 GO
+create table [mm60_DB変更レベル] (
+    -- このスキーマの版・023 が mm60dbConvert.mmUtils.mmGetDb変更レベル で読む（620 以上は拡張済み）
+    [変更レベル] int not null
+)
+GO
+insert into [mm60_DB変更レベル] ([変更レベル]) values (620)
+GO

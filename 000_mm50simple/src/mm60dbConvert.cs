@@ -1,3 +1,5 @@
+using mm50simple;
+
 namespace mm60dbConvert
 {
     /// <summary>
@@ -5,13 +7,14 @@ namespace mm60dbConvert
     /// </summary>
     public static class mmUtils
     {
-        /// <summary>schema フォルダの 団体.sql・共通.sql が作るデータベースのレベル（620 以上は拡張済み）</summary>
-        public const int 現在の変更レベル = 620;
-
-        /// <summary>データベースの変更レベル：団体のテーブルは団体管理が schema フォルダの .sql で作るので、その版</summary>
+        /// <summary>データベースの変更レベル（mm60_DB変更レベル、なければ 0）</summary>
         public static int mmGetDb変更レベル()
         {
-            return 現在の変更レベル;
+            if (!mm40Database.ExistTable("mm60_DB変更レベル"))
+            {
+                return 0;
+            }
+            return mm40Database.sqlCInt(mm40Database.doSqlQuery("select max([変更レベル]) from [mm60_DB変更レベル]").Rows[0][0]);
         }
     }
 }
