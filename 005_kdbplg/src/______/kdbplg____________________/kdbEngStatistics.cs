@@ -16,11 +16,8 @@ namespace kdbPlg台帳管理_被保険者管理台帳
         //mmインターフェース
         internal mmPlugin mmActivePlugin = null;
         //mmインターフェースを通じて渡された情報
-        internal int mmStatus = 0;
         private mm団体 mmActive団体 = null;
-        private DateTime mm健診年度 = new DateTime();
         private string kdbActive保険者番号 = string.Empty;
-        private string kdbActive保険者名 = string.Empty;
         //プラグイン内部情報
         internal Dictionary<string, string> mmTableList = new Dictionary<string, string>();
         internal List<string> SQLWhereList = new List<string>();
@@ -48,11 +45,8 @@ namespace kdbPlg台帳管理_被保険者管理台帳
         internal void doInit()
         {
             //mmインターフェースを通じて情報を貰う
-            mmStatus = this.mmActivePlugin.Status;
             mmActive団体 = this.mmActivePlugin.xActive団体;                //団体
-            mm健診年度 = this.mmActivePlugin.x健診年度;                   //健診年度
             kdbActive保険者番号 = this.mmActivePlugin.xkdbActive保険者番号;    //保険者番号
-            kdbActive保険者名 = this.mmActivePlugin.xkdbActive保険者名;        //保険者名
 
             #region テーブルパスの構築
             Prefix = "台帳管理";

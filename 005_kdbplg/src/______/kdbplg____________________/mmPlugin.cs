@@ -23,7 +23,6 @@ namespace kdbPlg台帳管理_被保険者管理台帳
 
             //保険者の取得
             kdb保険者 r = (kdb保険者)pa.obj;
-            this.xkdbActive保険者 = r;
             this.xkdbActive保険者番号 = r.保険者番号;
             this.xkdbActive保険者名 = r.保険者名;
 
@@ -36,13 +35,11 @@ namespace kdbPlg台帳管理_被保険者管理台帳
 
         public string タイトル { get { return Norrevo.Multimarker.Utils.mm50DllUtils.myAppTitle(); } }
         public string 説明 { get { return Norrevo.Multimarker.Utils.mm50DllUtils.myAppDescription(); } }
-        public bool Enabled { get { return true; } }
 
         //変数
         internal int xStatus = 0;
         internal mm50simple.mm団体 xActive団体 = null;
         internal DateTime x健診年度 = new DateTime();
-        internal kdb保険者 xkdbActive保険者 = null;
         internal string xkdbActive保険者番号 = string.Empty;
         internal string xkdbActive保険者名 = string.Empty;
     }
