@@ -132,13 +132,7 @@ namespace kdbPlg台帳管理_被保険者管理台帳
 
         internal string BuilderExceptionMessage(System.Exception ex)
         {
-            string message = string.Empty;
-            message += "[Type]" + ex.GetType().Name + System.Environment.NewLine;
-            message += "[Message]" + ex.Message + System.Environment.NewLine;
-            message += "[Source]" + ex.Source + System.Environment.NewLine;
-            message += "[StackTrace]" + ex.StackTrace + System.Environment.NewLine;
-            message += "[HelpLink]" + ex.HelpLink + System.Environment.NewLine;
-            return message;
+            return StaticException.BuilderExceptionMessage(ex);
         }
     }
 }
