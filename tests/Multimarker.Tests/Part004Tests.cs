@@ -40,17 +40,22 @@ namespace Multimarker.Tests
             }
         }
 
+        /// <summary>Clicks the count of row 医療受診, column 健診受診 (A) and returns the list it opens</summary>
+        private static FormExtractor OpenList(FormMain f)
+        {
+            var dgv = Ui.Field<DataGridView>(f, "dgvy医療受診状況x健診受診状況");
+            typeof(FormMain).GetMethod("dgvy医療受診状況x健診受診状況_CellContentClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(f, new object[] { dgv, new DataGridViewCellEventArgs(2, 0) });
+            return KdbTestData.Window<FormExtractor>();
+        }
+
         [Fact]
         public void a_count_link_lists_its_people_with_their_Multimarker_and_KDB_records()
         {
             mm団体 dn = KdbTestData.Create("39000042");
             using (FormMain f = Open(dn))
             {
-                var dgv = Ui.Field<DataGridView>(f, "dgvy医療受診状況x健診受診状況");
-                // row 医療受診, column 健診受診: A
-                typeof(FormMain).GetMethod("dgvy医療受診状況x健診受診状況_CellContentClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(f, new object[] { dgv, new DataGridViewCellEventArgs(2, 0) });
-                using (FormExtractor x = KdbTestData.Window<FormExtractor>())
+                using (FormExtractor x = OpenList(f))
                 {
                     var dt = (DataTable)Ui.Field<DataGridView>(x, "dgvExtractor").DataSource;
                     DataRow a = Assert.Single(dt.Rows.Cast<DataRow>());
@@ -60,6 +65,23 @@ namespace Multimarker.Tests
                     Assert.Equal("1件", Ui.Field<Label>(x, "lbl件数").Text);
                     Assert.Contains("d.[当該年（医療受診）] is not null", Ui.Field<TextBox>(x, "txt絞り込み条件").Text);
                     Assert.True(Ui.Field<Button>(x, "btnKDB疾病管理一覧").Enabled);
+                }
+            }
+        }
+
+        [Fact]
+        public void the_detail_button_loads_mm70Plg個人詳細_and_shows_the_chosen_persons_record()
+        {
+            mm団体 dn = KdbTestData.Create("39000044");
+            using (FormMain f = Open(dn))
+            using (FormExtractor x = OpenList(f))
+            {
+                var ui = Ui.Run(() => Ui.Click(x, "btnMM詳細_Click"));
+                Assert.Empty(ui.Messages);
+                using (Form detail = Application.OpenForms.Cast<Form>().Last())
+                {
+                    Assert.Equal("個人詳細 - 佐藤　花子", detail.Text);
+                    Assert.Single(detail.Controls.OfType<mm70Plg個人詳細.uc心血管リスク層別化>());
                 }
             }
         }
