@@ -10,21 +10,16 @@ namespace Aladdin.HASP
 
     public class HaspFeature
     {
-        public int FeatureId { get; private set; }
-
         public static HaspFeature FromFeature(int featureId)
         {
-            return new HaspFeature { FeatureId = featureId };
+            return new HaspFeature();
         }
     }
 
     public class Hasp
     {
-        private readonly HaspFeature feature;
-
         public Hasp(HaspFeature feature)
         {
-            this.feature = feature;
         }
 
         /// <summary>Logs in to the feature on an attached key. No key is attached here.</summary>

@@ -31,7 +31,6 @@ namespace GrapeCity.ActiveReports
 
         public event EventHandler ReportStart;
         public event FetchEventHandler FetchData;
-        public event EventHandler ReportEnd;
 
         public SectionDocument Document { get { return document; } }
 
@@ -67,7 +66,6 @@ namespace GrapeCity.ActiveReports
             }
             if (page == null) newPage();
             endPage();
-            ReportEnd?.Invoke(this, EventArgs.Empty);
             document.doComplete();
         }
 
