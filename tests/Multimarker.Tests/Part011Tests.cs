@@ -35,7 +35,7 @@ namespace Multimarker.Tests
         /// <summary>一覧表示（2023 年度、名前カナ順）で名前の行に☑を付け、エクセル出力のボタンで開いた画面に dialog をさせる</summary>
         private Ui xエクセル出力(string[] 名前, params Action<Form>[] dialogs)
         {
-            Form fm = Part020Tests.x一覧(Part020Tests.x団体(), host, "1=1", "[個人_名前カナ]");
+            Form fm = Part020Tests.x一覧(Part018Tests.x団体(), host, "1=1", "[個人_名前カナ]");
             Part020Tests.x選ぶ(fm, 名前);
             Button bt = Ui.Field<FlowLayoutPanel>(fm, "flowプラグイン").Controls.Cast<Button>().Single(b => b.Text == "エクセル出力");
             Form dialog = null;

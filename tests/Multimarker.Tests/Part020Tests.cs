@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
@@ -41,19 +40,6 @@ namespace Multimarker.Tests
                 .GetProperty("Default").GetValue(null);
         }
 
-        /// <summary>018 の試験データの団体（判定済みでなければ判定結果を入れない）</summary>
-        internal static mm団体 x団体(bool 判定済み = true)
-        {
-            int id = mm50団体管理.doCreate団体(new mm団体 { 名称 = "一覧の団体", 個人識別キー = "個人_名前カナ+個人_生年月日+個人_性別" });
-            string sql = File.ReadAllText(Path.Combine(Application.StartupPath, "data", "part018", "健診データ.sql"));
-            foreach (string s in Regex.Split(sql, @"^GO\s*$", RegexOptions.Multiline).Where(s => s.Contains("insert")))
-            {
-                if (!判定済み && s.Contains("判定結果")) continue;
-                mm40Database.doSqlExec(s.Replace("{NNN}", id.ToString("000")));
-            }
-            return 団体一覧.get団体(id);
-        }
-
         /// <summary>027 と同じく一覧表示を開き（2023 年度）、その画面を返す</summary>
         internal static Form x一覧(mm団体 dn, Form host, params string[] args)
         {
@@ -90,7 +76,7 @@ namespace Multimarker.Tests
         [Fact]
         public void 一覧は絞り込みと並び順の健診を出し判定値で色を付け選んだ人の氏名欄を出す()
         {
-            mm団体 dn = x団体();
+            mm団体 dn = Part018Tests.x団体();
             Form fm = x一覧(dn, host, "[個人_性別] = 1", "[個人_名前カナ]", "男性");
 
             Assert.Equal(new[] { "鈴木 一郎", "山田 太郎" }, x列(fm, "名前漢字"));
@@ -110,7 +96,7 @@ namespace Multimarker.Tests
         [Fact]
         public void 表示項目は設定に保存され列順と保健指導のフラグ列で一覧を作り直す()
         {
-            mm団体 dn = x団体();
+            mm団体 dn = Part018Tests.x団体();
             mm40Database.doSqlExec("delete from [mm40_optHg_m保健指導区分_v] where [id] = 91");
             mm40Database.doSqlExec("insert into [mm40_optHg_m保健指導区分_v] ([id], [title], [頭文字]) values (91, N'積極的支援', N'積')");
             mm40Database.doSqlExec(string.Format("insert into [{0}] ([健診ID], [保健指導区分]) values (3, 91), (4, null)", dn.Tables保健指導.sql保健指導));
@@ -144,7 +130,7 @@ namespace Multimarker.Tests
         [Fact]
         public void 帳票印刷はチェックした健診を一覧の並びで帳票印刷の画面に渡す()
         {
-            mm団体 dn = x団体();
+            mm団体 dn = Part018Tests.x団体();
             Form fm = x一覧(dn, host, "1=1", "[個人_名前カナ] desc");
             x選ぶ(fm, "山田 太郎", "鈴木 一郎");
             int[] 印刷順 = null;
@@ -164,7 +150,7 @@ namespace Multimarker.Tests
         [Fact]
         public void 帳票印刷はチェックがなければ断り判定が済んでいない団体ではそう伝える()
         {
-            Form fm = x一覧(x団体(判定済み: false), host, "1=1");
+            Form fm = x一覧(Part018Tests.x団体(判定済み: false), host, "1=1");
             Ui ui = Ui.Run(() => Ui.Click(fm, "btn印刷_Click"), Ui.Answer(DialogResult.OK));
             Assert.Equal(new[] { "印刷する健診データに☑を付けてください。" }, ui.Messages);
 
