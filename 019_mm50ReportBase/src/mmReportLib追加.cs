@@ -39,10 +39,7 @@ namespace mm50ReportBase {
         /// データベースの値を文字列に（NULLは空文字）
         /// </summary>
         public static string sqlCstr(object v) {
-            if (v == null || v is DBNull) {
-                return "";
-            }
-            return v.ToString();
+            return mm40Database.sqlCString(v);
         }
 
         /// <summary>
