@@ -203,10 +203,7 @@ namespace mm60PlgSv連合会取り込み
         private System.Windows.Forms.DataGridViewTextBoxColumn colエラー件数;
         private System.Windows.Forms.DataGridViewTextBoxColumn colメッセージ;
         private System.Windows.Forms.Button cmdRead;
-        private System.Windows.Forms.Button cmdCancel;
         private System.Windows.Forms.Button cmdClear;
         private System.Windows.Forms.Button cmdErrorList;
-        private System.Windows.Forms.ProgressBar progressBar1;
-        private System.Windows.Forms.Label lblMessage;
     }
 }

@@ -12,15 +12,12 @@ namespace mm60PlgSv連合会取り込み
     /// <summary>
     /// 1ページ目：連合会のCSVファイルを選んで、取り込む
     /// </summary>
-    public partial class ucRead : UserControl
+    public partial class ucRead : ucPage
     {
         #region private変数
 
-        private mm団体 xActive団体 = null;
         /// <summary>一覧のファイル（一覧の行と同じ順）</summary>
         private List<clsCsvFileReader> xReaders = new List<clsCsvFileReader>();
-        /// <summary>実行中の取り込み</summary>
-        private clsAbstractThread xThread = null;
 
         #endregion
 
@@ -53,17 +50,6 @@ namespace mm60PlgSv連合会取り込み
                 {
                     dgvFiles.Rows[i].Selected = true;
                 }
-            }
-        }
-
-        /// <summary>
-        /// 取り込み中なら中断する
-        /// </summary>
-        public void doCancel()
-        {
-            if (xThread != null)
-            {
-                xThread.CancelFlg = true;
             }
         }
 
@@ -141,7 +127,7 @@ namespace mm60PlgSv連合会取り込み
                 th.Folder = txtFolder.Text;
                 if (th.TotalFileCount > 0)
                 {
-                    doRunThread(th);
+                    doRunThread(th, th.doRun);
                 }
             }
             catch (Exception ex)
@@ -149,21 +135,6 @@ namespace mm60PlgSv連合会取り込み
                 MessageBox.Show(ex.Message, this.ParentForm.Text, MessageBoxButtons.OK, MessageBoxIcon.Stop);
             }
             doList(xReaders.Select(r => new FileInfo(r.FullName)).ToArray());
-        }
-
-        /// <summary>
-        /// 中断
-        /// </summary>
-        private void cmdCancel_Click(object sender, EventArgs e)
-        {
-            if (xThread == null)
-            {
-                return;
-            }
-            if (MessageBox.Show(clsConst.MSG_STOP, this.ParentForm.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
-            {
-                doCancel();
-            }
         }
 
         /// <summary>
@@ -290,36 +261,6 @@ namespace mm60PlgSv連合会取り込み
             if (clsFunc.isStatus(reader.Status, StatusBit.Yokonarabi)) return "横並び済み";
             if (clsFunc.isStatus(reader.Status, StatusBit.FileLoad)) return "取り込み済み";
             return reader.isError() ? "形式エラー" : "未取り込み";
-        }
-
-        private string getOutputFolder()
-        {
-            return string.IsNullOrEmpty(xActive団体.出力先フォルダ) ? 実行環境.フォルダ.出力先フォルダ : xActive団体.出力先フォルダ;
-        }
-
-        /// <summary>
-        /// 取り込みを別スレッドで実行し、終わるまで画面を動かす
-        /// </summary>
-        private void doRunThread(clsAbstractThread th)
-        {
-            th.processStart += (s, e) => BeginInvoke(new Action(() => { progressBar1.Maximum = Math.Max(e.TotalCount, 1); progressBar1.Value = 0; }));
-            th.processStatus += (s, e) => BeginInvoke(new Action(() => { progressBar1.Value = Math.Min(e.Count, progressBar1.Maximum); lblMessage.Text = e.Message; }));
-            th.processEnd += (s, e) => BeginInvoke(new Action(() => { progressBar1.Value = progressBar1.Maximum; lblMessage.Text = e.Message; }));
-            xThread = th;
-            // 終わるまで、中断のほかは押せない（同じ接続を画面から使わないように）
-            List<Control> locked = this.ParentForm.Controls.Cast<Control>().Where(c => c != this)
-                .Concat(this.Controls.Cast<Control>().Where(c => c != cmdCancel)).Where(c => c.Enabled).ToList();
-            locked.ForEach(c => c.Enabled = false);
-            var t = new Thread(th.doRun) { IsBackground = true };
-            t.Start();
-            while (t.IsAlive)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Application.DoEvents();
-            locked.ForEach(c => c.Enabled = true);
-            xThread = null;
         }
     }
 }

@@ -144,8 +144,5 @@ namespace mm60PlgSv連合会取り込み
         private System.Windows.Forms.RadioButton rb新規;
         private System.Windows.Forms.RadioButton rb重複;
         private System.Windows.Forms.Button cmdSave;
-        private System.Windows.Forms.Button cmdCancel;
-        private System.Windows.Forms.ProgressBar progressBar1;
-        private System.Windows.Forms.Label lblMessage;
     }
 }

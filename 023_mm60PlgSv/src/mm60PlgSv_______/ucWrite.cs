@@ -10,18 +10,8 @@ namespace mm60PlgSv連合会取り込み
     /// <summary>
     /// 2ページ目：横並びにして新規・重複・不明に分け、CSV出力と登録（と判定）を行う
     /// </summary>
-    public partial class ucWrite : UserControl
+    public partial class ucWrite : ucPage
     {
-        #region private変数
-
-        private mm団体 xActive団体 = null;
-        /// <summary>実行中の処理</summary>
-        private clsAbstractThread xThread = null;
-        /// <summary>最後に終わった処理の結果</summary>
-        private clsProgressEvent xEnd = null;
-
-        #endregion
-
         public ucWrite()
         {
             InitializeComponent();
@@ -45,25 +35,9 @@ namespace mm60PlgSv連合会取り込み
             cmdCsv.Enabled = false;
             cmdSave.Enabled = false;
 
-            clsYokonarabiThread th = new clsYokonarabiThread();
-            th.DuplicateDic = getDuplicateDic();
-            th.団体id = xActive団体.id;
-            th.TblKenshin = xActive団体.Tables.sql健診データ;
-            th.TblKyotsu_v = xActive団体.Tables.sql共通;
-            th.OutputFolder = getOutputFolder();
+            clsYokonarabiThread th = xNew横並び();
             doRunThread(th, th.doRun);
             showResult();
-        }
-
-        /// <summary>
-        /// 実行中の処理を中断する
-        /// </summary>
-        public void doCancel()
-        {
-            if (xThread != null)
-            {
-                xThread.CancelFlg = true;
-            }
         }
 
         /// <summary>
@@ -107,29 +81,23 @@ namespace mm60PlgSv連合会取り込み
             }
 
             // 登録した分は重複になる
-            clsYokonarabiThread config = new clsYokonarabiThread();
-            config.DuplicateDic = getDuplicateDic();
-            config.団体id = xActive団体.id;
-            config.TblKenshin = xActive団体.Tables.sql健診データ;
-            config.TblKyotsu_v = xActive団体.Tables.sql共通;
-            config.OutputFolder = getOutputFolder();
+            clsYokonarabiThread config = xNew横並び();
             doRunThread(config, config.doConfig);
             showResult();
         }
 
         /// <summary>
-        /// 中断
+        /// 横並び（団体の健診データと新規・重複を見分ける項目）
         /// </summary>
-        private void cmdCancel_Click(object sender, EventArgs e)
+        private clsYokonarabiThread xNew横並び()
         {
-            if (xThread == null)
-            {
-                return;
-            }
-            if (MessageBox.Show(clsConst.MSG_STOP, this.ParentForm.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
-            {
-                doCancel();
-            }
+            clsYokonarabiThread th = new clsYokonarabiThread();
+            th.DuplicateDic = getDuplicateDic();
+            th.団体id = xActive団体.id;
+            th.TblKenshin = xActive団体.Tables.sql健診データ;
+            th.TblKyotsu_v = xActive団体.Tables.sql共通;
+            th.OutputFolder = getOutputFolder();
+            return th;
         }
 
         /// <summary>
@@ -183,37 +151,6 @@ namespace mm60PlgSv連合会取り込み
                 dic.Add(item.Key, item.Value);
             }
             return dic;
-        }
-
-        private string getOutputFolder()
-        {
-            return string.IsNullOrEmpty(xActive団体.出力先フォルダ) ? 実行環境.フォルダ.出力先フォルダ : xActive団体.出力先フォルダ;
-        }
-
-        /// <summary>
-        /// 処理を別スレッドで実行し、終わるまで画面を動かす
-        /// </summary>
-        private void doRunThread(clsAbstractThread th, ThreadStart run)
-        {
-            xEnd = null;
-            th.processStart += (s, e) => BeginInvoke(new Action(() => { progressBar1.Maximum = Math.Max(e.TotalCount, 1); progressBar1.Value = 0; }));
-            th.processStatus += (s, e) => BeginInvoke(new Action(() => { progressBar1.Value = Math.Min(e.Count, progressBar1.Maximum); lblMessage.Text = e.Message; }));
-            th.processEnd += (s, e) => { xEnd = e; BeginInvoke(new Action(() => { progressBar1.Value = progressBar1.Maximum; lblMessage.Text = e.Message; })); };
-            xThread = th;
-            // 終わるまで、中断のほかは押せない（同じ接続を画面から使わないように）
-            List<Control> locked = this.ParentForm.Controls.Cast<Control>().Where(c => c != this)
-                .Concat(this.Controls.Cast<Control>().Where(c => c != cmdCancel)).Where(c => c.Enabled).ToList();
-            locked.ForEach(c => c.Enabled = false);
-            var t = new Thread(run) { IsBackground = true };
-            t.Start();
-            while (t.IsAlive)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Application.DoEvents();
-            locked.ForEach(c => c.Enabled = true);
-            xThread = null;
         }
     }
 }
