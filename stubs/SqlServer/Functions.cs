@@ -294,103 +294,11 @@ namespace SqlServerStandIn
     [SqliteFunction(Name = "LEN", Arguments = 1, FuncType = FunctionType.Scalar)]
     sealed class FLen : F { protected override object Call(object[] a) { string s = Fn.Str(a[0]); return s == null ? null : (object)(long)s.TrimEnd(' ').Length; } }
 
-    [SqliteFunction(Name = "DATALENGTH", Arguments = 1, FuncType = FunctionType.Scalar)]
-    sealed class FDataLength : F { protected override object Call(object[] a) { if (a[0] is byte[]) return (long)((byte[])a[0]).Length; string s = Fn.Str(a[0]); return s == null ? null : (object)(long)(s.Length * 2); } }
-
-    [SqliteFunction(Name = "mm_left", Arguments = 2, FuncType = FunctionType.Scalar)]
-    sealed class FLeft : F { protected override object Call(object[] a) { string s = Fn.Str(a[0]); int n = I(a[1]); return s == null || n < 0 ? null : s.Substring(0, Math.Min(n, s.Length)); } }
-
     [SqliteFunction(Name = "mm_right", Arguments = 2, FuncType = FunctionType.Scalar)]
     sealed class FRight : F { protected override object Call(object[] a) { string s = Fn.Str(a[0]); int n = I(a[1]); return s == null || n < 0 ? null : s.Substring(s.Length - Math.Min(n, s.Length)); } }
 
-    [SqliteFunction(Name = "CHARINDEX", Arguments = -1, FuncType = FunctionType.Scalar)]
-    sealed class FCharIndex : F
-    {
-        protected override object Call(object[] a)
-        {
-            string f = Fn.Str(a[0]), s = Fn.Str(a[1]);
-            if (f == null || s == null) return null;
-            int start = a.Length > 2 ? Math.Max(1, I(a[2])) : 1;
-            if (start > s.Length) return 0L;
-            return (long)(s.IndexOf(f, start - 1, StringComparison.OrdinalIgnoreCase) + 1);
-        }
-    }
-
     [SqliteFunction(Name = "REPLICATE", Arguments = 2, FuncType = FunctionType.Scalar)]
     sealed class FReplicate : F { protected override object Call(object[] a) { string s = Fn.Str(a[0]); int n = I(a[1]); return s == null || n < 0 ? null : string.Concat(Enumerable.Repeat(s, n)); } }
-
-    [SqliteFunction(Name = "SPACE", Arguments = 1, FuncType = FunctionType.Scalar)]
-    sealed class FSpace : F { protected override object Call(object[] a) { int n = I(a[0]); return n < 0 ? null : new string(' ', n); } }
-
-    [SqliteFunction(Name = "REVERSE", Arguments = 1, FuncType = FunctionType.Scalar)]
-    sealed class FReverse : F { protected override object Call(object[] a) { string s = Fn.Str(a[0]); return s == null ? null : new string(s.Reverse().ToArray()); } }
-
-    [SqliteFunction(Name = "STUFF", Arguments = 4, FuncType = FunctionType.Scalar)]
-    sealed class FStuff : F
-    {
-        protected override object Call(object[] a)
-        {
-            string s = Fn.Str(a[0]); int start = I(a[1]), len = I(a[2]);
-            if (s == null || start < 1 || start > s.Length || len < 0) return null;
-            return s.Substring(0, start - 1) + (Fn.Str(a[3]) ?? "") + s.Substring(Math.Min(s.Length, start - 1 + len));
-        }
-    }
-
-    [SqliteFunction(Name = "CONCAT", Arguments = -1, FuncType = FunctionType.Scalar)]
-    sealed class FConcat : F { protected override object Call(object[] a) { return string.Concat(a.Select(x => Fn.Str(x) ?? "")); } }
-
-    [SqliteFunction(Name = "ASCII", Arguments = 1, FuncType = FunctionType.Scalar)]
-    sealed class FAscii : F { protected override object Call(object[] a) { string s = Fn.Str(a[0]); return string.IsNullOrEmpty(s) ? null : (object)(long)s[0]; } }
-
-    [SqliteFunction(Name = "NCHAR", Arguments = 1, FuncType = FunctionType.Scalar)]
-    sealed class FNChar : F { protected override object Call(object[] a) { return a[0] == null ? null : ((char)I(a[0])).ToString(); } }
-
-    [SqliteFunction(Name = "STR", Arguments = -1, FuncType = FunctionType.Scalar)]
-    sealed class FStrNum : F
-    {
-        protected override object Call(object[] a)
-        {
-            double d;
-            if (!Fn.Num(a[0], out d)) return null;
-            int len = a.Length > 1 ? I(a[1]) : 10, dec = a.Length > 2 ? I(a[2]) : 0;
-            string s = Math.Round(d, Math.Max(0, Math.Min(dec, 15)), MidpointRounding.AwayFromZero).ToString("F" + Math.Max(0, dec), CultureInfo.InvariantCulture);
-            return s.Length > len ? new string('*', len) : s.PadLeft(len);
-        }
-    }
-
-    [SqliteFunction(Name = "ISNUMERIC", Arguments = 1, FuncType = FunctionType.Scalar)]
-    sealed class FIsNumeric : F { protected override object Call(object[] a) { double d; return a[0] != null && Fn.Num(a[0], out d) ? 1L : 0L; } }
-
-    [SqliteFunction(Name = "ISDATE", Arguments = 1, FuncType = FunctionType.Scalar)]
-    sealed class FIsDate : F { protected override object Call(object[] a) { return a[0] is string && D(a[0]) != null ? 1L : 0L; } }
-
-    [SqliteFunction(Name = "NEWID", Arguments = 0, FuncType = FunctionType.Scalar)]
-    sealed class FNewId : F { protected override object Call(object[] a) { return Guid.NewGuid().ToString().ToUpperInvariant(); } }
-
-    [SqliteFunction(Name = "DB_NAME", Arguments = -1, FuncType = FunctionType.Scalar)]
-    sealed class FDbName : F { protected override object Call(object[] a) { return "multimarker"; } }
-
-    [SqliteFunction(Name = "SUSER_SNAME", Arguments = -1, FuncType = FunctionType.Scalar)]
-    sealed class FUser : F { protected override object Call(object[] a) { return "dbo"; } }
-
-    [SqliteFunction(Name = "USER_NAME", Arguments = -1, FuncType = FunctionType.Scalar)]
-    sealed class FUser2 : F { protected override object Call(object[] a) { return "dbo"; } }
-
-    [SqliteFunction(Name = "HOST_NAME", Arguments = 0, FuncType = FunctionType.Scalar)]
-    sealed class FHost : F { protected override object Call(object[] a) { return "localhost"; } }
-
-    [SqliteFunction(Name = "mm_round", Arguments = 3, FuncType = FunctionType.Scalar)]
-    sealed class FRound3 : F
-    {
-        protected override object Call(object[] a)
-        {
-            double d; if (!Fn.Num(a[0], out d)) return null;
-            int n = I(a[1]);
-            double f = Math.Pow(10, n);
-            double r = I(a[2]) != 0 ? Math.Truncate(d * f) / f : Math.Round(d * f, MidpointRounding.AwayFromZero) / f;
-            return a[0] is long && n >= 0 ? (object)(long)r : r;
-        }
-    }
 
     [SqliteFunction(Name = "mm_bit", Arguments = 1, FuncType = FunctionType.Scalar)]
     sealed class FBit : F
@@ -463,26 +371,6 @@ namespace SqlServerStandIn
     [SqliteFunction(Name = "YEAR", Arguments = 1, FuncType = FunctionType.Scalar)]
     sealed class FYear : F { protected override object Call(object[] a) { var d = D(a[0]); return d == null ? null : (object)(long)d.Value.Year; } }
 
-    [SqliteFunction(Name = "MONTH", Arguments = 1, FuncType = FunctionType.Scalar)]
-    sealed class FMonth : F { protected override object Call(object[] a) { var d = D(a[0]); return d == null ? null : (object)(long)d.Value.Month; } }
-
-    [SqliteFunction(Name = "DAY", Arguments = 1, FuncType = FunctionType.Scalar)]
-    sealed class FDay : F { protected override object Call(object[] a) { var d = D(a[0]); return d == null ? null : (object)(long)d.Value.Day; } }
-
-    [SqliteFunction(Name = "EOMONTH", Arguments = -1, FuncType = FunctionType.Scalar)]
-    sealed class FEoMonth : F
-    {
-        protected override object Call(object[] a)
-        {
-            var d = D(a[0]); if (d == null) return null;
-            DateTime m = new DateTime(d.Value.Year, d.Value.Month, 1).AddMonths(a.Length > 1 ? I(a[1]) : 0);
-            return Fn.Canon(m.AddMonths(1).AddDays(-1));
-        }
-    }
-
-    [SqliteFunction(Name = "DATEFROMPARTS", Arguments = 3, FuncType = FunctionType.Scalar)]
-    sealed class FDateFromParts : F { protected override object Call(object[] a) { return a.Any(x => x == null) ? null : Fn.Canon(new DateTime(I(a[0]), I(a[1]), I(a[2]))); } }
-
     [SqliteFunction(Name = "DATEADD", Arguments = 3, FuncType = FunctionType.Scalar)]
     sealed class FDateAdd : F
     {
@@ -504,82 +392,6 @@ namespace SqlServerStandIn
                 default: return null;
             }
             return Fn.Canon(d);
-        }
-    }
-
-    [SqliteFunction(Name = "DATEDIFF", Arguments = 3, FuncType = FunctionType.Scalar)]
-    sealed class FDateDiff : F
-    {
-        protected override object Call(object[] a)
-        {
-            var x = D(a[1]); var y = D(a[2]);
-            if (x == null || y == null) return null;
-            DateTime p = x.Value, q = y.Value;
-            switch (Fn.Part(Fn.Str(a[0])))
-            {
-                case 1: return (long)(q.Year - p.Year);
-                case 2: return (long)((q.Year - p.Year) * 4 + (q.Month - 1) / 3 - (p.Month - 1) / 3);
-                case 3: return (long)((q.Year - p.Year) * 12 + q.Month - p.Month);
-                case 4: case 5: case 7: return (long)(q.Date - p.Date).TotalDays;
-                case 6: return Weeks(q) - Weeks(p);
-                case 8: return (long)((Trunc(q, TimeSpan.TicksPerHour) - Trunc(p, TimeSpan.TicksPerHour)).Ticks / TimeSpan.TicksPerHour);
-                case 9: return (long)((Trunc(q, TimeSpan.TicksPerMinute) - Trunc(p, TimeSpan.TicksPerMinute)).Ticks / TimeSpan.TicksPerMinute);
-                case 10: return (long)((Trunc(q, TimeSpan.TicksPerSecond) - Trunc(p, TimeSpan.TicksPerSecond)).Ticks / TimeSpan.TicksPerSecond);
-                case 11: return (long)(q - p).TotalMilliseconds;
-            }
-            return null;
-        }
-        static DateTime Trunc(DateTime d, long unit) { return new DateTime(d.Ticks - d.Ticks % unit); }
-        static long Weeks(DateTime d) { return (long)Math.Floor((d.Date - new DateTime(1900, 1, 7)).TotalDays / 7); }
-    }
-
-    [SqliteFunction(Name = "DATEPART", Arguments = 2, FuncType = FunctionType.Scalar)]
-    sealed class FDatePart : F
-    {
-        protected override object Call(object[] a)
-        {
-            var x = D(a[1]); if (x == null) return null;
-            DateTime d = x.Value;
-            switch (Fn.Part(Fn.Str(a[0])))
-            {
-                case 1: return (long)d.Year; case 2: return (long)((d.Month - 1) / 3 + 1); case 3: return (long)d.Month;
-                case 4: return (long)d.DayOfYear; case 5: return (long)d.Day;
-                case 6: return (long)((d.DayOfYear + (int)new DateTime(d.Year, 1, 1).DayOfWeek - 1) / 7 + 1);
-                case 7: return (long)d.DayOfWeek + 1; case 8: return (long)d.Hour; case 9: return (long)d.Minute;
-                case 10: return (long)d.Second; case 11: return (long)d.Millisecond;
-            }
-            return null;
-        }
-    }
-
-    [SqliteFunction(Name = "DATENAME", Arguments = 2, FuncType = FunctionType.Scalar)]
-    sealed class FDateName : F
-    {
-        protected override object Call(object[] a)
-        {
-            var x = D(a[1]); if (x == null) return null;
-            int p = Fn.Part(Fn.Str(a[0]));
-            if (p == 3) return x.Value.ToString("MMMM", CultureInfo.InvariantCulture);
-            if (p == 7) return x.Value.DayOfWeek.ToString();
-            var dp = new FDatePart();
-            return Fn.Str(dp.Invoke(new object[] { a[0], a[1] }));
-        }
-    }
-
-    [SqliteFunction(Name = "FORMAT", Arguments = -1, FuncType = FunctionType.Scalar)]
-    sealed class FFormat : F
-    {
-        protected override object Call(object[] a)
-        {
-            if (a[0] == null || a.Length < 2) return null;
-            string fmt = Fn.Str(a[1]);
-            CultureInfo ci = a.Length > 2 && a[2] != null ? new CultureInfo(Fn.Str(a[2])) : CultureInfo.InvariantCulture;
-            if (a[0] is long) return ((long)a[0]).ToString(fmt, ci);
-            if (a[0] is double) return ((double)a[0]).ToString(fmt, ci);
-            DateTime d;
-            if (Fn.ParseDate(a[0], out d)) return d.ToString(fmt, ci);
-            double n;
-            return Fn.Num(a[0], out n) ? n.ToString(fmt, ci) : Fn.Str(a[0]);
         }
     }
 

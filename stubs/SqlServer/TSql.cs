@@ -424,11 +424,10 @@ namespace SqlServerStandIn
 
         static readonly HashSet<string> StrFuncs = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
         {
-            "mm_str","mm_left","mm_right","ltrim","rtrim","trim","substring","substr","replace","upper","lower","REPLICATE","SPACE",
-            "REVERSE","STR","CONCAT","char","NCHAR","FORMAT","STUFF","QUOTENAME","group_concat","DATENAME","NEWID","printf","hex","DB_NAME"
+            "mm_str","mm_right","ltrim","rtrim","trim","substring","substr","replace","upper","lower","REPLICATE","char","printf","hex"
         };
         static readonly HashSet<string> PassFuncs = new HashSet<string>(StringComparer.OrdinalIgnoreCase) { "ifnull", "coalesce", "nullif", "iif", "max", "min" };
-        static readonly HashSet<string> DateParts = new HashSet<string>(StringComparer.OrdinalIgnoreCase) { "DATEADD", "DATEDIFF", "DATEDIFF_BIG", "DATEPART", "DATENAME", "DATETRUNC" };
+        static readonly HashSet<string> DateParts = new HashSet<string>(StringComparer.OrdinalIgnoreCase) { "DATEADD" };
         public const string Now = "strftime('%Y-%m-%d %H:%M:%f','now','localtime')";
 
         public static Tok W(string v) { return new Tok(K.Word, v); }
@@ -523,52 +522,13 @@ namespace SqlServerStandIn
         /// <summary>Every expression rewrite, in order.</summary>
         public static List<Tok> Expr(List<Tok> src, Ctx c)
         {
-            var t = Specials(src);
+            var t = new List<Tok>(src);
             AliasEquals(t);
             Top(t);
             t = Funcs(t, 0, t.Count, c == null ? null : c.S);
             Plus(t, 0, t.Count, c);
             DateLiterals(t, c);
             return t;
-        }
-
-        /// <summary>Hints, COLLATE, OPTION(), @@ variables, !&lt; !&gt;.</summary>
-        static List<Tok> Specials(List<Tok> src)
-        {
-            var t = new List<Tok>(src.Count);
-            for (int k = 0; k < src.Count; k++)
-            {
-                Tok x = src[k];
-                if (x.W("WITH") && k + 2 < src.Count && src[k + 1].O("(") && IsHint(src[k + 2])) { k = Match(src, k + 1); continue; }
-                if (x.O("(") && k > 0 && src[k - 1].IsName && !(src[k - 1].K == K.Word && Keywords.Contains(src[k - 1].V)) && k + 2 < src.Count
-                    && IsHint(src[k + 1]) && !src[k + 1].W("INDEX") && (src[k + 2].O(")") || src[k + 2].O(",")))
-                { k = Match(src, k); continue; }
-                if (x.W("COLLATE") && k + 1 < src.Count) { k++; continue; }
-                if (x.W("OPTION") && k + 1 < src.Count && src[k + 1].O("(")) { k = Match(src, k + 1); continue; }
-                if (x.O("!<")) { t.Add(new Tok(K.Op, ">=", x.Lead)); continue; }
-                if (x.O("!>")) { t.Add(new Tok(K.Op, "<=", x.Lead)); continue; }
-                if (x.W("CURRENT_TIMESTAMP")) { var now = Lex(Now); now[0].Lead = x.Lead; t.AddRange(now); continue; }
-                if (x.K == K.Var && x.V.StartsWith("@@"))
-                {
-                    switch (x.V.ToUpperInvariant())
-                    {
-                        case "@@IDENTITY": t.AddRange(Lex("last_insert_rowid()")); continue;
-                        case "@@VERSION": t.Add(new Tok(K.Str, "Microsoft SQL Server (stand-in on SQLite)", x.Lead)); continue;
-                        case "@@SERVERNAME": t.Add(new Tok(K.Str, "localhost", x.Lead)); continue;
-                        case "@@ERROR": case "@@FETCH_STATUS": t.Add(new Tok(K.Num, "0", x.Lead)); continue;
-                        case "@@DATEFIRST": t.Add(new Tok(K.Num, "7", x.Lead)); continue;
-                        case "@@LANGUAGE": t.Add(new Tok(K.Str, "us_english", x.Lead)); continue;
-                    }
-                }
-                t.Add(x);
-            }
-            return t;
-        }
-
-        static bool IsHint(Tok x)
-        {
-            return x.W("NOLOCK", "READUNCOMMITTED", "READCOMMITTED", "UPDLOCK", "ROWLOCK", "PAGLOCK", "TABLOCK", "TABLOCKX", "HOLDLOCK",
-                "NOWAIT", "READPAST", "REPEATABLEREAD", "SERIALIZABLE", "XLOCK", "INDEX", "FORCESEEK", "NOEXPAND");
         }
 
         /// <summary>TOP n / TOP (n) [PERCENT] [WITH TIES] → LIMIT n at the end of that SELECT; OFFSET … FETCH → LIMIT … OFFSET.</summary>
@@ -695,17 +655,11 @@ namespace SqlServerStandIn
                 switch (name)
                 {
                     case "ISNULL": rep = Call("ifnull", args); break;
-                    case "LEFT": rep = Call("mm_left", args); break;
                     case "RIGHT": rep = Call("mm_right", args); break;
-                    case "GETDATE": case "SYSDATETIME": rep = Lex(Now); break;
-                    case "GETUTCDATE": case "SYSUTCDATETIME": rep = Lex("strftime('%Y-%m-%d %H:%M:%f','now')"); break;
+                    case "GETDATE": rep = Lex(Now); break;
                     case "SCOPE_IDENTITY": rep = Lex("last_insert_rowid()"); break;
-                    case "COUNT_BIG": rep = Call("count", args); break;
-                    case "STRING_AGG": rep = Call("group_concat", args); break;
                     case "LEN": rep = Call("LEN", args); break;
-                    case "ROUND": rep = Call(args.Count == 3 ? "mm_round" : "round", args); break;
                     case "CAST":
-                    case "TRY_CAST":
                         {
                             var all = t.GetRange(k + 2, close - k - 2);
                             int asAt = -1, d = 0;
@@ -720,17 +674,11 @@ namespace SqlServerStandIn
                             break;
                         }
                     case "CONVERT":
-                    case "TRY_CONVERT":
                         if (args.Count >= 2) rep = Convert(Render(t.GetRange(k + 2, IndexOfComma(t, k + 2, close) - k - 2)), args[1], args.Count > 2 ? args[2] : null);
                         break;
                     case "OBJECT_ID":
                         rep = Lex("(SELECT object_id FROM [sys.objects] WHERE name = mm_objname(" + Render(args[0]) + ")"
                             + (args.Count > 1 ? " AND type = trim(" + Render(args[1]) + ")" : "") + ")");
-                        break;
-                    case "OBJECT_NAME": rep = Lex("(SELECT name FROM [sys.objects] WHERE object_id = " + Render(args[0]) + ")"); break;
-                    case "IDENT_CURRENT": rep = Lex("(SELECT seq FROM sqlite_sequence WHERE name = mm_objname(" + Render(args[0]) + "))"); break;
-                    case "COL_LENGTH":
-                        rep = Lex("(SELECT max_length FROM [sys.columns] WHERE object_id = mm_objid(mm_objname(" + Render(args[0]) + ")) AND name = " + Render(args[1]) + ")");
                         break;
                     default:
                         if (DateParts.Contains(name) && args.Count > 0 && args[0].Count == 1 && args[0][0].K == K.Word)
@@ -1099,10 +1047,10 @@ namespace SqlServerStandIn
                     if (alias != null) r[alias] = ct;
                     continue;
                 }
-                if (!(item[s].W("CAST", "CONVERT", "TRY_CAST", "TRY_CONVERT") && item[s + 1].O("("))) continue;
+                if (!(item[s].W("CAST", "CONVERT") && item[s + 1].O("("))) continue;
                 int m = Match(item, s + 1);
                 string type;
-                if (item[s].W("CAST", "TRY_CAST"))
+                if (item[s].W("CAST"))
                 {
                     int asAt = -1, d = 0;
                     for (int j = s + 2; j < m; j++) { if (item[j].O("(")) d++; else if (item[j].O(")")) d--; else if (d == 0 && item[j].W("AS")) asAt = j; }
