@@ -288,20 +288,11 @@ namespace SqlServerStandIn
                 case "BEGIN": BeginTran(); return;
                 case "COMMIT": CommitTran(false); return;
                 case "ROLLBACK": RollbackTran(t.Count > 2 && t[2].IsName ? t[2].V : t.Count == 2 && t[1].IsName && !t[1].W("TRAN", "TRANSACTION", "WORK") ? t[1].V : null); return;
-                case "SAVE": SaveTran(t[t.Count - 1].V); return;
                 case "BULK": BulkInsert(t); return;
-                case "PRINT": Out.Info(Fn.Str(Scalar("SELECT " + Rw.Render(Expr(t.GetRange(1, t.Count - 1))))) ?? ""); return;
-                case "RAISERROR":
-                case "THROW":
-                    {
-                        var s = t.FirstOrDefault(x => x.K == K.Str);
-                        throw new SqlErr(50000, s != null ? s.V : "RAISERROR");
-                    }
                 case "RETURN": throw new ReturnEx();
                 case "BREAK": throw new BreakEx();
                 case "CONTINUE": throw new ContinueEx();
-                case "USE": case "DBCC": case "CHECKPOINT": case "GRANT": case "DENY": case "REVOKE": case "GO": case "WAITFOR": return;
-                case "MERGE": throw new SqlErr(50000, "MERGE is not supported by the SQL Server stand-in.");
+                case "GO": return;
             }
             if (w.StartsWith("SP_")) { ExecStmt(t, 0); return; }
             Exec(Rw.Render(Expr(t)));

@@ -298,7 +298,6 @@ namespace SqlServerStandIn
                 case "INSERT":
                 case "UPDATE":
                 case "DELETE":
-                case "MERGE":
                     if (prev.W("ON", "FOR", "INSTEAD", "AFTER", "OF", "BULK") || prev.O(",")) return false;
                     if (w == "UPDATE" && AtW(j + 1, "STATISTICS") == false && At(j + 1) != null && At(j + 1).O("(")) return false;
                     if (st.Kind == "WITH" && !st.DmlSeen) { st.DmlSeen = true; st.Kind = w; return false; }
@@ -335,20 +334,13 @@ namespace SqlServerStandIn
                     return !prev.W("TABLE", "VIEW", "INDEX", "PROCEDURE", "PROC", "FUNCTION", "TRIGGER", "COLUMN", "CONSTRAINT", "SCHEMA", "TYPE", "DATABASE", "SEQUENCE", "STATISTICS", "SYNONYM");
                 case "CREATE":
                 case "DECLARE":
-                case "USE":
-                case "PRINT":
                 case "BULK":
                 case "RETURN":
                 case "WHILE":
                 case "BEGIN":
                 case "COMMIT":
                 case "ROLLBACK":
-                case "SAVE":
                 case "TRUNCATE":
-                case "RAISERROR":
-                case "THROW":
-                case "DBCC":
-                case "CHECKPOINT":
                 case "BREAK":
                 case "CONTINUE":
                     return true;

@@ -61,7 +61,6 @@ namespace SqlServerStandIn
         void Rows(ResultSet rs);
         void Count(long n, ushort curCmd);
         void Error(int number, byte cls, string msg);
-        void Info(string msg);
         void TranEnv(byte type, long newId, long oldId);
     }
 
@@ -110,7 +109,6 @@ namespace SqlServerStandIn
         }
 
         public void Error(int number, byte cls, string msg) { Message(0xAA, number, cls, msg); Done(0x2 | 0x1, 0, 0); Failed = true; }
-        public void Info(string msg) { Message(0xAB, 0, 0, msg); }
 
         public void Count(long n, ushort curCmd)
         {
