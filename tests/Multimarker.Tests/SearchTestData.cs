@@ -54,13 +54,18 @@ namespace Multimarker.Tests
             var c = new List<string> { "[年度] " + 年度, "[健診回数] 1", "[個人_被保険者証等番号] N'" + 番号 + "'", "[個人_生年月日] '" + 生年月日 + "'",
                 "[個人_性別] " + 性別, "[個人_年度末年齢] " + 年齢, "[個人_名前カナ] N'ｹﾝｼﾝ " + 番号 + "'" };
             c.AddRange(x列(健診));
-            mm40Database.doSqlExec(string.Format("insert into [{0}] ({1}) values ({2})", dn.Tables.sql健診データ,
-                string.Join(", ", c.Select(s => s.Substring(0, s.IndexOf(' ')))), string.Join(", ", c.Select(s => s.Substring(s.IndexOf(' ') + 1)))));
+            x追加(dn.Tables.sql健診データ, c);
             int id = mm40Database.sqlCInt(mm40Database.doSqlQuery(string.Format("select max([健診_健診データ番号]) from [{0}]", dn.Tables.sql健診データ)).Rows[0][0]);
             var h = new List<string> { "[判定結果_健診データ番号] " + id };
             h.AddRange(x列(判定));
-            mm40Database.doSqlExec(string.Format("insert into [{0}] ({1}) values ({2})", dn.Tables.sql判定結果,
-                string.Join(", ", h.Select(s => s.Substring(0, s.IndexOf(' ')))), string.Join(", ", h.Select(s => s.Substring(s.IndexOf(' ') + 1)))));
+            x追加(dn.Tables.sql判定結果, h);
+        }
+
+        /// <summary>"[列] 値" の並びの 1 行を入れる</summary>
+        static void x追加(string table, List<string> c)
+        {
+            mm40Database.doSqlExec(string.Format("insert into [{0}] ({1}) values ({2})", table,
+                string.Join(", ", c.Select(s => s.Substring(0, s.IndexOf(' ')))), string.Join(", ", c.Select(s => s.Substring(s.IndexOf(' ') + 1)))));
         }
 
         static IEnumerable<string> x列(string s)
