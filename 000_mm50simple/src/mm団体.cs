@@ -29,6 +29,7 @@ namespace mm50simple
             public string sql判定結果 { get { return prefix + "判定結果"; } }
             public string sql保健指導連携データ { get { return prefix + "保健指導連携データ"; } }
             public string sql栞 { get { return prefix + "栞"; } }
+            public string sql危険因子判定_基準値 { get { return prefix + "危険因子判定_基準値"; } }
         }
 
         /// <summary>団体ごとの保健指導のテーブルの名前</summary>

@@ -10,7 +10,8 @@ namespace mm70Plg判定
     /// <summary>
     /// 判定の本体：健診データの 1 件ごとに判定結果の 1 行を作る（なければ追加、あれば書き直す）。
     /// 判定値は 1：基準内、4：保健指導判定値以上、7：受診勧奨判定値以上（値がなければ NULL）。
-    /// 判定値は「標準的な健診・保健指導プログラム」の値、それのない項目は人間ドック学会の判定区分の値。
+    /// 判定値は団体の 危険因子判定_基準値 のルール名ごとの値（団体を作るとき「標準的な健診・保健指導プログラム」の値、
+    /// それのない項目は人間ドック学会の判定区分の値で作る）。
     /// </summary>
     public static class mmEng判定
     {
@@ -28,6 +29,7 @@ namespace mm70Plg判定
             string tbl判定 = dn.Tables.sql判定結果;
 
             DataTable dt = mm40Database.doSqlQuery(string.Format("select * from [{0}]", tbl健診));
+            Dictionary<string, double[]> 基準値 = get基準値(dn);
 
             using (SqlConnection cn = mm40Database.zzzSqlConnection())
             {
@@ -42,7 +44,7 @@ namespace mm70Plg判定
                     SqlCommand cmd = null;
                     foreach (DataRow dr in dt.Rows)
                     {
-                        Dictionary<string, object> r = get判定(dr);
+                        Dictionary<string, object> r = get判定(dr, 基準値);
                         if (cmd == null)
                         {
                             cmd = new SqlCommand(string.Format("update [{0}] set {1} where [判定結果_健診データ番号] = @id", tbl判定,
@@ -65,9 +67,19 @@ namespace mm70Plg判定
             return dt.Rows.Count;
         }
 
-        /// <summary>健診データ 1 件の判定結果（列名 → 値）</summary>
-        internal static Dictionary<string, object> get判定(DataRow dr)
+        /// <summary>団体の判定の基準値（ルール名 → 順 1 保健指導判定値、順 2 受診勧奨判定値）。ＨｂＡ１ｃ は JDS 値を NGSP 値にする</summary>
+        internal static Dictionary<string, double[]> get基準値(mm団体 dn)
         {
+            DataTable dt = mm40Database.doSqlQuery(string.Format("select [ルール名], [基準値] from [{0}] order by [順]", dn.Tables.sql危険因子判定_基準値));
+            return dt.Rows.Cast<DataRow>().GroupBy(x => x["ルール名"].ToString()).ToDictionary(g => g.Key, g => g
+                .Select(x => double.Parse(x["基準値"].ToString(), System.Globalization.CultureInfo.InvariantCulture))
+                .Select(v => g.Key == "ＨｂＡ１ｃ" ? Math.Round(v + 0.4, 1) : v).ToArray());
+        }
+
+        /// <summary>健診データ 1 件の判定結果（列名 → 値）</summary>
+        internal static Dictionary<string, object> get判定(DataRow dr, Dictionary<string, double[]> 基準値)
+        {
+            double[] 判定値(string ルール名) { double[] a; return 基準値.TryGetValue(ルール名, out a) ? a : null; }
             var r = new Dictionary<string, object>();
             bool 男 = 値(dr, "個人_性別") == 1;
             bool 女 = 値(dr, "個人_性別") == 2;
@@ -101,29 +113,29 @@ namespace mm70Plg判定
             r["腎機能_ステージ"] = !egfr.HasValue ? (int?)null : egfr >= 90 ? 1 : egfr >= 60 ? 2 : egfr >= 45 ? 3 : egfr >= 30 ? 4 : egfr >= 15 ? 5 : 6;
 
             // 危険因子ごとの判定
-            r["危険因子_ＢＭＩ判定"] = 高い(bmi, 25, double.MaxValue);
-            r["危険因子_腹囲判定"] = 男 ? 高い(値(dr, "腹囲"), 85, double.MaxValue) : 女 ? 高い(値(dr, "腹囲"), 90, double.MaxValue) : null;
-            r["危険因子_中性脂肪判定"] = 高い(値(dr, "中性脂肪"), 150, 300);
-            r["危険因子_ＨＤＬコレステロール判定"] = 低い(値(dr, "ＨＤＬコレステロール"), 40, 35);
-            r["危険因子_ＬＤＬコレステロール判定"] = 高い(値(dr, "ＬＤＬコレステロール"), 120, 140);
-            r["危険因子_ｎｏｎ－ＨＤＬコレステロール判定"] = 高い(nonHdl, 150, 170);
-            r["危険因子_ＡＳＴ判定"] = 高い(値(dr, "ＡＳＴ"), 31, 51);
-            r["危険因子_ＡＬＴ判定"] = 高い(値(dr, "ＡＬＴ"), 31, 51);
-            r["危険因子_γ－ＧＴ判定"] = 高い(値(dr, "γ－ＧＴ"), 51, 101);
-            r["危険因子_収縮期血圧判定"] = 高い(収縮期, 130, 140);
-            r["危険因子_拡張期血圧判定"] = 高い(拡張期, 85, 90);
-            r["危険因子_尿酸判定"] = 高い(値(dr, "血清尿酸"), 7.1, 8.0);
-            r["危険因子_血糖判定"] = 高い(血糖, 100, 126);
-            r["危険因子_ＨｂＡ１ｃ判定"] = 高い(hba1c, 5.6, 6.5);
-            r["危険因子_尿糖判定"] = 高い(値(dr, "尿糖"), 2, 3);          // 1：－、2：±、3：＋以上
-            r["危険因子_尿蛋白判定"] = 高い(値(dr, "尿蛋白"), 2, 3);
-            r["危険因子_尿潜血判定"] = 高い(値(dr, "尿潜血"), 2, 3);
-            r["危険因子_クレアチニン判定"] = 男 ? 高い(cr, 1.01, 1.30) : 女 ? 高い(cr, 0.71, 1.00) : null;
-            r["危険因子_ｅＧＦＲ判定"] = 低い(egfr, 60, 45);
-            r["危険因子_血色素判定"] = 男 ? 低い(値(dr, "血色素量"), 13.0, 12.0) : 女 ? 低い(値(dr, "血色素量"), 12.0, 11.0) : null;
-            r["危険因子_眼底ＫＷ分類判定"] = 高い(値(dr, "眼底検査_キースワグナー分類"), 2, 3);   // 1：0、2：Ⅰ、3：Ⅱa 以上
-            r["危険因子_眼底Ｈ判定"] = 高い(値(dr, "眼底検査_シェイエ分類Ｈ"), 2, 3);             // 1：0、2：1、3：2 以上
-            r["危険因子_眼底Ｓ判定"] = 高い(値(dr, "眼底検査_シェイエ分類Ｓ"), 2, 3);
+            r["危険因子_ＢＭＩ判定"] = 高い(bmi, 判定値("ＢＭＩ"));
+            r["危険因子_腹囲判定"] = 男 ? 高い(値(dr, "腹囲"), 判定値("腹囲_男性")) : 女 ? 高い(値(dr, "腹囲"), 判定値("腹囲_女性")) : null;
+            r["危険因子_中性脂肪判定"] = 高い(値(dr, "中性脂肪"), 判定値("中性脂肪"));
+            r["危険因子_ＨＤＬコレステロール判定"] = 低い(値(dr, "ＨＤＬコレステロール"), 判定値("ＨＤＬコレステロール"));
+            r["危険因子_ＬＤＬコレステロール判定"] = 高い(値(dr, "ＬＤＬコレステロール"), 判定値("ＬＤＬコレステロール"));
+            r["危険因子_ｎｏｎ－ＨＤＬコレステロール判定"] = 高い(nonHdl, 判定値("ｎｏｎ－ＨＤＬコレステロール"));
+            r["危険因子_ＡＳＴ判定"] = 高い(値(dr, "ＡＳＴ"), 判定値("ＡＳＴ"));
+            r["危険因子_ＡＬＴ判定"] = 高い(値(dr, "ＡＬＴ"), 判定値("ＡＬＴ"));
+            r["危険因子_γ－ＧＴ判定"] = 高い(値(dr, "γ－ＧＴ"), 判定値("γ－ＧＴ"));
+            r["危険因子_収縮期血圧判定"] = 高い(収縮期, 判定値("収縮期血圧"));
+            r["危険因子_拡張期血圧判定"] = 高い(拡張期, 判定値("拡張期血圧"));
+            r["危険因子_尿酸判定"] = 高い(値(dr, "血清尿酸"), 判定値("尿酸"));
+            r["危険因子_血糖判定"] = 高い(血糖, 判定値(値(dr, "空腹時血糖").HasValue ? "血糖_空腹時" : "血糖_随時"));
+            r["危険因子_ＨｂＡ１ｃ判定"] = 高い(hba1c, 判定値("ＨｂＡ１ｃ"));
+            r["危険因子_尿糖判定"] = 高い(値(dr, "尿糖"), 判定値("尿糖"));          // 1：－、2：±、3：＋以上
+            r["危険因子_尿蛋白判定"] = 高い(値(dr, "尿蛋白"), 判定値("尿蛋白"));
+            r["危険因子_尿潜血判定"] = 高い(値(dr, "尿潜血"), 判定値("尿潜血"));
+            r["危険因子_クレアチニン判定"] = 男 ? 高い(cr, 判定値("クレアチニン_男性")) : 女 ? 高い(cr, 判定値("クレアチニン_女性")) : null;
+            r["危険因子_ｅＧＦＲ判定"] = 低い(egfr, 判定値("ｅＧＦＲ"));
+            r["危険因子_血色素判定"] = 男 ? 低い(値(dr, "血色素量"), 判定値("血色素_男性")) : 女 ? 低い(値(dr, "血色素量"), 判定値("血色素_女性")) : null;
+            r["危険因子_眼底ＫＷ分類判定"] = 高い(値(dr, "眼底検査_キースワグナー分類"), 判定値("眼底ＫＷ"));   // 1：0、2：Ⅰ、3：Ⅱa 以上
+            r["危険因子_眼底Ｈ判定"] = 高い(値(dr, "眼底検査_シェイエ分類Ｈ"), 判定値("眼底Ｈ"));             // 1：0、2：1、3：2 以上
+            r["危険因子_眼底Ｓ判定"] = 高い(値(dr, "眼底検査_シェイエ分類Ｓ"), 判定値("眼底Ｓ"));
 
             // 血圧分類（高血圧治療ガイドライン 2019）
             int? 血圧分類 = get血圧分類(収縮期, 拡張期);
@@ -171,17 +183,19 @@ namespace mm70Plg判定
             return r;
         }
 
-        /// <summary>値が高いほど悪い項目</summary>
-        internal static int? 高い(double? v, double 保健指導判定値, double 受診勧奨判定値)
+        /// <summary>値が高いほど悪い項目（判定値は 保健指導判定値、受診勧奨判定値・判定値がなければ判定しない）</summary>
+        internal static int? 高い(double? v, double[] 判定値)
         {
-            if (!v.HasValue) return null;
+            if (!v.HasValue || 判定値 == null) return null;
+            double 保健指導判定値 = 判定値[0], 受診勧奨判定値 = 判定値.Length > 1 ? 判定値[1] : double.MaxValue;
             return v >= 受診勧奨判定値 ? 受診勧奨 : v >= 保健指導判定値 ? 保健指導 : 基準内;
         }
 
         /// <summary>値が低いほど悪い項目（判定値未満で該当）</summary>
-        internal static int? 低い(double? v, double 保健指導判定値, double 受診勧奨判定値)
+        internal static int? 低い(double? v, double[] 判定値)
         {
-            if (!v.HasValue) return null;
+            if (!v.HasValue || 判定値 == null) return null;
+            double 保健指導判定値 = 判定値[0], 受診勧奨判定値 = 判定値.Length > 1 ? 判定値[1] : double.MinValue;
             return v < 受診勧奨判定値 ? 受診勧奨 : v < 保健指導判定値 ? 保健指導 : 基準内;
         }
 

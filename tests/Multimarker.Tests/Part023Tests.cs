@@ -267,6 +267,14 @@ namespace Multimarker.Tests
         }
 
         [Fact]
+        public void 判定_判定値は団体の基準値の行から()
+        {
+            Assert.Equal(4, (int)judge("[収縮期血圧]", "'1960/05/05', 1, 135")["危険因子_収縮期血圧判定"]);
+            mm40Database.doSqlExec("update [" + dn.Tables.sql危険因子判定_基準値 + "] set [基準値] = N'136' where [ルール名] = N'収縮期血圧' and [順] = 1");
+            Assert.Equal(1, (int)judge("[収縮期血圧]", "'1960/05/05', 1, 135")["危険因子_収縮期血圧判定"]);
+        }
+
+        [Fact]
         public void 判定_服薬中は情報提供_65歳以上は動機付け支援_判定し直す()
         {
             DataRow r = judge("[腹囲], [収縮期血圧], [拡張期血圧], [中性脂肪], [服薬１_血圧]", "'1960/05/05', 1, 90, 150, 95, 200, 1");
