@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -203,6 +204,33 @@ namespace Multimarker.Tests
             Assert.Equal("横並び済み", status("34123456_FKAC171_20180715_001_1.csv"));
             next();
             Assert.Equal("新規：0件　重複：2件　不明：1件", count());
+        }
+
+        [Fact]
+        public void 登録_判定した脳心血管リスクを個人詳細が示す()
+        {
+            open();
+            read("fkac171");
+            next();
+            Ui.Run(() => Ui.Click(ucWrite, "cmdSave_Click"), Ui.Answer(DialogResult.Yes), Ui.Answer(DialogResult.OK));
+
+            // 男 58 歳 142/88 喫煙・脂質・肥満・メタボで第三層の高リスク、女 67 歳 118/72 は年齢で第二層の付加リスクなし
+            Color mark = Color.FromArgb(255, 204, 153);
+            string[] shown = query("select [健診_健診データ番号] from [" + dn.Tables.sql健診データ + "] order by [健診_健診データ番号]").Rows.Cast<DataRow>().Select(r =>
+            {
+                mmPluginBase plugin = Norrevo.Multimarker.mm50Plugins.Util.doLoadPlugin(Path.Combine(Application.StartupPath, "mm70Plg個人詳細.dll"));
+                plugin.doInit();
+                plugin.doShow(new mmPluginParameter { 団体 = dn, args = new[] { r[0].ToString() } });
+                Form f = Application.OpenForms.Cast<Form>().Last();
+                Control uc = f.Controls.Cast<Control>().Single(c => c.GetType().Name == "uc心血管リスク層別化");
+                Func<string, string> marked = name => string.Concat(Enumerable.Range(1, 7).Select(i => uc.Controls.Find(name + i, true).FirstOrDefault())
+                    .Where(c => c != null).Select(c => c.BackColor == mark ? "1" : "0"));
+                string s = string.Join(" ", Ui.Field<Label>(uc, "label層別化").Text, marked("label脳血管リスク_層別"), marked("label脳血管リスク危険因子"),
+                    Ui.Field<Label>(uc, "label血圧降圧目標値1").Text, Ui.Field<Label>(uc, "label血圧降圧目標値3").Text);
+                f.Close();
+                return s;
+            }).ToArray();
+            Assert.Equal(new[] { "高リスク 001 0111010 140/90 降圧目標値オーバー", "付加リスクなし 010 1000000 140/90 降圧目標値達成" }, shown);
         }
 
         [Fact]
