@@ -138,6 +138,25 @@ namespace Multimarker.Tests
         }
 
         [Fact]
+        public void 被保険者管理台帳_import_reads_dates_of_the_令和_era()
+        {
+            // 山田 with 国保取得 R02/04/01 and 後期取得 R01/05/01 (era digit 5)
+            string folder = Path.Combine(output, "令和");
+            Directory.CreateDirectory(folder);
+            System.Text.Encoding sjis = System.Text.Encoding.GetEncoding("Shift_JIS");
+            File.WriteAllText(Path.Combine(folder, "被保険者管理台帳.csv"), File.ReadAllText(Path.Combine(Data, "疾病管理一覧", "被保険者管理台帳.csv"), sjis)
+                .Replace(",4310401,,,,", ",5020401,,5010501,,"), sjis);
+            Open(folder);
+
+            Assert.Empty(Click("btn被保険者管理台帳").Messages);
+
+            DataRow row = Assert.Single(Query("select * from [kdb_" + 番号 + "_被保険者管理台帳]").Rows.Cast<DataRow>());
+            Assert.Equal("10001", row["被保険者証番号"]);
+            Assert.Equal(new DateTime(2020, 4, 1), Convert.ToDateTime(row["国保取得年月日"]));
+            Assert.Equal(new DateTime(2019, 5, 1), Convert.ToDateTime(row["後期取得年月日"]));
+        }
+
+        [Fact]
         public void Aggregation_brings_the_reports_of_a_person_together_with_国保_and_the_past_years()
         {
             Open("疾病管理一覧");

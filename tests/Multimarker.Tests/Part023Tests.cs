@@ -233,6 +233,29 @@ namespace Multimarker.Tests
             Assert.Equal(new[] { "高リスク 001 0111010 140/90 降圧目標値オーバー", "付加リスクなし 010 1000000 140/90 降圧目標値達成" }, shown);
         }
 
+        [Theory]
+        [InlineData("fkac163")]
+        [InlineData("fkac171")]
+        public void 登録_令和の受診日も_名前と生年月日と保険者名と分類を結びつける(string set)
+        {
+            // 受診日を令和元年に：FKAC131 は元号 5 の 010601、ほかの形式は西暦の 20190601
+            string folder = Path.Combine(dn.出力先フォルダ, set);
+            Directory.CreateDirectory(folder);
+            Encoding sjis = Encoding.GetEncoding("Shift_JIS");
+            foreach (string f in Directory.GetFiles(Path.Combine(Application.StartupPath, "data", "023", set)))
+            {
+                File.WriteAllText(Path.Combine(folder, Path.GetFileName(f)), File.ReadAllText(f, sjis)
+                    .Replace(",4,3006", ",5,0106").Replace(",4,3007", ",5,0107").Replace(",201806", ",201906").Replace(",2018070", ",2019070"), sjis);
+            }
+            open();
+            read(folder);
+            next();
+            Ui.Run(() => Ui.Click(ucWrite, "cmdSave_Click"), Ui.Answer(DialogResult.Yes), Ui.Answer(DialogResult.OK));
+
+            DataRow k = query("select [個人_名前漢字], [個人_生年月日], [保険者名], [個人_分類１], [実施年月日] from [" + dn.Tables.sql健診データ + "] where [個人_被保険者証等番号] = N'３４５'").Rows[0];
+            Assert.Equal(new object[] { "山田　太郎", new DateTime(1960, 5, 5), "テスト市", "中央区", new DateTime(2019, 6, 1) }, k.ItemArray);
+        }
+
         [Fact]
         public void 登録_重複分は同じ人の同じ日の行を更新する()
         {

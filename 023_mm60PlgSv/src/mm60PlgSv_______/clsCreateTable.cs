@@ -600,6 +600,7 @@ namespace mm60PlgSv連合会取り込み
                  when @wareki = '3' then @y + 1925 
                  when @wareki = '2' then @y + 1911 
                  when @wareki = '1' then @y + 1867 
+                 when @wareki = '5' then @y + 2018
                  end  
                  return cast(
                      cast(@y as varchar)

@@ -750,6 +750,10 @@ namespace KdbCsvDataHealth
                         {
                             cc = "H";
                         }
+                        else if (cc == "5")
+                        {
+                            cc = "R";
+                        }
                         d += cc;
                         d = d + WO.Substring(1, 2) + "/";
                         d = d + WO.Substring(3, 2) + "/";
@@ -782,6 +786,10 @@ namespace KdbCsvDataHealth
                         else if (cc == "4")
                         {
                             cc = "H";
+                        }
+                        else if (cc == "5")
+                        {
+                            cc = "R";
                         }
                         d += cc;
                         d = d + WO.Substring(1, 2) + "/";
