@@ -131,7 +131,7 @@ create table [mm40_d{NNN}_健診データ] (
     [自覚症状所見] nvarchar(256) null,                  -- 016
     [他覚症状所見] nvarchar(256) null,                  -- 016
     [医師の診断] nvarchar(256) null,                    -- 016
-    [健診_医師名] nvarchar(100) null                    -- 016
+    [健康診断を実施した医師の氏名] nvarchar(256) null   -- 016 023
 )
 GO
 create table [mm40_d{NNN}_判定結果] (

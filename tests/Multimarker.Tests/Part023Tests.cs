@@ -94,7 +94,7 @@ namespace Multimarker.Tests
             {
                 Assert.Equal("取り込み済み", status(f));
             }
-            Assert.Equal(new[] { 3, 6, 2, 1, 1 }, new[] { "FKAC131", "FKAC163", "FKAC164", "TKAB051", "TKAB061" }
+            Assert.Equal(new[] { 3, 7, 2, 1, 1 }, new[] { "FKAC131", "FKAC163", "FKAC164", "TKAB051", "TKAB061" }
                 .Select(t => Convert.ToInt32(query("select count(*) from [mm70_登録_" + t + "]").Rows[0][0])));
             // 見出しの読み替え：2 つ目の受診券整理番号 → 受診券整理番号２、受診券発行保険者 → 健診実施保険者
             DataRow r = query("select [受診券整理番号２], [健診実施保険者], [測定値] from [mm70_登録_FKAC163] where [検査項目コード] = '9N001000000000001'").Rows[0];
@@ -231,6 +231,19 @@ namespace Multimarker.Tests
                 return s;
             }).ToArray();
             Assert.Equal(new[] { "高リスク 001 0111010 140/90 降圧目標値オーバー", "付加リスクなし 010 1000000 140/90 降圧目標値達成" }, shown);
+        }
+
+        [Fact]
+        public void 登録_判断医師の氏名を眼底検査結果通知書が印字する()
+        {
+            open();
+            read("fkac163");
+            next();
+            Ui.Run(() => Ui.Click(ucWrite, "cmdSave_Click"), Ui.Answer(DialogResult.Yes), Ui.Answer(DialogResult.OK));
+
+            string text = null;
+            Part018Tests.x帳票印刷(new mmPluginParameter { 団体 = dn, args = new[] { "[年度] = 2018" } }, f => text = Part018Tests.xプレビュー(f, "眼底検査結果通知書"));
+            Assert.Contains("山本　医師", Part018Tests.xページ(text).Single());
         }
 
         [Theory]

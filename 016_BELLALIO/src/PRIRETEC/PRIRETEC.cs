@@ -845,7 +845,7 @@ namespace ZenviTra
                 }
             }
             this.Fld_医師の判断.Text = text;
-            this.Fld_医師の氏名.Text = clsFunc.sqlCstr(this.ds["健診_医師名"].ToString());
+            this.Fld_医師の氏名.Text = clsFunc.sqlCstr(this.ds["健康診断を実施した医師の氏名"].ToString());
             this.Fld_コメント.Text = mmActivePlugin.mmコメント;
         }
     }

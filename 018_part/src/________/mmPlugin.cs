@@ -33,6 +33,9 @@ namespace mm50Report
             {
                 frm.並び順 = pa.args[1];
             }
+            // 選択している人は渡された先頭の健診、ページは渡された健診のすべて
+            frm.ページ先頭行 = 1;
+            frm.ページ行数 = mm50ReportBase.mmReportLib.get印刷対象データ("mm40_d" + xActive団体.id.ToString("000") + "_帳票_v", frm.検索条件, null, "3", null, null).Rows.Count;
             // 一覧で選んだ健診があるときは、そのすべてを印刷する
             frm.showWindow(mm健診データ番号 != null ? 10 : 1);
         }
