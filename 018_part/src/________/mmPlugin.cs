@@ -35,7 +35,8 @@ namespace mm50Report
             }
             // 選択している人は渡された先頭の健診、ページは渡された健診のすべて
             frm.ページ先頭行 = 1;
-            frm.ページ行数 = mm50ReportBase.mmReportLib.get印刷対象データ("mm40_d" + xActive団体.id.ToString("000") + "_帳票_v", frm.検索条件, null, "3", null, null).Rows.Count;
+            string sql = string.Format("select count(*) from [mm40_d{0:000}_帳票_v]", xActive団体.id) + (string.IsNullOrEmpty(frm.検索条件) ? "" : " where " + frm.検索条件);
+            frm.ページ行数 = mm40Database.sqlCInt(mm40Database.doSqlQuery(sql).Rows[0][0]);
             // 一覧で選んだ健診があるときは、そのすべてを印刷する
             frm.showWindow(mm健診データ番号 != null ? 10 : 1);
         }
