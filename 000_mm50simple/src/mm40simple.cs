@@ -26,8 +26,9 @@ namespace mm40simple
             Excel.Worksheet srcWs = (Excel.Worksheet)objExcel.ActiveSheet;
 
             //----ハイパーリンク削除、ハイパーリンク個所の地の色を保持、ボーダー作成----
-            foreach (Excel.Hyperlink lnk in srcWs.Hyperlinks)
+            for (int i = srcWs.Hyperlinks.Count; i >= 1; i--)
             {
+                Excel.Hyperlink lnk = srcWs.Hyperlinks[i];
                 Excel.Range rng = (Excel.Range)lnk.Range;
                 object color = rng.Interior.ColorIndex;
                 lnk.Delete();

@@ -188,6 +188,8 @@ namespace Microsoft.Office.Interop.Excel
 
         public int Count => sheet.links.Count;
 
+        public Hyperlink this[object Index] => Xl.Pick(sheet.links, Index, l => null, "Hyperlinks");
+
         // a copy, so that a link can be deleted while the caller walks through them
         public IEnumerator GetEnumerator() => sheet.links.ToList().GetEnumerator();
     }
