@@ -669,8 +669,8 @@ namespace KdbCsvDataHealth
             }
             if (mm40Database.ExistTable(chTable))
             {
-                chTable = mmTableList[this.Prefix].Replace(GenerationTableSymbol, string.Empty).Replace("]",string.Empty);
-                if (chTable.EndsWith("_"))
+                chTable = mmTableList[this.Prefix].Replace(GenerationTableSymbol, string.Empty);
+                if (chTable.Replace("]",string.Empty).EndsWith("_"))
                 {
                     chTable = mmTableList[this.Prefix].Replace("_" + GenerationTableSymbol, string.Empty);
                 }
