@@ -610,7 +610,7 @@ namespace KdbCsvDataHealth
                     if (!Directory.Exists(Path.GetDirectoryName(lstOut))) Directory.CreateDirectory(Path.GetDirectoryName(lstOut));
                     File.WriteAllLines(lstOut, lstCSV帳票.ToArray<string>(), TargetEncoding);
                     FileSecurity s = new FileSecurity();
-                    var at = new FileSystemAccessRule("Everyone", FileSystemRights.FullControl, AccessControlType.Allow);
+                    var at = new FileSystemAccessRule("Everyone", FileSystemRights.Read, AccessControlType.Allow);
                     s.AddAccessRule(at);
                     if (Environment.OSVersion.Platform == PlatformID.Win32NT) File.SetAccessControl(lstOut, s);
 
