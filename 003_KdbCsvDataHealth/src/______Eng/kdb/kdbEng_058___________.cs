@@ -755,7 +755,8 @@ namespace KdbCsvDataHealth
                         List<string> outputlist_ex_body = new List<string>();
                         foreach (String err in ExList_DataLine)
                         {
-                            work = string.Format(@"{0},{1},{2},{3},{4},{5},{6},{7}", err.Split(',')[0], err.Split(',')[2], err.Split(',')[3], err.Split(',')[4], err.Split(',')[7], err.Split(',')[8], err.Split(',')[10], err.Split(',')[12]);
+                            string[] parts = err.Split(',');
+                            work = string.Format(@"{0},{1},{2},{3},{4},{5},{6},{7}", ErrPart(parts, 0), ErrPart(parts, 2), ErrPart(parts, 3), ErrPart(parts, 4), ErrPart(parts, 7), ErrPart(parts, 8), ErrPart(parts, 10), ErrPart(parts, 12));
                             outputlist_ex_body.Add(work);
                         }
                         File.WriteAllLines(ExFile_Full, outputlist_ex_body.ToArray(), TargetEncoding);
@@ -777,6 +778,11 @@ namespace KdbCsvDataHealth
                     }
                 }
             }
+        }
+
+        private static string ErrPart(string[] parts, int i)
+        {
+            return i < parts.Length ? parts[i] : string.Empty;
         }
 
         /// <summary>
