@@ -217,6 +217,7 @@ namespace KdbCsvDataHealth
                     {
                         try
                         {
+                            sqlConn.EnlistTransaction(Transaction.Current);
                             //行の追加
                             key = string.Format("{0}{1}", "Table_Full", rno);
                             sqlcmd = ThisObjs.Insert;
@@ -317,6 +318,7 @@ namespace KdbCsvDataHealth
                     {
                         try
                         {
+                            sqlConn.EnlistTransaction(Transaction.Current);
                             key = string.Format("{0}{1}", "UpdatePastOnceColumns", rno);
                             temp_RA_Column = ((string)ObjList[key]).Split('$')[1];
                             temp_Rpt_Column = ((string)ObjList[key]).Split('$')[0];
