@@ -667,16 +667,18 @@ namespace KdbCsvDataHealth
                     List<string> wlt = new List<string>(); ;
                     foreach (string wse in err_list_db)
                     {
+                        string[] wsp = wse.Split(',');
+                        if (wsp.Length < 29) { Array.Resize(ref wsp, 29); }
                         wCount = string.Format("{0},{1},{2},{3},{4},{5},{6},{7},{8},{9}",
-                                                wse.Split(',')[0],
-                                                wse.Split(',')[2],
-                                                wse.Split(',')[3],
-                                                wse.Split(',')[4],
-                                                wse.Split(',')[7],
-                                                wse.Split(',')[8],
-                                                wse.Split(',')[10],
-                                                wse.Split(',')[11],
-                                                wse.Split(',')[27], wse.Split(',')[28]);
+                                                wsp[0],
+                                                wsp[2],
+                                                wsp[3],
+                                                wsp[4],
+                                                wsp[7],
+                                                wsp[8],
+                                                wsp[10],
+                                                wsp[11],
+                                                wsp[27], wsp[28]);
                         wlt.Add(wCount);
                     }
                     File.WriteAllLines(ExFile_Full, wlt.ToArray(), TargetEncoding);
