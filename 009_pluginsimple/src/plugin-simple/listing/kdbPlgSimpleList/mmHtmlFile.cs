@@ -52,7 +52,7 @@ h1	{ font-size:110%; }
             string colText = String.Empty;
             foreach (DataGridViewColumn col in dgv.Columns)
             {
-                if (col.Name.Contains("SYS_"))
+                if (col.Name.Contains("SYS_") && !col.Name.Contains("SYS_Color_"))
                 {
                     // 非表示
                     continue;
@@ -103,7 +103,7 @@ h1	{ font-size:110%; }
             ary.Add("<tr>");
             foreach (DataGridViewColumn col in dgv.Columns)
             {
-                if(col.Name.Contains("SYS_"))
+                if(col.Name.Contains("SYS_") && !col.Name.Contains("SYS_Color_"))
                 {
                     continue;
                 }
