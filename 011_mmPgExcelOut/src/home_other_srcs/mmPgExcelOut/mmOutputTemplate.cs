@@ -27,7 +27,7 @@ namespace mm50PlgExcelWriter
 
             string sql = "";
             sql += "select 0 [no], 0 [id]";
-            if (dv!=null)
+            if (dv!=null && dv.Count > 0)
             {
                 var drs = dv.ToTable().Rows.Cast<DataRow>().Select(ro => mm40Database.sqlCString(ro["SYS_MM_ID"]));
                 int nCnt = 0;
