@@ -82,7 +82,9 @@ namespace ZenviTra
             {
                 str = (string)pOneYear[pField];
                 pvalue = (string)pOneYear["危険因子_眼底Ｓ判定"];
-                if (int.Parse(str) < int.Parse(pvalue))
+                int h;
+                int s;
+                if (int.TryParse(pvalue, out s) && (!int.TryParse(str, out h) || h < s))
                 {
                     str = pvalue;
                 }
