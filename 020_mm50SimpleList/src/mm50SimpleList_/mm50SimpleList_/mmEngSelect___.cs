@@ -381,7 +381,7 @@ namespace mm50SimpleList
             if (!mm50simple.mm40Database.ExistTable(sql保健指導))
             {
                     // テーブルを見つけて無い時用の回避処理
-                sql保健指導 = "(select NULL [ID], NULL [健診ID]) ";
+                sql保健指導 = "(select NULL [ID], NULL [健診ID], NULL [保健指導区分]) ";
             }
 
             var sqlbody保健指導対象者 =
