@@ -209,7 +209,7 @@ namespace mm60PlgSv連合会取り込み
 						switch (roundRule)
 						{
 							case RuleType.Round:
-								value = Math.Round(doubleValue, 0).ToString();
+								value = Math.Round(doubleValue, 0, MidpointRounding.AwayFromZero).ToString();
 								break;
 							case RuleType.Rate100:
 								value = (doubleValue * 100).ToString();
