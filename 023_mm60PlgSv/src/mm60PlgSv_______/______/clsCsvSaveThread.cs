@@ -315,8 +315,8 @@ namespace mm60PlgSv連合会取り込み
             // JRACCODE項目名称をマージする
             foreach (clsCsvFileReader reader in listReader)
             {
-                merabaWdtc = merabaWdtc.Union(reader.Header.JRACCode_Title)
-                           .ToDictionary(e => e.Key, e => e.Value);
+                merabaWdtc = merabaWdtc.Union(reader.Header.JRACCode_Title).GroupBy(e => e.Key)
+                           .ToDictionary(g => g.Key, g => g.First().Value);
             }
             // SQLの雛形
             string sqlTemp = "INSERT INTO [{0}] ([項目コード], [ＣＳＶ表示名]) VALUES ('{1}', '{2}');";
