@@ -591,8 +591,12 @@ namespace mm60PlgSv連合会取り込み
                             min([fileKey]) as [fileKey]
                         from 
                             [{table}]
+                        group by
+                            [データ種別]
                     ) as sub
                     on main.fileKey = sub.fileKey
+                order by
+                    main.fileKey
             ";
             sql = sql.Replace("{table}", "mm70_登録_設定ファイル");
             return clsDataBase.getInstance().doSqlQuery(sql);
