@@ -39,7 +39,7 @@ namespace mm60PlgSv連合会取り込み
         /// </summary>
         private void CreateConnection()
         {
-            if (con == null)
+            if (con == null || con.State == ConnectionState.Closed)
             {
                 con = new SqlConnection(CON_STRING);
                 con.Open();
@@ -260,7 +260,7 @@ namespace mm60PlgSv連合会取り込み
             }
             strSQL = strSQL.Substring(0, strSQL.Length - 1) + ")";
 
-            return doSqlExec(strSQL);
+            return (trans != null && trans.Connection != null) ? doExecuteQuery(strSQL) : doSqlExec(strSQL);
         }
 
 
