@@ -465,17 +465,23 @@ namespace mm60PlgSv連合会取り込み
                     {
                         if (row[c] != null && row[c] is System.DateTime)
                         {
-                            list.Add(string.Format(format, ((System.DateTime)row[c]).ToString("yyyy/MM/dd")));
+                            list.Add(toCsvValue(((System.DateTime)row[c]).ToString("yyyy/MM/dd"), doubleQuot));
                         }
                         else
                         {
-                            list.Add(string.Format(format, row[c].ToString()));
+                            list.Add(toCsvValue(row[c].ToString(), doubleQuot));
                         }
                     }
                     writer.WriteLine(string.Join(",", list.ToArray()));
                 }
             }
         }
+        private static string toCsvValue(string value, bool doubleQuot)
+        {
+            bool quote = doubleQuot || value.IndexOfAny(new char[] { ',', '"', '\r', '\n' }) >= 0;
+            return quote ? "\"" + value.Replace("\"", "\"\"") + "\"" : value;
+        }
+
         public static bool isReadFKAC163()
         {
             DataTable tblCount = clsDataAccess.getDataTypeCount();
