@@ -269,7 +269,7 @@ case
                     if (vSelectString == "")
                     {
                         //指定した列がなかったらそのままのフィールド名を持ってくる
-                        vSelectString =vColName;
+                        vSelectString = string.Format("[{0}] as [{1}]", vColName, hasSettingMap(vColName)["割当列"].ToString());
                     }
                     if (vSelectString.Length > 0) vColumnNames.Add(vSelectString);
                 }
