@@ -57,12 +57,14 @@ namespace mm70Plg個人経年表
             if (TagString.IndexOf("_A") >= 0)
             {
                 var tag追加条件 = new sk条件();
+                tag追加条件.doInit(mmActive団体);
                 tag追加条件.doLoad(iniFilePath, "追加条件", TagString);
                 this.tag追加条件 =  tag追加条件;
             }
             if (TagString2.IndexOf("_B") >= 0)
             {
                 var tag追加条件 = new sk条件();
+                tag追加条件.doInit(mmActive団体);
                 tag追加条件.doLoad(iniFilePath, "追加条件2", TagString2);
                 this.tag追加条件2 = tag追加条件;
             }
@@ -77,6 +79,12 @@ namespace mm70Plg個人経年表
                 sk条件A.doSave(iniFilePath, "追加条件", id + "_A");
                 TagString = id + "_A";
 
+            }
+            if (tag追加条件2 != null)
+            {
+                sk条件 sk条件B = tag追加条件2;
+                sk条件B.doSave(iniFilePath, "追加条件2", id + "_B");
+                TagString2 = id + "_B";
             }
             xSave(iniFilePath, sec, id);
         }
@@ -149,7 +157,7 @@ namespace mm70Plg個人経年表
 
         private void xSave(string iniFilePath, string sec, string id)
         {
-            var strRs = new string[10];
+            var strRs = new string[11];
 
             strRs[0] = title;
             strRs[1] = xCondList[0].id;
@@ -163,6 +171,7 @@ namespace mm70Plg個人経年表
 
             strRs[8] = Color.ToString();
             strRs[9] = TagString.ToString();
+            strRs[10] = TagString2;
 
             mm70Plg個人経年表共通C.FileWriteIni(iniFilePath, sec, id, string.Join(",", strRs));
         }
