@@ -423,7 +423,7 @@ namespace mm70Plg糖尿病管理台帳
                 if (ckShow経年表.Checked)
                 {
                     DataGridViewRow dgr = dataGridView1.Rows[e.RowIndex];
-                    string id = dgr.Cells["SYS_直近健診データ番号key"].Value.ToString().TrimEnd();
+                    string id = Convert.ToString(dgr.Cells["SYS_直近健診データ番号key"].Value).TrimEnd();
                     if (id.Length <= 4)
                     {
                         return;
