@@ -141,6 +141,7 @@ namespace mm70toolbox検索条件
         public override mm50検索条件Base mmGet検索条件()
         {
             var e = list条件.SelectedValue as mm標準条件タイトル;
+            if (e == null) { throw new ApplicationException("検索条件が指定されていません"); }
 
             return new mm50検索条件_標準条件参照(e.Name);
         }
