@@ -120,12 +120,21 @@ namespace mm70toolbox項目条件
 			mm列情報 = mmColumnsUtils.mmGet列情報(dn, cond.ColumnName);
 			if (mm列情報.isText())
 			{
+				comboText.SelectedValue = cond.Op;
 				uc値選択テキスト.doShow(dn, mm列情報, cond.v1);
 			}
 			else if (mm列情報.isDate())
 			{
-				uc値選択日付1.doShow(dn, mm列情報, cond.v1);
-				uc値選択日付2.doShow(dn, mm列情報, cond.v2);
+				combo期間.SelectedValue = (cond.Op == mm50項目条件.mmOp_e.mm等しい) ? mm50項目条件.mmOp_e.mm等しい : mm50項目条件.mmOp_e.mm以上;
+				object d1 = cond.v1;
+				object d2 = cond.v2;
+				if (cond.Op == mm50項目条件.mmOp_e.mm以下)
+				{
+					d1 = null;
+					d2 = cond.v1;
+				}
+				uc値選択日付1.doShow(dn, mm列情報, d1);
+				uc値選択日付2.doShow(dn, mm列情報, d2);
 			}
 			else
 			{
@@ -144,6 +153,7 @@ namespace mm70toolbox項目条件
 						break;
 					case mm50項目条件.mmOp_e.mmより小さい:
 					case mm50項目条件.mmOp_e.mm以下:
+						combo以上.SelectedValue = mm50項目条件.mmOp_e.mm以上;
 						combo未満.SelectedValue = cond.Op;
 						v1 = null;
 						v2 = cond.v1;
