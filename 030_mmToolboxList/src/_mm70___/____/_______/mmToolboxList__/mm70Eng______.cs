@@ -185,7 +185,8 @@ namespace mmToolboxList列順
         internal static void doUpdate(mm70表示項目並び myCn, string name, Dictionary<string, string> di)
         {
             // 保存先のファイル名
-            string fileName = $@"{myFolderPath}\{myCn.Name}.xml";
+            string fileName = $@"{myFolderPath}\{name}.xml";
+            string oldFileName = $@"{myFolderPath}\{myCn.Name}.xml";
 
             mm70表示項目並び_マイ並び om = new mm70表示項目並び_マイ並び()
             {
@@ -194,6 +195,10 @@ namespace mmToolboxList列順
             };
 
             mmUtilsXml.doSave(fileName, om);
+            if (!string.Equals(oldFileName, fileName, StringComparison.OrdinalIgnoreCase))
+            {
+                File.Delete(oldFileName);
+            }
 
             myCn.Name = name;
             myCn.di表示項目 = di;
