@@ -638,15 +638,20 @@ namespace KdbCsvDataHealth
                         List<string> lstErr = new List<string>();
                         foreach (string s in ExList_DataLine)
                         {
+                            string[] parts = s.Split(',');
+                            if (parts.Length < 13)
+                            {
+                                Array.Resize(ref parts, 13);
+                            }
                             msg = string.Format("{0},{1},{2},{3},{4},{5},{6},{7}",
-                                s.Split(',')[0],
-                                s.Split(',')[2],
-                                s.Split(',')[3],
-                                s.Split(',')[4],
-                                s.Split(',')[7],
-                                s.Split(',')[8],
-                                s.Split(',')[10],
-                                s.Split(',')[12]);
+                                parts[0],
+                                parts[2],
+                                parts[3],
+                                parts[4],
+                                parts[7],
+                                parts[8],
+                                parts[10],
+                                parts[12]);
                             lstErr.Add(msg);
                         }
                         File.WriteAllLines(this.ExFile_Full, lstErr.ToArray<string>(), TargetEncoding);

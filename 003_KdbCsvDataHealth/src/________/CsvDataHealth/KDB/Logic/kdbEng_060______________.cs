@@ -690,7 +690,12 @@ namespace KdbCsvDataHealth
 						var lst = new List<string>();
 						foreach (var item in ExList_DataLine)
 						{
-							message = $"{item.Split(',')[0]},{item.Split(',')[2]},{item.Split(',')[3]},{item.Split(',')[4]},{item.Split(',')[7]},{item.Split(',')[8]},{item.Split(',')[10]},{item.Split(',')[12]}";
+							string[] parts = item.Split(',');
+							if (parts.Length < 13)
+							{
+								Array.Resize(ref parts, 13);
+							}
+							message = $"{parts[0]},{parts[2]},{parts[3]},{parts[4]},{parts[7]},{parts[8]},{parts[10]},{parts[12]}";
 							lst.Add(message);
 						}
 
