@@ -719,7 +719,7 @@ namespace KdbCsvDataHealth
                     //Body
                     File.WriteAllLines(work, outputlist_body.ToArray(), TargetEncoding);
                     System.Security.AccessControl.FileSecurity fs = new System.Security.AccessControl.FileSecurity();
-                    System.Security.AccessControl.FileSystemAccessRule rule = new System.Security.AccessControl.FileSystemAccessRule("Everyone", System.Security.AccessControl.FileSystemRights.FullControl, System.Security.AccessControl.AccessControlType.Allow);
+                    System.Security.AccessControl.FileSystemAccessRule rule = new System.Security.AccessControl.FileSystemAccessRule("Everyone", System.Security.AccessControl.FileSystemRights.Read, System.Security.AccessControl.AccessControlType.Allow);
                     fs.AddAccessRule(rule);
                     if (Environment.OSVersion.Platform == PlatformID.Win32NT) File.SetAccessControl(work, fs);
                 }
