@@ -26,7 +26,8 @@ namespace mm70Plg糖尿病管理台帳
                         srcWs = (Excel.Worksheet)objExcel.ActiveSheet;
 
                         //----ハイパーリンク削除、ハイパーリンク個所の地の色を保持、ボーダー作成----
-                        foreach (Excel.Hyperlink lnk in srcWs.Hyperlinks) {
+                        for (int i = srcWs.Hyperlinks.Count; i >= 1; i--) {
+                            Excel.Hyperlink lnk = srcWs.Hyperlinks[i];
                             Excel.Range rng = (Excel.Range)lnk.Range;
                             int color = (int)rng.Interior.ColorIndex;
                             lnk.Delete();

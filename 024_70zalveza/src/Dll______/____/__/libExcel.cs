@@ -32,8 +32,9 @@ namespace mm70Plg個人経年表
             Excel.Worksheet wksPrames =
                 xlApp.ActiveSheet as Excel.Worksheet;
 
-            foreach (Excel.Hyperlink hl in wksPrames.Hyperlinks)
+            for (int i = wksPrames.Hyperlinks.Count; i >= 1; i--)
             {
+                Excel.Hyperlink hl = wksPrames.Hyperlinks[i];
                 al = hl.Range;
                 hl.Delete();
                 al.BorderAround(
