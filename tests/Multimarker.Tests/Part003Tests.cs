@@ -217,6 +217,27 @@ namespace Multimarker.Tests
             Assert.Equal(3, Convert.ToInt32(Query("select count(*) from [kdb_" + 番号 + "_058_疾病管理一覧（糖尿病）_A]").Rows[0][0]));
         }
 
+        [Theory]
+        [InlineData("btn被保険者管理台帳", "被保険者管理台帳")]
+        [InlineData("btn糖尿病", "疾病管理一覧（糖尿病）")]
+        [InlineData("btn脳卒中", "疾病管理一覧（脳卒中）")]
+        [InlineData("btn虚血性心疾患", "疾病管理一覧（虚血性心疾患）")]
+        [InlineData("btn高血圧症", "疾病管理一覧（高血圧症）")]
+        [InlineData("btn脂質異常症", "疾病管理一覧（脂質異常症）")]
+        [InlineData("btn慢性腎臓病", "疾病管理一覧（慢性腎臓病）")]
+        public void A_malformed_明細部_line_is_written_to_the_error_CSV_and_the_import_goes_on(string button, string csv)
+        {
+            string folder = Path.Combine(output, "明細部");
+            Directory.CreateDirectory(folder);
+            System.Text.Encoding sjis = System.Text.Encoding.GetEncoding("Shift_JIS");
+            File.WriteAllText(Path.Combine(folder, csv + ".csv"), File.ReadAllText(Path.Combine(Data, "疾病管理一覧", csv + ".csv"), sjis) + "\r\n明細部,\"9\"9\r\n", sjis);
+            Open(folder);
+
+            Assert.Empty(Click(button).Messages);
+
+            Assert.Contains("[ErrorLineNumber]", File.ReadAllText(ErrorFile(csv), sjis));
+        }
+
         [Fact]
         public void A_folder_without_the_kind_of_CSV_only_notes_it()
         {
