@@ -63,6 +63,27 @@ namespace Multimarker.Tests
         }
 
         [Fact]
+        public void A_saved_condition_shown_again_is_given_back_unchanged()
+        {
+            Form f;
+            var uc = xShow("収縮期血圧", out f);
+            using (f)
+            {
+                foreach (mm50項目条件 c in new mm50項目条件[]
+                {
+                    new mm50項目条件_数値("収縮期血圧", mm50項目条件.mmOp_e.mmより小さい, "130", null),
+                    new mm50項目条件_日付 { ColumnName = "実施年月日", Op = mm50項目条件.mmOp_e.mm以下, v1 = new DateTime(2023, 6, 30) },
+                    new mm50項目条件_日付 { ColumnName = "実施年月日", Op = mm50項目条件.mmOp_e.mm等しい, v1 = new DateTime(2023, 6, 1) },
+                    new mm50項目条件_文字列("個人_名前カナ", mm50項目条件.mmOp_e.mm含まない, "ｹﾝｼﾝ 00"),
+                })
+                {
+                    uc.doShow(dn, c);
+                    Assert.Equal(c.getタイトル(), uc.get項目条件().getタイトル());
+                }
+            }
+        }
+
+        [Fact]
         public void Invalid_values_are_refused()
         {
             Form f;
