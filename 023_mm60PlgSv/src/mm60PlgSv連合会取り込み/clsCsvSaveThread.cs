@@ -300,7 +300,7 @@ namespace mm60PlgSv連合会取り込み
         {
             // 作成対象のCSVファイルのオブジェクトを取得
             List<clsCsvFileReader> listReader = dataDic["FKAC171"];
-            Dictionary<string, string> merabaWdtc = new Dictionary<string, string>();
+            Dictionary<string, string> jracCodeTitles = new Dictionary<string, string>();
 
             // 作成対象のCSVファイルが無い場合
             if (listReader.Count() <= 0)
@@ -315,13 +315,13 @@ namespace mm60PlgSv連合会取り込み
             // JRACCODE項目名称をマージする
             foreach (clsCsvFileReader reader in listReader)
             {
-                merabaWdtc = merabaWdtc.Union(reader.Header.JRACCode_Title).GroupBy(e => e.Key)
+                jracCodeTitles = jracCodeTitles.Union(reader.Header.JRACCode_Title).GroupBy(e => e.Key)
                            .ToDictionary(g => g.Key, g => g.First().Value);
             }
             // SQLの雛形
             string sqlTemp = "INSERT INTO [{0}] ([項目コード], [ＣＳＶ表示名]) VALUES ('{1}', '{2}');";
             // SQLを集める
-            var colList = merabaWdtc.Select(c => string.Format(sqlTemp,
+            var colList = jracCodeTitles.Select(c => string.Format(sqlTemp,
                                                                "mm70_登録_FKAC171_設定",
                                                                c.Key.Replace("'", "''"),
                                                                (c.Value ?? "").Replace("'", "''")));

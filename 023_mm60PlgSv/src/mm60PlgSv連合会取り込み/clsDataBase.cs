@@ -16,7 +16,7 @@ namespace mm60PlgSv連合会取り込み
         private const int TIME_OUT = 0;
         private static string CON_STRING { get { return mm40Database.ConnectionString; } }
 
-        private static clsDataBase instancd = new clsDataBase();
+        private static clsDataBase instance = new clsDataBase();
         private SqlConnection con = null;
         private SqlTransaction trans = null;
 
@@ -26,7 +26,7 @@ namespace mm60PlgSv連合会取り込み
         /// <returns></returns>
         public static clsDataBase getInstance()
         {
-            return instancd;
+            return instance;
         }
 
         /// <summary>
