@@ -75,15 +75,13 @@ namespace mm70Plg個人経年表
         {
             if (tag追加条件 !=null)
             {
-                sk条件 sk条件A = tag追加条件;
-                sk条件A.doSave(iniFilePath, "追加条件", id + "_A");
+                tag追加条件.doSave(iniFilePath, "追加条件", id + "_A");
                 TagString = id + "_A";
 
             }
             if (tag追加条件2 != null)
             {
-                sk条件 sk条件B = tag追加条件2;
-                sk条件B.doSave(iniFilePath, "追加条件2", id + "_B");
+                tag追加条件2.doSave(iniFilePath, "追加条件2", id + "_B");
                 TagString2 = id + "_B";
             }
             xSave(iniFilePath, sec, id);
