@@ -680,6 +680,20 @@ namespace KdbCsvDataHealth
             }
         }
 
+        /// <summary>
+        /// 取り込みエラー（エラー,元の行）からエラーCSVの行を作る：エラー・番号・被保険者証記号・被保険者証番号・氏名カナ・性別・生年月日・年度。
+        /// 短い行（解析できない行、見出しのないファイル）の足りない列は空
+        /// </summary>
+        internal static string BuildErrorCsvLine(string entry)
+        {
+            string[] parts = entry.Split(',');
+            if (parts.Length < 13)
+            {
+                Array.Resize(ref parts, 13);
+            }
+            return string.Format("{0},{1},{2},{3},{4},{5},{6},{7}", parts[0], parts[2], parts[3], parts[4], parts[7], parts[8], parts[10], parts[12]);
+        }
+
         internal static string BuilderExceptionMessage(Exception ex)
         {
             string result = string.Empty;

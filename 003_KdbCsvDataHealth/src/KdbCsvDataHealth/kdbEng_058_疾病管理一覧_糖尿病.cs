@@ -755,8 +755,7 @@ namespace KdbCsvDataHealth
                         List<string> outputlist_ex_body = new List<string>();
                         foreach (String err in ExList_DataLine)
                         {
-                            string[] parts = err.Split(',');
-                            work = string.Format(@"{0},{1},{2},{3},{4},{5},{6},{7}", ErrPart(parts, 0), ErrPart(parts, 2), ErrPart(parts, 3), ErrPart(parts, 4), ErrPart(parts, 7), ErrPart(parts, 8), ErrPart(parts, 10), ErrPart(parts, 12));
+                            work = BuildErrorCsvLine(err);
                             outputlist_ex_body.Add(work);
                         }
                         File.WriteAllLines(ExFile_Full, outputlist_ex_body.ToArray(), TargetEncoding);
@@ -778,11 +777,6 @@ namespace KdbCsvDataHealth
                     }
                 }
             }
-        }
-
-        private static string ErrPart(string[] parts, int i)
-        {
-            return i < parts.Length ? parts[i] : string.Empty;
         }
 
         /// <summary>

@@ -677,12 +677,7 @@ namespace KdbCsvDataHealth
                         List<string> exdtl = new List<string>();
                         foreach (var item in ExList_DataLine)
                         {
-                            string[] parts = item.Split(new char[] { ',' });
-                            if (parts.Length < 13)
-                            {
-                                Array.Resize(ref parts, 13);
-                            }
-                            msg = string.Format("{0},{1},{2},{3},{4},{5},{6},{7}", parts[0], parts[2], parts[3], parts[4], parts[7], parts[8], parts[10], parts[12]);
+                            msg = BuildErrorCsvLine(item);
                             exdtl.Add(msg);
                         }
 

@@ -690,12 +690,7 @@ namespace KdbCsvDataHealth
 						var lst = new List<string>();
 						foreach (var item in ExList_DataLine)
 						{
-							string[] parts = item.Split(',');
-							if (parts.Length < 13)
-							{
-								Array.Resize(ref parts, 13);
-							}
-							message = $"{parts[0]},{parts[2]},{parts[3]},{parts[4]},{parts[7]},{parts[8]},{parts[10]},{parts[12]}";
+							message = BuildErrorCsvLine(item);
 							lst.Add(message);
 						}
 

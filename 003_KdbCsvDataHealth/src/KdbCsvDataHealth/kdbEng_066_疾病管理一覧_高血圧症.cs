@@ -762,22 +762,7 @@ namespace KdbCsvDataHealth
                         List<string> eds = new List<string>();
                         foreach (string d in ExList_DataLine)
                         {
-                            string[] parts = d.Split(',');
-                            if (parts.Length < 13)
-                            {
-                                Array.Resize(ref parts, 13);
-                            }
-                            el_Message = string.Format(
-                                "{0},{1},{2},{3},{4},{5},{6},{7}"
-                                , parts[0]  //エラー
-                                , parts[2]  //番号
-                                , parts[3]  //被保険者証記号
-                                , parts[4]  //被保険者証番号
-                                , parts[7]  //氏名カナ
-                                , parts[8]  //性別
-                                , parts[10] //生年月日
-                                , parts[12] //年度
-                        );
+                            el_Message = BuildErrorCsvLine(d);
                             eds.Add(el_Message);
                         }
 

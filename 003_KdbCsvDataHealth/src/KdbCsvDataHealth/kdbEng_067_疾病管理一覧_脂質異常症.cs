@@ -638,20 +638,7 @@ namespace KdbCsvDataHealth
                         List<string> lstErr = new List<string>();
                         foreach (string s in ExList_DataLine)
                         {
-                            string[] parts = s.Split(',');
-                            if (parts.Length < 13)
-                            {
-                                Array.Resize(ref parts, 13);
-                            }
-                            msg = string.Format("{0},{1},{2},{3},{4},{5},{6},{7}",
-                                parts[0],
-                                parts[2],
-                                parts[3],
-                                parts[4],
-                                parts[7],
-                                parts[8],
-                                parts[10],
-                                parts[12]);
+                            msg = BuildErrorCsvLine(s);
                             lstErr.Add(msg);
                         }
                         File.WriteAllLines(this.ExFile_Full, lstErr.ToArray<string>(), TargetEncoding);

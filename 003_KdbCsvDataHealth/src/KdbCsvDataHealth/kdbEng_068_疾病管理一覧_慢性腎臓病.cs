@@ -682,20 +682,7 @@ namespace KdbCsvDataHealth
                         List<string> exoutput = new List<string>();
                         foreach ( var line in ExList_DataLine )
                         {
-                            string[] parts = line.Split(',');
-                            if (parts.Length < 13)
-                            {
-                                Array.Resize(ref parts, 13);
-                            }
-                            messagesingle = string.Format("{0},{1},{2},{3},{4},{5},{6},{7}"
-                                                        ,parts[0]
-                                                        ,parts[2]
-                                                        ,parts[3]
-                                                        ,parts[4]
-                                                        ,parts[7]
-                                                        ,parts[8]
-                                                        ,parts[10]
-                                                        ,parts[12]);
+                            messagesingle = BuildErrorCsvLine(line);
                             exoutput.Add(messagesingle);
                         }
                         File.WriteAllLines(ExFile_Full, exoutput.ToArray(), TargetEncoding);
