@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
 
@@ -11,6 +12,10 @@ namespace mm50simple
     {
         public const string DatabaseName = "multimarker";
 
+        /// <summary>ログインの設定（mm50simple.exe.config の appSettings）。どのプログラムから使っても同じファイル</summary>
+        static readonly KeyValueConfigurationCollection 接続設定 =
+            ConfigurationManager.OpenExeConfiguration(typeof(mm40Database).Assembly.Location).AppSettings.Settings;
+
         public static string ConnectionString
         {
             get
@@ -19,8 +24,8 @@ namespace mm50simple
                 {
                     DataSource = mm50remote.ServerName,
                     InitialCatalog = DatabaseName,
-                    UserID = "multimarker",
-                    Password = "multimarker",
+                    UserID = 接続設定["DatabaseUser"].Value,
+                    Password = 接続設定["DatabasePassword"].Value,
                     Enlist = true,
                 };
                 return b.ConnectionString;

@@ -238,6 +238,51 @@ namespace Multimarker.Tests
             Assert.Contains("[ErrorLineNumber]", File.ReadAllText(ErrorFile(csv), sjis));
         }
 
+        [Theory]
+        [InlineData("btn糖尿病", "058", "糖尿病")]
+        [InlineData("btn脳卒中", "059", "脳卒中")]
+        [InlineData("btn虚血性心疾患", "060", "虚血性心疾患")]
+        [InlineData("btn高血圧症", "066", "高血圧症")]
+        [InlineData("btn脂質異常症", "067", "脂質異常症")]
+        [InlineData("btn慢性腎臓病", "068", "慢性腎臓病")]
+        public void A_quoted_field_with_a_comma_is_imported_whole(string button, string no, string self)
+        {
+            Open(Edited("疾病管理一覧（" + self + "）", ",東町2-2,", ",\"東町2-2,サンプル荘\","));
+
+            Assert.Empty(Click(button).Messages);
+
+            DataTable dt = Query(string.Format("select [{1}_住所], [{1}_性別] from [kdb_{0}_{1}_疾病管理一覧（{2}）_A] where [{1}_被保険者証番号] = '10002'", 番号, no, self));
+            Assert.Equal("東町2-2,サンプル荘", dt.Rows[0][0]);
+            Assert.Equal(2, Convert.ToInt32(dt.Rows[0][1]));
+        }
+
+        [Theory]
+        [InlineData("btn糖尿病", "糖尿病")]
+        [InlineData("btn脳卒中", "脳卒中")]
+        [InlineData("btn虚血性心疾患", "虚血性心疾患")]
+        [InlineData("btn高血圧症", "高血圧症")]
+        [InlineData("btn脂質異常症", "脂質異常症")]
+        [InlineData("btn慢性腎臓病", "慢性腎臓病")]
+        public void A_failed_bulk_insert_leaves_no_insert_file_of_the_patients_behind(string button, string self)
+        {
+            string csv = "疾病管理一覧（" + self + "）";
+            Open(Edited(csv, ",1949/08/15,", ",1949/13/15,"));
+
+            Assert.Contains("Bulk load", Assert.Single(Click(button).Messages));
+
+            Assert.False(File.Exists(Path.Combine(output, "KDB分析ソフト", form.Text, csv + "_insertfile.csv")));
+        }
+
+        /// <summary>A folder with a copy of data/003's CSV in which one text is replaced</summary>
+        private string Edited(string csv, string text, string by)
+        {
+            string folder = Path.Combine(output, "CSV");
+            Directory.CreateDirectory(folder);
+            System.Text.Encoding sjis = System.Text.Encoding.GetEncoding("Shift_JIS");
+            File.WriteAllText(Path.Combine(folder, csv + ".csv"), File.ReadAllText(Path.Combine(Data, "疾病管理一覧", csv + ".csv"), sjis).Replace(text, by), sjis);
+            return folder;
+        }
+
         [Fact]
         public void A_folder_without_the_kind_of_CSV_only_notes_it()
         {

@@ -82,7 +82,7 @@ namespace KdbCsvDataHealth
         FROM '{insertfile}'
         WITH
         (
-	        FIELDTERMINATOR = ',',
+	        FIELDTERMINATOR = '\t',
 	        ROWTERMINATOR = '\n',
 	        FIRSTROW = 1,
 	        KEEPIDENTITY

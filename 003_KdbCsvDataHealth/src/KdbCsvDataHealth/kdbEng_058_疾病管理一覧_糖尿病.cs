@@ -317,13 +317,18 @@ namespace KdbCsvDataHealth
                 sql = temp_bulkinsert;
                 sql = sql.Replace(@"{table_temp}", table_temp).Replace(@"{insertfile}", insert_file);
                 cmd.CommandText = sql;
-                cmd.ExecuteNonQuery();
-                pbTFParser.Value = pbTFParser.Value + 1;
-
-                //BulkInsert用のファイル格納作業フォルダとの紐付けが完了したらファイルは不要
-                if (File.Exists(insert_file))
+                try
                 {
-                    File.Delete(insert_file);
+                    cmd.ExecuteNonQuery();
+                    pbTFParser.Value = pbTFParser.Value + 1;
+                }
+                finally
+                {
+                    //BulkInsert用のファイル格納作業フォルダとの紐付けが完了したらファイルは不要
+                    if (File.Exists(insert_file))
+                    {
+                        File.Delete(insert_file);
+                    }
                 }
 
                 //frm_作成済(医療以外)
@@ -699,7 +704,7 @@ namespace KdbCsvDataHealth
                     idx++;
                     pbTFParser.Value = pbTFParser.Value + 1;
 
-                    outputlist_body.Add(idx.ToString() + @"," + String.Join(@",", 共通部明細部.Select(i => i.Value).ToArray()));
+                    outputlist_body.Add(idx.ToString() + "\t" + String.Join("\t", 共通部明細部.Select(i => i.Value).ToArray()));
 
                     //フォームが固まるのを防ぐ
                     Application.DoEvents();

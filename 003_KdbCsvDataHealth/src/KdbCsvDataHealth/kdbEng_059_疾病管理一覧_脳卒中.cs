@@ -293,13 +293,18 @@ namespace KdbCsvDataHealth
                 sql = temp_bulkinsert;
                 sql = sql.Replace("{table_temp}", tableNameTemp).Replace("{insertfile}", file_csv);
                 cmd.CommandText = sql;
-                cmd.ExecuteNonQuery();
-                pbTFParser.Value = pbTFParser.Value + 1;
-
-                //csvファイルの削除
-                if (File.Exists(file_csv))
+                try
                 {
-                    File.Delete(file_csv);
+                    cmd.ExecuteNonQuery();
+                    pbTFParser.Value = pbTFParser.Value + 1;
+                }
+                finally
+                {
+                    //csvファイルの削除
+                    if (File.Exists(file_csv))
+                    {
+                        File.Delete(file_csv);
+                    }
                 }
 
                 /****************************/
@@ -623,7 +628,7 @@ namespace KdbCsvDataHealth
 
                     idx++;
                     pbTFParser.Value = pbTFParser.Value + 1;
-                    insertCSV.Add(string.Format("{0},", idx.ToString()) + string.Join(",", 共通部明細部.Select(i => i.Value).ToArray()));
+                    insertCSV.Add(string.Format("{0}\t", idx.ToString()) + string.Join("\t", 共通部明細部.Select(i => i.Value).ToArray()));
                     Application.DoEvents();
                 }
 

@@ -285,13 +285,18 @@ namespace KdbCsvDataHealth
 				select_max_kenshin_no = select_max_kenshin_no.Replace("{table_temp}", table_temp).Replace("{insertfile}", bulkinsertfile_full);
 
 				cmd.CommandText = select_max_kenshin_no;
-				cmd.ExecuteNonQuery();
-				pb.Value += 1;
-
-				//bulkinsertに使ったテキストファイルを削除する
-				if (File.Exists(bulkinsertfile_full))
+				try
 				{
-					File.Delete(bulkinsertfile_full);
+					cmd.ExecuteNonQuery();
+					pb.Value += 1;
+				}
+				finally
+				{
+					//bulkinsertに使ったテキストファイルを削除する
+					if (File.Exists(bulkinsertfile_full))
+					{
+						File.Delete(bulkinsertfile_full);
+					}
 				}
 
 				var update_採用サロゲートキー = @"
@@ -630,7 +635,7 @@ namespace KdbCsvDataHealth
 
 					counter += 1;
 					pb.Value += 1;
-					arrDataLine.Add($"{counter.ToString()}," + string.Join(",", 共通部明細部.Select(i => i.Value).ToArray()));
+					arrDataLine.Add($"{counter.ToString()}\t" + string.Join("\t", 共通部明細部.Select(i => i.Value).ToArray()));
 
 					System.Windows.Forms.Application.DoEvents();
 				}

@@ -328,14 +328,19 @@ namespace KdbCsvDataHealth
                 tmp_sql = temp_bulkinsert;
                 tmp_sql = tmp_sql.Replace(@"{table_temp}", tempTable).Replace(@"{insertfile}", bulkinsert_file);
                 cmd.CommandText = tmp_sql;
-                cmd.ExecuteNonQuery();
-
-                pb.Value = pb.Value + 1;
-
-                //BulkInsert用テンポラリファイルを削除する
-                if (File.Exists(bulkinsert_file))
+                try
                 {
-                    File.Delete(bulkinsert_file);
+                    cmd.ExecuteNonQuery();
+
+                    pb.Value = pb.Value + 1;
+                }
+                finally
+                {
+                    //BulkInsert用テンポラリファイルを削除する
+                    if (File.Exists(bulkinsert_file))
+                    {
+                        File.Delete(bulkinsert_file);
+                    }
                 }
                 #endregion
 
@@ -699,7 +704,7 @@ namespace KdbCsvDataHealth
                         hc++;
 
                         pb.Value = pb.Value + 1;
-                        lstOutput.Add(string.Format("{0},", hc.ToString()) + string.Join(",", 共通部明細部.Select(i => i.Value).ToArray()));
+                        lstOutput.Add(string.Format("{0}\t", hc.ToString()) + string.Join("\t", 共通部明細部.Select(i => i.Value).ToArray()));
                         Application.DoEvents();
                     }
                 }

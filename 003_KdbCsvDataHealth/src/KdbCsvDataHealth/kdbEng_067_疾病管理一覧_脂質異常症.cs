@@ -272,9 +272,15 @@ namespace KdbCsvDataHealth
                 sql = this.temp_bulkinsert;                                               // 一時tableにBULK INSERTを行います。
                 sql = sql.Replace("{table_temp}", tbl_temp).Replace("{insertfile}", insertFilename);
                 cmd.CommandText = sql;
-                cmd.ExecuteNonQuery();
-                pb.Value = pb.Value + 1;
-                if (File.Exists(insertFilename)) File.Delete(insertFilename);
+                try
+                {
+                    cmd.ExecuteNonQuery();
+                    pb.Value = pb.Value + 1;
+                }
+                finally
+                {
+                    if (File.Exists(insertFilename)) File.Delete(insertFilename);
+                }
 
                 // とりあえず一番若いサロゲートキーを採用する
                 string sql_採用サロゲートキー
@@ -600,7 +606,7 @@ namespace KdbCsvDataHealth
 
                     i_df += 1;
                     pb.Value = pb.Value + 1;
-                    lstCSV帳票.Add(string.Format("{0},", i_df.ToString()) + string.Join(",", 共通部明細部.Select(i => i.Value).ToArray<string>()));
+                    lstCSV帳票.Add(string.Format("{0}\t", i_df.ToString()) + string.Join("\t", 共通部明細部.Select(i => i.Value).ToArray<string>()));
                     Application.DoEvents();
                 }
                 string lstOut = string.Empty;

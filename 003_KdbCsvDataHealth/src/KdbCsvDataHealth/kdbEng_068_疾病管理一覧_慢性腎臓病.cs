@@ -305,13 +305,18 @@ namespace KdbCsvDataHealth
                 sql = temp_bulkinsert;
                 sql = sql.Replace("{table_temp}", table_temp).Replace("{insertfile}", insertfile);
                 command.CommandText = sql;
-                command.ExecuteNonQuery();
-                pb.Value += 1;
-
-                //一時ファイルを削除
-                if (File.Exists(insertfile))
+                try
                 {
-                    File.Delete(insertfile);
+                    command.ExecuteNonQuery();
+                    pb.Value += 1;
+                }
+                finally
+                {
+                    //一時ファイルを削除
+                    if (File.Exists(insertfile))
+                    {
+                        File.Delete(insertfile);
+                    }
                 }
 
                 string 採用サロゲートキー =
@@ -634,7 +639,7 @@ namespace KdbCsvDataHealth
                     Convert_FinalValue(共通部明細部);
                     HCount++;
                     pb.Value += 1;
-                    outputCsv.Add(HCount.ToString() + "," + string.Join(",", 共通部明細部.Select(i => i.Value).ToArray()));
+                    outputCsv.Add(HCount.ToString() + "\t" + string.Join("\t", 共通部明細部.Select(i => i.Value).ToArray()));
                     System.Windows.Forms.Application.DoEvents();
                     continue;
                 }
